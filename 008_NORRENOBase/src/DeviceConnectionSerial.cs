@@ -69,7 +69,7 @@ namespace NORRENO.Base
             // has to poll the state to wait for it.
             pdg.SendCommand(data, rceiveChecker, wiatForAnswerTimeout);
             //ждем результата работы
-            while (pdg.State == StateExchange.Answering)
+            while (pdg.State == PortDialoge.ActionState.Work)
             {
                 // Polls every 100 ms while the exchange is still in progress; there is no limit of
                 // its own on this loop.

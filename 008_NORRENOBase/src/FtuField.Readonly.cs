@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading;
 using SMAH1;
 using SMAH1.Attributes;
-using SMAH1.Helper;
 
 namespace NORRENO.Base
 {

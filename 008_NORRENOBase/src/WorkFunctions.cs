@@ -168,7 +168,7 @@ namespace NORRENO.Base
         /// <summary>
         /// Преобразование двухбайтового целого в UShort. Сдвигаем старший байт на 8 бит влево и суммируем.
         /// </summary>
-        public static UInt16 ToIntLE(byte[] ba, int start)
+        public static UInt16 ToIntLE(this byte[] ba, int start)
         {
             // Low byte first. For example, bytes 0x34, 0x12 give 0x1234. The array must hold start
             // + 1.
@@ -178,7 +178,7 @@ namespace NORRENO.Base
         /// Преобразование двухбайтового целого со знаком в short. Сдвигаем старший байт на 8 бит влево и суммируем.
         /// Если старший бит 7 равен 1, то число отрицательное. меняем знак т.е. +1, все биты неверно перевернуты (например у числа 0x80 всего один бит в 1)
         /// </summary>
-        public static Int16 ToIntLE_S(byte[] ba, int start)
+        public static Int16 ToIntLE_S(this byte[] ba, int start)
         {
             Int16 j = 0;
             // The sign is taken from bit 7 of the high byte. A negative value is rebuilt as
@@ -192,7 +192,7 @@ namespace NORRENO.Base
         /// <summary>
         /// Преобразование 4-х байтового целого в UInt64. Сдвигаем 8 бит со сдвигом в байте на 8 бит в влево и суммируем.
         /// </summary>
-        public static UInt64 ToLongLE(byte[] ba, int start)
+        public static UInt64 ToLongLE(this byte[] ba, int start)
         {
             return (UInt64)(((ba[start + 3] * (ulong)(1 << 8) + ba[start + 2]) * (ulong)(1 << 8) + ba[start + 1]) * (ulong)(1 << 8) + ba[start]);
         }
@@ -287,7 +287,7 @@ namespace NORRENO.Base
         /// <param name="num">Передаваемое число</param>
         /// <param name="ba">Байты, сформированные из числа</param>
         /// <param name="start">Начало индекса байт</param>
-        public static void ToArrayLE(UInt16 num, byte[] ba, int start)
+        public static void ToArrayLE(this UInt16 num, byte[] ba, int start = 0)
         {
             ba[start] = (byte)(num % (1 << 8));
             num /= (1 << 8);

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using NORRENO.Base.Fields;
+using DnpMap = NORRENO.Base.Fields.DnpMap;
 using System.Collections.ObjectModel;
 using System.Text;
 

@@ -193,9 +193,9 @@ namespace NORRENO.Base.Fields.DownloadWaveforms
             {
                 // The old file is deleted first, so a failure later in this method leaves no file
                 // at all.
-                if (File.Exists(filename))
+                if (System.IO.File.Exists(filename))
                 {
-                    File.Delete(filename);
+                    System.IO.File.Delete(filename);
                 }
 
                 byte[] sig = Encoding.ASCII.GetBytes(Signature);
@@ -250,7 +250,7 @@ namespace NORRENO.Base.Fields.DownloadWaveforms
                 {
                     throw new Exception("Something error (in save)!");
                 }
-                File.WriteAllBytes(filename, data.ToArray());
+                System.IO.File.WriteAllBytes(filename, data.ToArray());
             }
             catch
             {
@@ -277,12 +277,12 @@ namespace NORRENO.Base.Fields.DownloadWaveforms
             WaveResult result = new WaveResult();
             try
             {
-                if (!File.Exists(filename))
+                if (!System.IO.File.Exists(filename))
                 {
                     return null;
                 }
 
-                byte[] data = File.ReadAllBytes(filename);
+                byte[] data = System.IO.File.ReadAllBytes(filename);
                 byte[] sig = Encoding.ASCII.GetBytes(Signature);
                 byte[] ver = Encoding.ASCII.GetBytes(Version);
 
