@@ -255,6 +255,12 @@ namespace NORRENO.Base.Net
                         }
                     }
                 }
+                else
+                {
+                    // The device closed the socket: the exchange ends as an error.
+                    state.hasError = true;
+                    state.receiveDone.Set();
+                }
             }
             catch
             {
