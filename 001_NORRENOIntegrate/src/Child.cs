@@ -93,7 +93,7 @@ namespace NORRENO.Integrate
 			// For example, "NORRENO Basic" with mode "Release" becomes "Basic : Release".
 			if (title.StartsWith("NORRENO"))
 			{
-				title = title.Substring(4).Trim();
+				title = title.Substring(7).Trim();
 			}
 
 			if (!string.IsNullOrEmpty(mode))

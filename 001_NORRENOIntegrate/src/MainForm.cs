@@ -140,11 +140,11 @@ namespace NORRENO.Integrate
                     // offline gets no file or device buttons and is activated as a live view
                     // instead.
                     var btn = frmOffline.WhichButton();
-                    btnLoadFile.Visible     = (btn & OfflineBaseFormButton.LOAD_FROM_FILE)      == OfflineBaseFormButton.LOAD_FROM_FILE;
-                    btnSaveFile.Visible     = (btn & OfflineBaseFormButton.SAVE_TO_FILE)        == OfflineBaseFormButton.SAVE_TO_FILE;
-                    btnLoadDevice.Visible   = (btn & OfflineBaseFormButton.LOAD_FROM_DEVICE)    == OfflineBaseFormButton.LOAD_FROM_DEVICE;
-                    btnSendDevice.Visible   = (btn & OfflineBaseFormButton.SEND_TO_DEVICE)      == OfflineBaseFormButton.SEND_TO_DEVICE;
-                    btnExportExcel.Visible  = (btn & OfflineBaseFormButton.EXPORT_EXCEL)        == OfflineBaseFormButton.EXPORT_EXCEL;
+                    btnLoadFile.Visible     = (btn & OfflineBaseFormButton.LoadFromFile)      == OfflineBaseFormButton.LoadFromFile;
+                    btnSaveFile.Visible     = (btn & OfflineBaseFormButton.SaveToFile)        == OfflineBaseFormButton.SaveToFile;
+                    btnLoadDevice.Visible   = (btn & OfflineBaseFormButton.LoadFromDevice)    == OfflineBaseFormButton.LoadFromDevice;
+                    btnSendDevice.Visible   = (btn & OfflineBaseFormButton.SendToDevice)      == OfflineBaseFormButton.SendToDevice;
+                    btnExportExcel.Visible  = (btn & OfflineBaseFormButton.ExportExcel)        == OfflineBaseFormButton.ExportExcel;
                 }
                 else
                 {
