@@ -1,5 +1,6 @@
 using NORRENO.Base;
 using NORRENO.Base.Fields.DownloadEvents;
+using NORRENO.Base.Fields.ModbusReading;
 using SMAH1;
 using Xunit;
 
@@ -13,8 +14,9 @@ namespace NORRENO.Tests
             Assert.Equal("System", EnumInfoBase<EventType>.GetFieldDescription(EventType.System, 0));
             Assert.Equal("True", EnumInfoBase<EventType>.GetFieldDescription(EventType.System, 1));
             Assert.StartsWith("No\tDate", EnumInfoBase<EventType>.GetFieldDescription(EventType.System, 2));
-            var fields = EnumInfoBase<EventType>.GetFields();
-            Assert.Equal(EventType.System, fields[0]);
+            Assert.Equal(EventType.System, EnumInfoBase<EventType>.GetFields()[0]);
+            Parity first = EnumInfoBase<Parity>.GetFields()[0];
+            Assert.Equal(first.ToString(), EnumInfoBase<Parity>.GetFieldDescription(first));
         }
     }
 }

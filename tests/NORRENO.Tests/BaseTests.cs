@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using NORRENO.Base;
+using NORRENO.Base.File;
+using Xunit;
+
+namespace NORRENO.Tests
+{
+    /// <summary>
+    /// The frames FtuFieldBase sends and how it takes the answers, over a loopback socket that
+    /// answers one fixed frame to every request and keeps the last request it got.
+    /// </summary>
+    public class FrameTests
+    {
+        static byte[] Exchange(byte[] answer, Func<DeviceConnection, Result> call, out Result result)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            byte[] request = null;
+            var device = new Thread(() =>
+            {
+                using (var s = listener.AcceptSocket())
+                {
+                    var buf = new byte[1024];
+                    int n = s.Receive(buf);
+                    request = buf.Take(n).ToArray();
+                    s.Send(new byte[] { 0x2A, 0x2A }.Concat(answer).ToArray());
+                    Thread.Sleep(200);
+                }
+            });
+            device.Start();
+            var dc = new DeviceConnectionNet("127.0.0.1", (ushort)((IPEndPoint)listener.LocalEndpoint).Port);
+            dc.Open();
+            result = call(dc);
+            dc.Close();
+            device.Join();
+            listener.Stop();
+            return request;
+        }
+
+        [Fact]
+        public void WriteSendsHeaderLengthPayloadAndChecksumAndTakesEachAnswer()
+        {
+            byte[] sent = Exchange(new byte[] { 0x55, 0x00, 0x01, 0x00, 0xAA }, dc => new FtuFieldPassword(0x1234).WriteToDevice(dc), out Result ok);
+            Assert.Equal(new byte[] { 0x2A, 0x2A, 0x55, 0x03, 0x03, 0x00, 0x34, 0x12, 0x5F }, sent);
+            Assert.Equal(0, sent.Skip(2).Sum(b => b) % 256);
+            Assert.Equal(ResultType.Ok, ok.Type);
+
+            Exchange(new byte[] { 0x55, 0x01, 0x03, 0x00, 0x07, 0x00, 0xA0 }, dc => new FtuFieldPassword(1).WriteToDevice(dc), out Result error);
+            Assert.Equal(ResultType.Error, error.Type);
+            Assert.Equal(7, error.Code);
+
+            Exchange(new byte[] { 0x55, 0x02, 0x01, 0x00, 0xA8 }, dc => new FtuFieldPassword(1).WriteToDevice(dc), out Result noOperation);
+            Assert.Equal(ResultType.NoOperation, noOperation.Type);
+        }
+
+        [Fact]
+        public void ReadSendsTheGetCodeAndRefusesABadChecksum()
+        {
+            var ka = new FtuFieldKeepAlive();
+            byte[] sent = Exchange(new byte[] { 0x55, 0x00, 0x05, 0x00, 0x01, 0x00, 0x02, 0x00, 0xA3 }, dc => ka.ReadFromDevice(dc), out Result ok);
+            Assert.Equal(new byte[] { 0x2A, 0x2A, 0x55, 0x0A, 0x01, 0x00, 0xA0 }, sent);
+            Assert.Equal(ResultType.Ok, ok.Type);
+            Assert.True(ka.IsConnectionAlive);
+            Assert.Equal(2, ka.EventCounterFlag);
+
+            Exchange(new byte[] { 0x55, 0x00, 0x05, 0x00, 0x01, 0x00, 0x02, 0x00, 0xA4 }, dc => new FtuFieldKeepAlive().ReadFromDevice(dc), out Result bad);
+            Assert.Equal(ResultType.FormatError, bad.Type);
+        }
+
+        [Fact]
+        public void IOConfigFileIsSavedAndLoadedBackAndAForeignFileIsRefused()
+        {
+            string file = Path.GetTempFileName();
+            var options = new LoadSaveIOConfig.Options();
+            var field = SMAH1.EnumInfoBase<FtuFieldIOConfig.Field>.GetFields()[1];
+            var option = SMAH1.EnumInfoBase<FtuFieldIOConfig.Options>.GetFields()[2];
+            options.Data[field, option] = true;
+            Assert.True(LoadSaveIOConfig.Save(file, options));
+            var loaded = LoadSaveIOConfig.Load(file);
+            Assert.True(loaded.Data[field, option]);
+            Assert.False(loaded.Data[field, SMAH1.EnumInfoBase<FtuFieldIOConfig.Options>.GetFields()[0]]);
+
+            byte[] data = File.ReadAllBytes(file);
+            data[0] = (byte)'X';
+            File.WriteAllBytes(file, data);
+            Assert.Null(LoadSaveIOConfig.Load(file));
+            File.Delete(file);
+        }
+    }
+}
