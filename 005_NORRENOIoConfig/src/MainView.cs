@@ -40,7 +40,7 @@ namespace NORRENO.IoConfig
         {
             // Export is offered as a button, but ExportExcel only returns a message and writes
             // nothing.
-            return IOFB.Loadfile | IOFB.Savefile | IOFB.Senddevice | IOFB.Loaddevice | IOFB.Exportexcel;
+            return IOFB.LoadFromFile | IOFB.SaveToFile | IOFB.SendToDevice | IOFB.LoadFromDevice | IOFB.ExportExcel;
         }
         public string LoadFromFile(string filename, WaitProgressForm waitDlg)
         {

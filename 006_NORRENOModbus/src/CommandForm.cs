@@ -1,6 +1,6 @@
 namespace NORRENO.Modbus
 {
-    using NORRENO.Base.Fields;
+    using ModbusReading = NORRENO.Base.Fields.ModbusReading;
     using System;
     using System.Windows.Forms;
 
@@ -37,7 +37,7 @@ namespace NORRENO.Modbus
 
         public void LoadFrom(ModbusReading.ReadingParameter rp)
         {
-            this.chbxActive.Checked = rp.Act == ModbusReading.ActState.Yes;
+            this.chbxActive.Checked = rp.Act == ModbusReading.ActState.Enable;
             // Clear all ten first so bytes past the new CommandLength don't survive from an
             // earlier load.
             for (int i = 0; i < this.array.Length; i++)
@@ -54,7 +54,7 @@ namespace NORRENO.Modbus
             this.numValueStart.Value = rp.ResponseAnswerStart;
             this.SelectInCombobox(this.cbxValueLength, rp.ResponseAnswerLength);
             this.SelectInCombobox(this.cbxValueDecimalPlace, rp.ResponseAnswerDecimalPlace);
-            this.cbxValueSigned.SelectedIndex = (rp.ResponseAnswerSigned == ModbusReading.Signed.No) ? 0 : 1;
+            this.cbxValueSigned.SelectedIndex = (rp.ResponseAnswerSigned == ModbusReading.Signed.OnlyPositive) ? 0 : 1;
         }
 
         private void OnChangeActivated()
@@ -129,7 +129,7 @@ namespace NORRENO.Modbus
 
         public void SaveTo(ModbusReading.ReadingParameter rp)
         {
-            rp.Act = this.chbxActive.Checked ? ModbusReading.ActState.Yes : ModbusReading.ActState.No;
+            rp.Act = this.chbxActive.Checked ? ModbusReading.ActState.Enable : ModbusReading.ActState.Disable;
             // All ten bytes are written, blanks as 0, so Command must hold at least ten entries.
             for (int i = 0; i < this.array.Length; i++)
             {
@@ -157,7 +157,7 @@ namespace NORRENO.Modbus
             rp.ResponseAnswerStart = (byte) this.numValueStart.Value;
             rp.ResponseAnswerLength = byte.Parse(this.cbxValueLength.Text);
             rp.ResponseAnswerDecimalPlace = byte.Parse(this.cbxValueDecimalPlace.Text);
-            rp.ResponseAnswerSigned = (this.cbxValueSigned.SelectedIndex == 0) ? ModbusReading.Signed.No : ModbusReading.Signed.Yes;
+            rp.ResponseAnswerSigned = (this.cbxValueSigned.SelectedIndex == 0) ? ModbusReading.Signed.OnlyPositive : ModbusReading.Signed.PositiveNegative;
         }
 
         private void UpdateFormView()

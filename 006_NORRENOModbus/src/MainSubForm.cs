@@ -7,7 +7,6 @@ using System.Reflection;
 using NORRENO.UI.Share;
 using SMAH1.Forms.Wait;
 using SMAH1;
-using SMAH1.Forms.Main;
 using NORRENO.Base.Fields.ModbusReading;
 using NORRENO.Modbus.Properties;
 using NORRENO.Base.File;

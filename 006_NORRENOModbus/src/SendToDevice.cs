@@ -1,8 +1,6 @@
 using NORRENO.Base;
-using NORRENO.Base.Constant;
 using NORRENO.Base.Fields.ModbusReading;
 using NORRENO.UI.Share;
-using SMAH1.Connections;
 using System;
 using System.Collections.Generic;
 

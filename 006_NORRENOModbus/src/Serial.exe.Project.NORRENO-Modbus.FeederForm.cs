@@ -14,8 +14,8 @@ namespace NORRENO.Modbus
         public FeederForm()
         {
             this.InitializeComponent();
-            // Index 0 is Little-Endian. LoadFrom, SaveTo and the wizard all map 0 to LowToHigh and
-            // 1 to HighToLow.
+            // Index 0 is Little-Endian. LoadFrom, SaveTo and the wizard all map 0 to LittleEndian and
+            // 1 to BigEndian.
             this.cbxByteOrder.SelectedIndex = 0;
             // The array order fixes indices 0 to 23. Only the first three entries count as
             // voltages when SaveTo works out VnV.
@@ -73,9 +73,9 @@ namespace NORRENO.Modbus
         }
         public void LoadFrom(ReadingCell rc)
         {
-            // Any byte order other than LowToHigh selects index 1.
-            this.chbxActive.Checked = (rc.Status.Act == ActState.Actived);
-            this.cbxByteOrder.SelectedIndex = ((rc.Status.Endian == ByteOrder.LowToHigh) ? 0 : 1);
+            // Any byte order other than LittleEndian selects index 1.
+            this.chbxActive.Checked = (rc.Status.Act == ActState.Enable);
+            this.cbxByteOrder.SelectedIndex = ((rc.Status.Endian == ByteOrder.LittleEndian) ? 0 : 1);
             this.lstParameter[0].View.LoadFrom(rc.V1);
             this.lstParameter[1].View.LoadFrom(rc.V2);
             this.lstParameter[2].View.LoadFrom(rc.V3);
@@ -103,11 +103,11 @@ namespace NORRENO.Modbus
         }
         public void SaveTo(ReadingCell rc)
         {
-            rc.Status.Act = (this.chbxActive.Checked ? ActState.Actived : ActState.DeActived);
-            rc.Status.Endian = ((this.cbxByteOrder.SelectedIndex == 0) ? ByteOrder.LowToHigh : ByteOrder.HighToLow);
-            // VnV is reset first and stays None when no quantity is active, because none of the
+            rc.Status.Act = (this.chbxActive.Checked ? ActState.Enable : ActState.Disable);
+            rc.Status.Endian = ((this.cbxByteOrder.SelectedIndex == 0) ? ByteOrder.LittleEndian : ByteOrder.BigEndian);
+            // VnV is reset first and stays Line_Line when no quantity is active, because none of the
             // branches below apply.
-            rc.Status.VnV = VnV.None;
+            rc.Status.VnV = VnV.Line_Line;
             this.lstParameter[0].View.SaveTo(rc.V1);
             this.lstParameter[1].View.SaveTo(rc.V2);
             this.lstParameter[2].View.SaveTo(rc.V3);
@@ -133,8 +133,8 @@ namespace NORRENO.Modbus
             this.lstParameter[22].View.SaveTo(rc.THDI2);
             this.lstParameter[23].View.SaveTo(rc.THDI3);
             // flag is true if any of indices 0 to 2 (V1 to V3) is active. flag2 covers indices 3
-            // to 23, which include THDV1 to THDV3. So if only V2 and PF1 are active, VnV is Both;
-            // if only THDV1 is active, VnV is OnlyCurrent.
+            // to 23, which include THDV1 to THDV3. So if only V2 and PF1 are active, VnV is Modbus_Modbus;
+            // if only THDV1 is active, VnV is Line_Modbus.
             bool flag = false;
             for (int i = 0; i < 3; i++)
             {
@@ -155,17 +155,17 @@ namespace NORRENO.Modbus
             }
             if (flag && flag2)
             {
-                rc.Status.VnV = VnV.Both;
+                rc.Status.VnV = VnV.Modbus_Modbus;
                 return;
             }
             if (flag && !flag2)
             {
-                rc.Status.VnV = VnV.OnlyVoltage;
+                rc.Status.VnV = VnV.Modbus_Line;
                 return;
             }
             if (!flag && flag2)
             {
-                rc.Status.VnV = VnV.OnlyCurrent;
+                rc.Status.VnV = VnV.Line_Modbus;
             }
         }
         private void chbxActive_CheckedChanged(object sender, EventArgs e)
@@ -222,7 +222,7 @@ namespace NORRENO.Modbus
             }
             NORRENO.Modbus.Wizard.IWizard resultWizard = wizardForm.ResultWizard;
             // The wizard's byte order replaces whatever was selected before.
-            this.cbxByteOrder.SelectedIndex = ((resultWizard.Endian == ByteOrder.LowToHigh) ? 0 : 1);
+            this.cbxByteOrder.SelectedIndex = ((resultWizard.Endian == ByteOrder.LittleEndian) ? 0 : 1);
             ReadingParameter[] parameters = resultWizard.GetParameters();
             // Wizard parameters map by index onto lstParameter, so there must be at most 24 in the
             // same order. A null entry leaves that editor's current settings untouched.

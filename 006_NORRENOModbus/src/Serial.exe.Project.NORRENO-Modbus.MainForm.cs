@@ -46,8 +46,8 @@ namespace NORRENO.Modbus
 
         public OfflineBaseFormButton WhichButton()
         {
-            // Hides all four of the host's buttons for this screen.
-            return OfflineBaseFormButton.NotShowButton1 | OfflineBaseFormButton.NotShowButton2 | OfflineBaseFormButton.NotShowButton3 | OfflineBaseFormButton.NotShowButton4;
+            // Shows the buttons of the jobs this view implements.
+            return OfflineBaseFormButton.LoadFromFile | OfflineBaseFormButton.SaveToFile | OfflineBaseFormButton.SendToDevice;
         }
 
         #endregion

@@ -50,7 +50,7 @@ namespace NORRENO.Modbus.Wizard
 
         public ByteOrder Endian
         {
-            get { return ByteOrder.Intel; }
+            get { return ByteOrder.LittleEndian; }
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace NORRENO.Modbus.Wizard
             CommandByte.Add((byte)(crc / 256));     //  [07]  CRC High Byte
 
             ReadingParameter param = new ReadingParameter();
-            param.Act = ActState.No;
+            param.Act = ActState.Disable;
             // Throws if Command holds fewer than 8 bytes.
             Array.Copy(CommandByte.ToArray(), param.Command, CommandByte.Count);
             param.CommandLength = 8;
@@ -141,7 +141,7 @@ namespace NORRENO.Modbus.Wizard
             param.ResponseAnswerStart = 3;
             // length 4 gives 2, length 2 gives 1.
             param.ResponseAnswerLength = (byte)(length / 2);
-            param.ResponseAnswerSigned = signed ? Signed.yes : Signed.no;
+            param.ResponseAnswerSigned = signed ? Signed.PositiveNegative : Signed.OnlyPositive;
             param.ResponseAnswerDecimalPlace = 0;
 
             return param;

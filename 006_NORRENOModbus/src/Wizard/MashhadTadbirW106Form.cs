@@ -50,7 +50,7 @@ namespace NORRENO.Modbus.Wizard
 
         public ByteOrder Endian
         {
-            get { return ByteOrder.Intel; }
+            get { return ByteOrder.LittleEndian; }
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace NORRENO.Modbus.Wizard
             CommandByte.Add((byte)(crc / 256));     //  [07]  CRC High Byte
 
             ReadingParameter param = new ReadingParameter();
-            param.Act = ActState.No;
+            param.Act = ActState.Disable;
             // Throws if Command holds fewer than 8 bytes.
             Array.Copy(CommandByte.ToArray(), param.Command, CommandByte.Count);
             param.CommandLength = 8;
@@ -144,7 +144,7 @@ namespace NORRENO.Modbus.Wizard
             param.ResponseLength = (byte)(5 + length);
             param.ResponseAnswerStart = 3;
             param.ResponseAnswerLength = (byte)(length / 2);
-            param.ResponseAnswerSigned = signed ? Signed.yes : Signed.no;
+            param.ResponseAnswerSigned = signed ? Signed.PositiveNegative : Signed.OnlyPositive;
             // One decimal place here, where the TDL104 wizard uses none.
             param.ResponseAnswerDecimalPlace = 1;
 
