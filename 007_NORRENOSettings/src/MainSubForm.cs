@@ -56,10 +56,10 @@ namespace NORRENO.Settings
             lstPages.Add(new SettingSystemForm());
             lstPages.Add(new SettingIOForm());
             lstPages.Add(new SettingPQMForm());
-            lstPages.Add(new SettingAnalogOutputForm(Groups.IL));
-            lstPages.Add(new SettingAnalogOutputForm(Groups.VLN));
-            lstPages.Add(new SettingAnalogOutputForm(Groups.VLL));
-            lstPages.Add(new SettingAnalogOutputForm(Groups.Watts));
+            lstPages.Add(new SettingAnalogOutputForm(Groups.Group1));
+            lstPages.Add(new SettingAnalogOutputForm(Groups.Group2));
+            lstPages.Add(new SettingAnalogOutputForm(Groups.Group3));
+            lstPages.Add(new SettingAnalogOutputForm(Groups.Group4));
             lstPages.Add(new SettingCommunicationForm());
         }
 

@@ -54,7 +54,7 @@ namespace NORRENO.Settings
         {
             // Only these actions are offered. Excel export and custom progress are left to their
             // stub returns below.
-            return OfflineBaseFormButton.Load | OfflineBaseFormButton.LoadFromFile | OfflineBaseFormButton.SaveToFile | OfflineBaseFormButton.SendParameter;
+            return OfflineBaseFormButton.LoadFromDevice | OfflineBaseFormButton.LoadFromFile | OfflineBaseFormButton.SaveToFile | OfflineBaseFormButton.SendToDevice;
         }
 
         #region Implementation of IOfflineForm

@@ -546,7 +546,9 @@ namespace NORRENO.Base
                 }
             }
             
-            // These setters mark a pending write. The state copied just after this replaces that.
+            // These setters mark a pending write, and throw on a second one while the flag is off,
+            // so the flag is on while they run. The state copied just after this replaces that.
+            this.CanChangeMultiParameter = true;
             IpAddress = src.IpAddress;
             SubnetMask = src.SubnetMask;
             this.Gateway = src.Gateway;

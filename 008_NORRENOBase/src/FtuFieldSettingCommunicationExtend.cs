@@ -736,13 +736,14 @@ namespace NORRENO.Base
         }
 
         /// <summary>
-        /// Copies every value and then replays the address arrays through their setters. The mode,
-        /// the pending flag and Index are copied last, so they replace whatever the setters just
-        /// set.
+        /// Copies every value and then replays the address arrays through their setters, with the
+        /// mode on so that they cannot throw. The mode, the pending flag and Index are copied last,
+        /// so they replace whatever the setters just set.
         /// </summary>
         public void CopyFrom(FtuFieldSettingCommunicationExtend src)
         {
             System.Array.Copy(src.data, data, data.Length);
+            this.CanChangeMultiParameter = true;
             this.IpAddress = src.IpAddress;
             this.SubnetMask = src.SubnetMask;
             this.Gateway = src.Gateway;
@@ -764,6 +765,8 @@ namespace NORRENO.Base
                 if (!FtuFieldSettingCommunication.FieldInfoOf(fld).IsIP)
                     data[(int)fld] = src[fld];
             }
+            // On while the setters run (see above); src's mode replaces it just after.
+            this.CanChangeMultiParameter = true;
             this.IpAddress = src.IpAddress;
             this.SubnetMask = src.SubnetMask;
             this.Gateway = src.Gateway;

@@ -2,7 +2,6 @@ using NORRENO.Base;
 using NORRENO.Base.File;
 using NORRENO.UI.Share;
 using System.Windows.Forms;
-using SMAH1.AdvancedMessageBox;
 
 namespace NORRENO.Settings.SubForms
 {

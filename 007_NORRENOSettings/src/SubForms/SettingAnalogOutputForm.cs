@@ -183,10 +183,10 @@ namespace NORRENO.Settings.SubForms
         {
             switch (group)
             {
-                case Groups.G1: option.AnalogOutputG1.CopyFrom(ffc); break;
-                case Groups.G2: option.AnalogOutputG2.CopyFrom(ffc); break;
-                case Groups.G3: option.AnalogOutputG3.CopyFrom(ffc); break;
-                case Groups.G4: option.AnalogOutputG4.CopyFrom(ffc); break;
+                case Groups.Group1: option.AnalogOutputG1.CopyFrom(ffc); break;
+                case Groups.Group2: option.AnalogOutputG2.CopyFrom(ffc); break;
+                case Groups.Group3: option.AnalogOutputG3.CopyFrom(ffc); break;
+                case Groups.Group4: option.AnalogOutputG4.CopyFrom(ffc); break;
                 // Only groups G1 to G4 have storage in the options. Any other group throws.
                 default: throw new Exception("Not support group!");
             }
@@ -196,10 +196,10 @@ namespace NORRENO.Settings.SubForms
         {
             switch (group)
             {
-                case Groups.G1: ffc.CopyFrom(option.AnalogOutputG1); break;
-                case Groups.G2: ffc.CopyFrom(option.AnalogOutputG2); break;
-                case Groups.G3: ffc.CopyFrom(option.AnalogOutputG3); break;
-                case Groups.G4: ffc.CopyFrom(option.AnalogOutputG4); break;
+                case Groups.Group1: ffc.CopyFrom(option.AnalogOutputG1); break;
+                case Groups.Group2: ffc.CopyFrom(option.AnalogOutputG2); break;
+                case Groups.Group3: ffc.CopyFrom(option.AnalogOutputG3); break;
+                case Groups.Group4: ffc.CopyFrom(option.AnalogOutputG4); break;
                 default: throw new Exception("Not support group!");
             }
             // The flag is set again after the copy, so the data that was just loaded keeps the
@@ -212,10 +212,10 @@ namespace NORRENO.Settings.SubForms
         {
             switch (group)
             {
-                case Groups.G1: option.AnalogOutputG1.CopyFrom(ffc); break;
-                case Groups.G2: option.AnalogOutputG2.CopyFrom(ffc); break;
-                case Groups.G3: option.AnalogOutputG3.CopyFrom(ffc); break;
-                case Groups.G4: option.AnalogOutputG4.CopyFrom(ffc); break;
+                case Groups.Group1: option.AnalogOutputG1.CopyFrom(ffc); break;
+                case Groups.Group2: option.AnalogOutputG2.CopyFrom(ffc); break;
+                case Groups.Group3: option.AnalogOutputG3.CopyFrom(ffc); break;
+                case Groups.Group4: option.AnalogOutputG4.CopyFrom(ffc); break;
                 default: throw new Exception("Not support group!");
             }
         }
@@ -224,10 +224,10 @@ namespace NORRENO.Settings.SubForms
         {
             switch (group)
             {
-                case Groups.G1: ffc.CopyFrom(option.AnalogOutputG1); break;
-                case Groups.G2: ffc.CopyFrom(option.AnalogOutputG2); break;
-                case Groups.G3: ffc.CopyFrom(option.AnalogOutputG3); break;
-                case Groups.G4: ffc.CopyFrom(option.AnalogOutputG4); break;
+                case Groups.Group1: ffc.CopyFrom(option.AnalogOutputG1); break;
+                case Groups.Group2: ffc.CopyFrom(option.AnalogOutputG2); break;
+                case Groups.Group3: ffc.CopyFrom(option.AnalogOutputG3); break;
+                case Groups.Group4: ffc.CopyFrom(option.AnalogOutputG4); break;
                 default: throw new Exception("Not support group!");
             }
             ffc.CanChangeMultiParameter = true;

@@ -316,15 +316,15 @@ namespace NORRENO.Settings.SubForms
                 {
                     switch (field)
                     {
-                        case FtuFieldSettingCommunicationExtend.Field.IpAddress:
+                        case FtuFieldSettingCommunicationExtend.Field.TcpIpIpAddressByte1:
                             st.Items[0].Text = ConvertIpToText(this.ffc.IpAddress);
                             st.StateIndex = 0;
                             break;
-                        case FtuFieldSettingCommunicationExtend.Field.SubnetMask:
+                        case FtuFieldSettingCommunicationExtend.Field.TcpIpSubnetMaskByte1:
                             st.Items[0].Text = ConvertIpToText(this.ffc.SubnetMask);
                             st.StateIndex = 0;
                             break;
-                        case FtuFieldSettingCommunicationExtend.Field.Gateway:
+                        case FtuFieldSettingCommunicationExtend.Field.TcpIpGatewayByte1:
                             st.Items[0].Text = ConvertIpToText(this.ffc.Gateway);
                             st.StateIndex = 0;
                             break;
@@ -442,13 +442,13 @@ namespace NORRENO.Settings.SubForms
 
             switch (fi.Field)
             {
-                case FtuFieldSettingCommunicationExtend.Field.IpAddress:
+                case FtuFieldSettingCommunicationExtend.Field.TcpIpIpAddressByte1:
                     fi2.Value = this.ffc.IpAddress;
                     break;
-                case FtuFieldSettingCommunicationExtend.Field.SubnetMask:
+                case FtuFieldSettingCommunicationExtend.Field.TcpIpSubnetMaskByte1:
                     fi2.Value = this.ffc.SubnetMask;
                     break;
-                case FtuFieldSettingCommunicationExtend.Field.Gateway:
+                case FtuFieldSettingCommunicationExtend.Field.TcpIpGatewayByte1:
                     fi2.Value = this.ffc.Gateway;
                     break;
                 default:
@@ -459,13 +459,13 @@ namespace NORRENO.Settings.SubForms
             {
                 switch (fi.Field)
                 {
-                    case FtuFieldSettingCommunicationExtend.Field.IpAddress:
+                    case FtuFieldSettingCommunicationExtend.Field.TcpIpIpAddressByte1:
                         this.ffc.IpAddress = fi2.Value;
                         break;
-                    case FtuFieldSettingCommunicationExtend.Field.SubnetMask:
+                    case FtuFieldSettingCommunicationExtend.Field.TcpIpSubnetMaskByte1:
                         this.ffc.SubnetMask = fi2.Value;
                         break;
-                    case FtuFieldSettingCommunicationExtend.Field.Gateway:
+                    case FtuFieldSettingCommunicationExtend.Field.TcpIpGatewayByte1:
                         this.ffc.Gateway = fi2.Value;
                         break;
                     default:
