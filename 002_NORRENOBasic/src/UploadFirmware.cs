@@ -134,7 +134,7 @@ namespace NORRENO.Basic
             Result r = Result.UnknownError;
             // Any non-success on the start request ends the upload with its error code, so this
             // loop runs at most once.
-            while (r.Type != ResultType.Success)
+            while (r.Type != ResultType.Ok)
             {
                 if (connection == null)
                 {
@@ -145,7 +145,7 @@ namespace NORRENO.Basic
                     return;
                 }
                 r = connection.WriteToDeviceWithAnswer(start);
-                if(r.Type!=ResultType.Success)
+                if(r.Type!=ResultType.Ok)
                 {
                     isCanceled = true;
                     errorCode = r.Code;
@@ -164,7 +164,7 @@ namespace NORRENO.Basic
             while (page < total && isCanceled == false)
             {
                 page++;
-                if(r.Type != ResultType.Success)
+                if(r.Type != ResultType.Ok)
                 {
                     page--;
                 }
@@ -184,11 +184,11 @@ namespace NORRENO.Basic
                     break;
                 }
                 r = connection.WriteToDeviceWithAnswer(write);
-                if (r.Type != ResultType.Success)
+                if (r.Type != ResultType.Ok)
                 {
                     // One Failed answer per page is tolerated and retried; a second Failed in a
                     // row, or any other non-success result, aborts with that code.
-                    if (r.Type != ResultType.Failed || firstTime == false)
+                    if (r.Type != ResultType.Error || firstTime == false)
                     {
                         realException = true;
                         errorCode = r.Code;
@@ -196,7 +196,7 @@ namespace NORRENO.Basic
                     }
                 }
 
-                if (r.Type == ResultType.Success)
+                if (r.Type == ResultType.Ok)
                 {
                     firstTime = true;
                 }
@@ -205,7 +205,7 @@ namespace NORRENO.Basic
                     firstTime = false;
                 }
                 // After a Failed answer a keep-alive is sent before the retry.
-                if (r.Type == ResultType.Failed)
+                if (r.Type == ResultType.Error)
                 {
                     FtuFieldKeepAlive keepAlive = new FtuFieldKeepAlive();
                     connection.WriteToDeviceWithAnswer(keepAlive);

@@ -17,7 +17,7 @@ namespace NORRENO.Base
     public class FtuFieldReadOnly : FtuFieldBase
     {
         /// <summary>
-        /// Total reply size. It follows from the enums below: 85 digital fields × 2 bits = 170
+        /// Total reply size. It follows from the enums below: 89 digital fields × 2 bits = 178
         /// bits, padded to whole 32-bit words = 24 bytes, plus 88 visible analog fields × 4 bytes =
         /// 352 bytes, giving 376. Adding, removing or hiding a field changes this sum, so update it
         /// too.
@@ -564,7 +564,35 @@ namespace NORRENO.Base
                 , "Not occur, Occur, Not defined"
                 , "True"
                 , "True")]
-            SectionalizerTrip
+            SectionalizerTrip,
+
+            /// <summary>
+            /// The battery members share group 4. BatteryTest gets no row of its own (its group
+            /// places the BatteryStatus row), and BatteryStatus shows Interpret.BatteryStatus.
+            /// </summary>
+            [Descriptions("4\tBattery\tBattery Test"
+                , "No, Yes, Not defined"
+                , "True"
+                , "True")]
+            BatteryTest,
+
+            [Descriptions("4\tBattery\tBattery Status"
+                , "Fail, Weak, Normal, Not defined"
+                , ""
+                , "True")]
+            BatteryStatus,
+
+            [Descriptions("4\tBattery\tBattery Status Item 1"
+                , "Normal, Fail, Not defined"
+                , "True"
+                , "True")]
+            BatteryStatusItem1,
+
+            [Descriptions("4\tBattery\tBattery Status Item 2"
+                , "Normal, Fail, Not defined"
+                , "True"
+                , "True")]
+            BatteryStatusItem2
         }
 
         /// <summary>
@@ -2683,7 +2711,7 @@ namespace NORRENO.Base
                     this.dataDigitalInput[i] = (byte)(value >> (2 * adr));
                 }
 
-                // Skips the digital block rounded up to whole 32-bit words. With 85 fields: (170 +
+                // Skips the digital block rounded up to whole 32-bit words. With 89 fields: (178 +
                 // 31) / 32 = 6 words, times 4 = 24 bytes, so the analog values start 24 bytes in.
                 start += ((this.dataDigitalInput.Length * 2) + 31) / 32 * 4;
                 #endregion

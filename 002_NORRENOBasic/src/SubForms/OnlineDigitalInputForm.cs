@@ -1,4 +1,5 @@
 using NORRENO.Base;
+using Interpret = NORRENO.Base.Interpret;
 using NORRENO.UI.Controls;
 using SMAH1;
 using System.Collections.Generic;
