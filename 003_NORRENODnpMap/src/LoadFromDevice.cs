@@ -76,8 +76,8 @@ namespace NORRENO.DnpMap
                 func(2, CellType.AnalogInput);
                 func(3, CellType.AnalogOutput);
                 func(4, CellType.CounterInput);
-                func(5, CellType.BinaryInput);
-                func(6, CellType.BinaryOutput);
+                func(5, CellType.DigitalInput);
+                func(6, CellType.DigitalOutput);
             }
             catch (Exception ex)
             {
@@ -96,8 +96,8 @@ namespace NORRENO.DnpMap
         {
             switch (type)
             {
-                case CellType.BinaryInput: BI = data; break;
-                case CellType.BinaryOutput: BO = data; break;
+                case CellType.DigitalInput: BI = data; break;
+                case CellType.DigitalOutput: BO = data; break;
                 case CellType.AnalogInput: AI = data; break;
                 case CellType.CounterInput: CI = data; break;
                 case CellType.AnalogOutput: AO = data; break;

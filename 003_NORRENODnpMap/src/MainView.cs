@@ -80,7 +80,7 @@ namespace NORRENO.DnpMap
 
 		public OfflineBaseFormButton WhichButton()
 		{
-			return OfflineBaseFormButton.Save | OfflineBaseFormButton.Load | OfflineBaseFormButton.LoadFormDevice | OfflineBaseFormButton.SendToDevice | OfflineBaseFormButton.ExportExcel;
+			return OfflineBaseFormButton.SaveToFile | OfflineBaseFormButton.LoadFromFile | OfflineBaseFormButton.LoadFromDevice | OfflineBaseFormButton.SendToDevice | OfflineBaseFormButton.ExportExcel;
 		}
 
 		/// <summary>
@@ -105,7 +105,7 @@ namespace NORRENO.DnpMap
 
 			waitDlg.Maximum = 5;
 			waitDlg.Value = 2;
-			biForm.SetSelected(file[NORRENO.Base.Fields.DnpMap.CellType.BinaryInput].ToArray());
+			biForm.SetSelected(file[NORRENO.Base.Fields.DnpMap.CellType.DigitalInput].ToArray());
 
 			waitDlg.Maximum = 5;
 			waitDlg.Value = 3;
@@ -117,7 +117,7 @@ namespace NORRENO.DnpMap
 
 			waitDlg.Maximum = 5;
 			waitDlg.Value = 5;
-			boForm.SetSelected(file[NORRENO.Base.Fields.DnpMap.CellType.BinaryOutput].ToArray());
+			boForm.SetSelected(file[NORRENO.Base.Fields.DnpMap.CellType.DigitalOutput].ToArray());
 
 			return string.Empty;
 		}
@@ -136,7 +136,7 @@ namespace NORRENO.DnpMap
 
 			waitDlg.Maximum = 5;
 			waitDlg.Value = 1;
-			file[NORRENO.Base.Fields.DnpMap.CellType.BinaryInput] = Array.AsReadOnly(biForm.GetSelected());
+			file[NORRENO.Base.Fields.DnpMap.CellType.DigitalInput] = Array.AsReadOnly(biForm.GetSelected());
 
 			waitDlg.Maximum = 5;
 			waitDlg.Value = 2;
@@ -148,7 +148,7 @@ namespace NORRENO.DnpMap
 
 			waitDlg.Maximum = 5;
 			waitDlg.Value = 4;
-			file[NORRENO.Base.Fields.DnpMap.CellType.BinaryOutput] = Array.AsReadOnly(boForm.GetSelected());
+			file[NORRENO.Base.Fields.DnpMap.CellType.DigitalOutput] = Array.AsReadOnly(boForm.GetSelected());
 
 			waitDlg.Maximum = 5;
 			waitDlg.Value = 5;

@@ -52,11 +52,11 @@ namespace NORRENO.DnpMap
                 }
                 if (BI.Length == 0)
                 {
-                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.BinaryInput) + ".");
+                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.DigitalInput) + ".");
                 }
                 if (BO.Length == 0)
                 {
-                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.BinaryOutput) + ".");
+                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.DigitalOutput) + ".");
                 }
 
                 #endregion
@@ -99,11 +99,11 @@ namespace NORRENO.DnpMap
                 }
                 if (continuance)
                 {
-                    continuance &= SendData(con, BI, CellType.BinaryInput, 5 + AI.Length + CI.Length);
+                    continuance &= SendData(con, BI, CellType.DigitalInput, 5 + AI.Length + CI.Length);
                 }
                 if (continuance)
                 {
-                    continuance &= SendData(con, BO, CellType.BinaryOutput, 5 + AI.Length + CI.Length + BI.Length);
+                    continuance &= SendData(con, BO, CellType.DigitalOutput, 5 + AI.Length + CI.Length + BI.Length);
                 }
                 if (continuance)
                 {
@@ -150,9 +150,8 @@ namespace NORRENO.DnpMap
         }
         private bool SendFinish(ConnectionManager con)
         {
-            // This step number is one below the total from OnSendingState, so the final data chunk
-            // may report a step equal to or past it.
-            OnSendingState(4 + AI.Length + CI.Length + BI.Length + BO.Length, "Finish update");
+            // Finish is the last step, equal to the total from OnSendingState.
+            OnSendingState(5 + AI.Length + CI.Length + BI.Length + BO.Length + AO.Length, "Finish update");
             FtuDnpMapSetFinish f = new FtuDnpMapSetFinish();
             if (con.WriteToDevice(f) == false)
             {

@@ -93,11 +93,11 @@ namespace NORRENO.IecMap
 
         public OfflineBaseFormButton WhichButton()
         {
-            return OfflineBaseFormButton.Import
-                | OfflineBaseFormButton.Export
-                | OfflineBaseFormButton.DeviceSendUser
-                | OfflineBaseFormButton.DeviceSendInformation
-                | OfflineBaseFormButton.Help;
+            return OfflineBaseFormButton.LoadFromFile
+                | OfflineBaseFormButton.SaveToFile
+                | OfflineBaseFormButton.SendToDevice
+                | OfflineBaseFormButton.LoadFromDevice
+                | OfflineBaseFormButton.ExportExcel;
         }
 
         public string LoadFromFile(string filename, WaitProgressForm waitDlg)
@@ -114,27 +114,27 @@ namespace NORRENO.IecMap
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 1;
-            this.formMSP.SetSelected(r[CellType.CMd_MSP].ToArray());
+            this.formMSP.SetSelected(r[CellType.MSP].ToArray());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 2;
-            this.formCSC.SetSelected(r[CellType.CMd_CSCC].ToArray());
+            this.formCSC.SetSelected(r[CellType.CSC].ToArray());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 3;
-            this.formMME.SetSelected(r[CellType.CMd_MME].ToArray());
+            this.formMME.SetSelected(r[CellType.MME].ToArray());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 4;
-            this.formMIT.SetSelected(r[CellType.CMd_MIT].ToArray());
+            this.formMIT.SetSelected(r[CellType.MIT].ToArray());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 5;
-            this.formMDP.SetSelected(r[CellType.CMd_Datapoint].ToArray());
+            this.formMDP.SetSelected(r[CellType.MDP].ToArray());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 6;
-            this.formCDC.SetSelected(r[CellType.CMd_CDC].ToArray());
+            this.formCDC.SetSelected(r[CellType.CDC].ToArray());
 
             return string.Empty;
         }
@@ -145,27 +145,27 @@ namespace NORRENO.IecMap
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 0;
-            sec[CellType.CMd_MSP] = Array.AsReadOnly(this.formMSP.GetSelected());
+            sec[CellType.MSP] = Array.AsReadOnly(this.formMSP.GetSelected());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 1;
-            sec[CellType.CMd_CSCC] = Array.AsReadOnly(this.formCSC.GetSelected());
+            sec[CellType.CSC] = Array.AsReadOnly(this.formCSC.GetSelected());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 2;
-            sec[CellType.CMd_MME] = Array.AsReadOnly(this.formMME.GetSelected());
+            sec[CellType.MME] = Array.AsReadOnly(this.formMME.GetSelected());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 3;
-            sec[CellType.CMd_MIT] = Array.AsReadOnly(this.formMIT.GetSelected());
+            sec[CellType.MIT] = Array.AsReadOnly(this.formMIT.GetSelected());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 4;
-            sec[CellType.CMd_Datapoint] = Array.AsReadOnly(this.formMDP.GetSelected());
+            sec[CellType.MDP] = Array.AsReadOnly(this.formMDP.GetSelected());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 5;
-            sec[CellType.CMd_CDC] = Array.AsReadOnly(this.formCDC.GetSelected());
+            sec[CellType.CDC] = Array.AsReadOnly(this.formCDC.GetSelected());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 6;
@@ -359,12 +359,12 @@ namespace NORRENO.IecMap
                             }
                         }
                     };
-                readData(2, CellType.CMd_MSP);
-                readData(3, CellType.CMd_CSCC);
-                readData(4, CellType.CMd_MME);
-                readData(5, CellType.CMd_MIT);
-                readData(6, CellType.CMd_Datapoint);
-                readData(7, CellType.CMd_CDC);
+                readData(2, CellType.MSP);
+                readData(3, CellType.CSC);
+                readData(4, CellType.MME);
+                readData(5, CellType.MIT);
+                readData(6, CellType.MDP);
+                readData(7, CellType.CDC);
             }
             catch (Exception ex)
             {
@@ -383,22 +383,22 @@ namespace NORRENO.IecMap
         {
             switch (type)
             {
-                case CellType.CMd_MSP:
+                case CellType.MSP:
                     this.MSP = data;
                     break;
-                case CellType.CMd_CSCC:
+                case CellType.CSC:
                     this.CSC = data;
                     break;
-                case CellType.CMd_MME:
+                case CellType.MME:
                     this.MME = data;
                     break;
-                case CellType.CMd_MIT:
+                case CellType.MIT:
                     this.MIT = data;
                     break;
-                case CellType.CMd_Datapoint:
+                case CellType.MDP:
                     this.MDP = data;
                     break;
-                case CellType.CMd_CDC:
+                case CellType.CDC:
                     this.CDC = data;
                     break;
                 default:
@@ -507,27 +507,27 @@ namespace NORRENO.IecMap
                 // device.
                 if (this.MSP.Length == 0)
                 {
-                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.CMd_MSP, 0) + ".");
+                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.MSP, 0) + ".");
                 }
                 if (this.CSC.Length == 0)
                 {
-                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.CMd_CSCC, 0) + ".");
+                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.CSC, 0) + ".");
                 }
                 if (this.MME.Length == 0)
                 {
-                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.CMd_MME, 0) + ".");
+                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.MME, 0) + ".");
                 }
                 if (this.MIT.Length == 0)
                 {
-                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.CMd_MIT, 0) + ".");
+                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.MIT, 0) + ".");
                 }
                 if (this.MDP.Length == 0)
                 {
-                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.CMd_Datapoint, 0) + ".");
+                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.MDP, 0) + ".");
                 }
                 if (this.CDC.Length == 0)
                 {
-                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.CMd_CDC, 0) + ".");
+                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.CDC, 0) + ".");
                 }
 
                 this.OnSendingState(1, "Open and Check password");
@@ -558,30 +558,30 @@ namespace NORRENO.IecMap
                 }
                 if (continuance)
                 {
-                    continuance &= this.SendData(con, this.MSP, CellType.CMd_MSP, 5);
+                    continuance &= this.SendData(con, this.MSP, CellType.MSP, 5);
                 }
                 if (continuance)
                 {
                     // Each map's first step is 5 plus the lengths of the maps sent before it. This
                     // keeps the step numbers rising across all six maps in this fixed order, so
                     // any reordering must also change these offsets.
-                    continuance &= this.SendData(con, this.CSC, CellType.CMd_CSCC, 5 + this.MSP.Length);
+                    continuance &= this.SendData(con, this.CSC, CellType.CSC, 5 + this.MSP.Length);
                 }
                 if (continuance)
                 {
-                    continuance &= this.SendData(con, this.MME, CellType.CMd_MME, 5 + this.MSP.Length + this.CSC.Length);
+                    continuance &= this.SendData(con, this.MME, CellType.MME, 5 + this.MSP.Length + this.CSC.Length);
                 }
                 if (continuance)
                 {
-                    continuance &= this.SendData(con, this.MIT, CellType.CMd_MIT, 5 + this.MSP.Length + this.CSC.Length + this.MME.Length);
+                    continuance &= this.SendData(con, this.MIT, CellType.MIT, 5 + this.MSP.Length + this.CSC.Length + this.MME.Length);
                 }
                 if (continuance)
                 {
-                    continuance &= this.SendData(con, this.MDP, CellType.CMd_Datapoint, 5 + this.MSP.Length + this.CSC.Length + this.MME.Length + this.MIT.Length);
+                    continuance &= this.SendData(con, this.MDP, CellType.MDP, 5 + this.MSP.Length + this.CSC.Length + this.MME.Length + this.MIT.Length);
                 }
                 if (continuance)
                 {
-                    continuance &= this.SendData(con, this.CDC, CellType.CMd_CDC, 5 + this.MSP.Length + this.CSC.Length + this.MME.Length + this.MIT.Length + this.MDP.Length);
+                    continuance &= this.SendData(con, this.CDC, CellType.CDC, 5 + this.MSP.Length + this.CSC.Length + this.MME.Length + this.MIT.Length + this.MDP.Length);
                 }
                 if (continuance)
                 {

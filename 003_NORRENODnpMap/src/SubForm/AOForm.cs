@@ -38,7 +38,7 @@ namespace NORRENO.DnpMap.SubForm
 		public AOForm()
 		{
 			InitializeComponent();
-			this.Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.AO);
+			this.Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.AnalogOutput);
 
 			manager = new DragLbxDvgManager(dgv, lbx, this, new int[] { 1, 0 });
 

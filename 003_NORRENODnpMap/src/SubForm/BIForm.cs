@@ -26,7 +26,7 @@ namespace NORRENO.DnpMap.SubForm
         public BIForm()
         {
             InitializeComponent();
-            this.Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.BI);
+            this.Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.DigitalInput);
 
             // Init 'Class' Items
             var list = Enum.GetNames(typeof(ClassType)).Select(x => new { Name = EnumInfoBase<ClassType>.GetFieldDescription((ClassType)Enum.Parse(typeof(ClassType), x)), Value = (byte)Enum.Parse(typeof(ClassType), x) }).ToList();

@@ -28,7 +28,7 @@ namespace NORRENO.DnpMap.SubForm
         {
             InitializeComponent();
 
-            this.Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.SingleBitBinaryOutput, 0);
+            this.Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.DigitalOutput, 0);
 
             // Radio choices are built from the CloseTrip names, with the byte value matching the
             // Close-Trip column type so binding round-trips.
@@ -208,7 +208,7 @@ namespace NORRENO.DnpMap.SubForm
             row[2] = state.PulseOn;
             // A freshly added point whose field supports both directions defaults to
             // close-and-trip; rows restored from saved cells keep their stored CT instead.
-            row[3] = initialize && info.IsBothInCloseTrip ? (byte)CloseTrip.CloseAndTrip : (byte)state.CT;
+            row[3] = initialize && info.IsBothInCloseTrip ? (byte)CloseTrip.Both : (byte)state.CT;
             row[4] = state.SBO;
 
             return row;

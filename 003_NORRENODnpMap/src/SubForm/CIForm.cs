@@ -42,7 +42,7 @@ namespace NORRENO.DnpMap.SubForm
 		{
 			this.InitializeComponent();
 			this.Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.CounterInput, 0);
-			List<NameValue<string, byte>> list = Enumerable.ToList<NameValue<string, byte>>(Enumerable.Select<string, NameValue<string, byte>>(Enum.GetNames(typeof(ClassType)), (string x) => new NameValue<string, byte>(EnumInfoBase<ClassType>.GetFieldDescription((ClassType)Enum.Parse(typeof(ClassType), x), 0), (byte)Enum.Parse(typeof(ClassType), x))));
+			var list = Enum.GetNames(typeof(ClassType)).Select(x => new { Name = EnumInfoBase<ClassType>.GetFieldDescription((ClassType)Enum.Parse(typeof(ClassType), x), 0), Value = (byte)Enum.Parse(typeof(ClassType), x) }).ToList();
 			this.Column4.DataSource = list;
 			this.Column4.MaxDisplayedItems = list.Count;
 			this.Column4.NotifyItemsCollectionChanged();

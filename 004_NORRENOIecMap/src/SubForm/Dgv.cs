@@ -1,4 +1,3 @@
-using DataGridViewRadioButton;
 using NORRENO.Base.Fields.IecMap;
 using NORRENO.UI.Share;
 using System;

@@ -25,7 +25,7 @@ namespace NORRENO.IecMap.SubForm
         {
             InitializeComponent();
 
-            Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.AI, 0);
+            Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.MME, 0);
 
             var source =
                 Enum.GetNames(typeof(ScaleValues))
