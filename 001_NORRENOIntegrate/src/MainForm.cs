@@ -84,6 +84,7 @@ namespace NORRENO.Integrate
                 // is made visible later.
                 System.Windows.Forms.Control child_view = item.Form.ChildGetView();
                 child_view.Dock = DockStyle.Fill;
+                child_view.Size = pnl.ClientSize; // sized before its handles exist: Mono recurses when a nested form grows from zero size
                 pnl.Controls.Add(child_view);
                 child_view.Parent = pnl;
                 child_view.Show();
@@ -390,7 +391,7 @@ namespace NORRENO.Integrate
                         }).Start();
                     }
                     else
-                        Close();
+                        BeginInvoke(new Action(Close)); // after FormClosing returns: under Mono a Close inside it skips FormClosed
                 }
                 else
                 {
