@@ -16,7 +16,7 @@ namespace NORRENO.Base
         public DeviceConnectionSerial(string port)
         {
             Port = port;
-            PortDialoge = new PortDialoge();
+            PortDialoge = new PortDialoge2();
             // The port always runs at 38400 baud, 8 data bits, no parity, one stop bit and no
             // handshake.
             ConfigurationPort = new ConfigurationPort()
@@ -36,7 +36,7 @@ namespace NORRENO.Base
         /// </summary>
         public string Port { get; protected set; }
 
-        internal PortDialoge PortDialoge { get; private set; }
+        internal PortDialoge2 PortDialoge { get; private set; }
 
         internal ConfigurationPort ConfigurationPort { get; private set; }
 
@@ -64,39 +64,13 @@ namespace NORRENO.Base
 
         internal override Tuple<Result, byte[]> SendAndRecieve(byte[] data, IDataReceiveChecker rceiveChecker, int wiatForAnswerTimeout)
         {
-            PortDialoge pdg = PortDialoge;
-            // The command is sent and the reply is collected apart from this call, so this method
-            // has to poll the state to wait for it.
-            pdg.SendCommand(data, rceiveChecker, wiatForAnswerTimeout);
-            //ждем результата работы
-            while (pdg.State == PortDialoge.ActionState.Work)
-            {
-                // Polls every 100 ms while the exchange is still in progress; there is no limit of
-                // its own on this loop.
-                Thread.Sleep(100);
-            }
-            //проверим ошибки
-            if (pdg.GetError() != PortDialoge.Error.NoError && pdg.GetError() != PortDialoge.Error.TimeoutError)
-            {
-                pdg.ResetState();
+            // PortDialoge2 reads the port itself: Mono never raises SerialPort.DataReceived, which
+            // PortDialoge waits on.
+            var res = PortDialoge.Send(data, rceiveChecker, wiatForAnswerTimeout);
+            byte[] answer = res.Item1;
+            //проверим ошибки, таймаут и полный пакет
+            if (res.Item2 || res.Item3 || answer == null || answer.Length < 0x4)
                 return Tuple.Create(new Result(ResultType.ConnectionError), (byte[])null);
-            }
-            //проверим полный пакет
-            byte[] answer = pdg.GetAnswer();
-            // The state is reset right after the answer is read, so the next command starts fresh
-            // whatever the checks below decide.
-            pdg.ResetState();
-            if (answer.Length < 0x4)
-            {
-                pdg.ResetState();
-                return Tuple.Create(new Result(ResultType.ConnectionError), (byte[])null);
-            }
-            //проверим таймаут
-            if (pdg.GetError() == PortDialoge.Error.TimeoutError)
-            {
-                pdg.ResetState();
-                return Tuple.Create(new Result(ResultType.ConnectionError), (byte[])null);
-            }
             //все корректно!
             return Tuple.Create(new Result(ResultType.Ok), answer);
         }

@@ -64,7 +64,7 @@ namespace FtuDevice
         static void Setup()
         {
             // get code, answer length, key (bytes of the request that pick a slot), 008 default, event logged on set
-            Stored(20, 28, 0, 0, () => new FtuFieldSettingSystem(), 208);
+            Stored(20, 28, 0, 0, () => new FtuFieldSettingSystem { [FtuFieldSettingSystem.Field.Password] = password }, 208);
             Stored(22, 68, 0, 0, () => new FtuFieldSettingIO(), 208);
             Stored(24, 52, 0, 0, () => new FtuFieldSettingPQM(), 208);
             Stored(26, 356, 2, 1, () => new FtuFieldSettingAnalogOutput(Groups.Group1), 208);   // per group
@@ -76,7 +76,7 @@ namespace FtuDevice
             Stored(84, 428, 0, 2, null, 0);                                           // IEC map: type, part
             Stored(130, 48, 0, 0, null, 208);
 
-            handlers[3] = p => BitConverter.ToUInt16(p, 0) == password ? Ok() : Error(1);
+            handlers[3] = p => BitConverter.ToUInt16(p, 0) == DevicePassword() ? Ok() : Error(1);
             handlers[10] = p => Data(new byte[] { 0x01, 0, (byte)eventFlag, (byte)(eventFlag >> 8) });
             handlers[14] = Command;
             handlers[15] = p => Data(Text("FTU", 16).Concat(new byte[] { programVersion, 0 }));
@@ -166,6 +166,17 @@ namespace FtuDevice
                     Log(point, get + 1);                        // 208 "Setting Changed"
                 return Ok();
             };
+        }
+
+        // The password is the one in the system settings, as written to it.
+        static ushort DevicePassword()
+        {
+            byte[] v;
+            if (!store.TryGetValue("20:", out v))
+                return password;
+            var s = new FtuFieldSettingSystem();
+            s.Load(Fit(v, 28), 0);
+            return s[FtuFieldSettingSystem.Field.Password];
         }
 
         static byte[] Command(byte[] p)

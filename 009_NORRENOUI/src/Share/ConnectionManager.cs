@@ -113,7 +113,8 @@ namespace NORRENO.UI.Share
                 lock (exchangeLock)
                 {
                     if (!IsConnected) return Result.UnknownError;
-                    r = write ? field.WriteToDevice(device) : field.ReadFromDevice(device);
+                    try { r = write ? field.WriteToDevice(device) : field.ReadFromDevice(device); }
+                    catch { r = Result.UnknownError; }
                 }
                 var system = field as FtuFieldSettingSystem;
                 if (r.Type == ResultType.Ok && system != null)
