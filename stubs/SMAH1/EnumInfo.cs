@@ -32,7 +32,8 @@ namespace SMAH1
         }
 
         /// <summary>
-        /// The index-th string of the field's [Descriptions], else its [Description], else its name.
+        /// The index-th string of the field's [Descriptions] ("" past its last one, as a field with
+        /// no unit or no items leaves them out), else its [Description], else its name.
         /// </summary>
         public static string GetFieldDescription(T field, int index = 0)
         {
@@ -40,8 +41,8 @@ namespace SMAH1
             if (name == null) return field.ToString();
             FieldInfo fi = typeof(T).GetField(name);
             var many = fi.GetCustomAttribute<Attributes.DescriptionsAttribute>();
-            if (many != null && index >= 0 && index < many.Descriptions.Length && many.Descriptions[index] != null)
-                return many.Descriptions[index];
+            if (many != null)
+                return index >= 0 && index < many.Descriptions.Length ? many.Descriptions[index] ?? "" : "";
             var one = fi.GetCustomAttribute<DescriptionAttribute>();
             if (one != null && one.Description != null) return one.Description;
             return name;
