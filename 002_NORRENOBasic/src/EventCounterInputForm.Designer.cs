@@ -53,7 +53,7 @@ namespace NORRENO.Basic
             // columnHeader1
             // 
             this.columnHeader1.Text = "Counter";
-            this.columnHeader1.Width = 190;
+            this.columnHeader1.Width = 240;
             // 
             // columnHeader2
             // 
