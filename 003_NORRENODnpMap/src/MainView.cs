@@ -42,6 +42,10 @@ namespace NORRENO.DnpMap
 			{
 				tc.TabPages.Add(frm.Text);
 				var p = tc.TabPages[tc.TabPages.Count - 1];
+				// Mono keeps anchored controls at their distances from the page size the form is
+				// docked into; a page still at its default 200x100 would push the grid's right edge
+				// off screen for good.
+				p.Size = frm.Size;
 
 				frm.Dock = System.Windows.Forms.DockStyle.Fill;
 				frm.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;

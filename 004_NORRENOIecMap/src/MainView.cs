@@ -57,6 +57,10 @@ namespace NORRENO.IecMap
             {
                 this.tc.TabPages.Add(item.Text);
                 var tp = this.tc.TabPages[this.tc.TabPages.Count - 1];
+                // Mono keeps anchored controls at their distances from the page size the form is
+                // docked into; a page still at its default 200x100 would push the grid's right
+                // edge off screen for good.
+                tp.Size = item.Size;
 
                 item.Dock = DockStyle.Fill;
                 item.FormBorderStyle = FormBorderStyle.None;
