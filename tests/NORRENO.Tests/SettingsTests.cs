@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -20,15 +21,22 @@ namespace NORRENO.Tests
     /// 0 System, 1 I/O, 2 PQM, 3-6 Analog Output groups 1-4, 7 Communication. A value box is the
     /// State whose Tag is its field; clicking it opens the page's dialog, answered here by a timer.
     /// </summary>
-    public class SettingsTests
+    public class SettingsTests : IDisposable
     {
+        readonly List<Form> hosts = new List<Form>();
+
+        /// <summary>Closes the hosts, so no window of this class outlives its test.</summary>
+        public void Dispose() => hosts.ForEach(f => f.Close());
+
         static WaitProgressForm Dlg() => new WaitProgressForm(null, d => { }, null, false);
 
         /// <summary>The pages join the view when it loads, so it is shown in OfflineBaseForm as by Program.</summary>
-        static MainView Hosted()
+        MainView Hosted()
         {
             var mv = new MainView();
-            new OfflineBaseForm(mv).Show();
+            hosts.Add(new OfflineBaseForm(mv));
+            hosts.Last().Show();
+            hosts.Last().Hide();        // loaded; hidden so tests that wait for no open window run alongside
             return mv;
         }
 
@@ -54,7 +62,7 @@ namespace NORRENO.Tests
             timer.Dispose();
         }
 
-        static MainView Edited()
+        MainView Edited()
         {
             var mv = Hosted();
             Edit<PassForm>(mv, 0, FtuFieldSettingSystem.Field.Password, f => f.Controls.OfType<TextBox>().Single().Text = "4321");
