@@ -19,32 +19,13 @@ namespace NORRENO.Tests
     /// </summary>
     public class DnpMapTests
     {
-        static IDragMove Tab(MainView mv, int tab) => (IDragMove)((TabControl)mv.ChildGetView()).TabPages[tab].Controls[0];
+        static IDragMove Tab(MainView mv, int tab) => MapViews.Tab(mv, tab);
 
-        static DataGridView Grid(MainView mv, int tab) => ((Control)Tab(mv, tab)).Controls.OfType<DataGridView>().Single();
+        static DataGridView Grid(MainView mv, int tab) => MapViews.Grid(mv, tab);
 
-        static WaitProgressForm Dlg() => new WaitProgressForm(null, d => { }, null, false);
+        static MainView Filled(params int[] counts) => MapViews.Filled<MainView>(counts);
 
-        /// <summary>Adds the first listed points of each tab, as many as counts says, in tab order.</summary>
-        static MainView Filled(params int[] counts)
-        {
-            var mv = new MainView();
-            for (int tab = 0; tab < counts.Length; tab++)
-                for (int i = 0; i < counts[tab]; i++)
-                    Tab(mv, tab).MoveLbx2Dgv(0, -1);
-            return mv;
-        }
-
-        static string Temp(string ext) => Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ext);
-
-        static byte[] Saved(MainView mv)
-        {
-            string file = Temp(".dnp");
-            Assert.Equal("", mv.SaveToFile(file, Dlg()));
-            byte[] b = File.ReadAllBytes(file);
-            File.Delete(file);
-            return b;
-        }
+        static byte[] Saved(MainView mv) => MapViews.Saved(mv, ".dnp");
 
         static ushort[] BiFields() => EnumInfoBase<FtuFieldReadOnly.DigitalInputField>.GetFields().Select(f => (ushort)f).ToArray();
 
@@ -63,8 +44,8 @@ namespace NORRENO.Tests
             Tab(mv, 2).MoveLbx2Dgv(0, -1);
             Grid(mv, 2).Rows[0].Cells[6].Value = 100;      // AI Deadband
 
-            string file = Temp(".dnp");
-            mv.SaveToFile(file, Dlg());
+            string file = MapViews.Temp(".dnp");
+            mv.SaveToFile(file, MapViews.Dlg());
             LoadSaveDnpMap map = LoadSaveDnpMap.Load(file);
             File.Delete(file);
             ushort[] f = BiFields();
@@ -83,10 +64,10 @@ namespace NORRENO.Tests
             byte[] saved = Saved(Filled(3, 2, 2, 1, 1));
             Assert.Equal("NORRENO-DnpMapV2", Encoding.ASCII.GetString(saved, 0, 16));
 
-            string file = Temp(".dnp");
+            string file = MapViews.Temp(".dnp");
             File.WriteAllBytes(file, saved);
             var mv = new MainView();
-            Assert.Equal("", mv.LoadFromFile(file, Dlg()));
+            Assert.Equal("", mv.LoadFromFile(file, MapViews.Dlg()));
             File.Delete(file);
             Assert.Equal(saved, Saved(mv));
         }
@@ -97,14 +78,14 @@ namespace NORRENO.Tests
             var cell = new Cell { MapIndex = BiFields()[4], COS = true };
             var v1 = Encoding.ASCII.GetBytes("NORRENO-DnpMapV1").Concat(new byte[] { 1, 0, 0, 0, 0, 0, 0, 0 }).ToList();
             cell.Save(v1);
-            string file = Temp(".dnp");
+            string file = MapViews.Temp(".dnp");
             File.WriteAllBytes(file, v1.ToArray());
 
             var mv = Filled(0, 0, 0, 0, 2);
-            Assert.Equal("", mv.LoadFromFile(file, Dlg()));
+            Assert.Equal("", mv.LoadFromFile(file, MapViews.Dlg()));
             File.Delete(file);
-            file = Temp(".dnp");
-            mv.SaveToFile(file, Dlg());
+            file = MapViews.Temp(".dnp");
+            mv.SaveToFile(file, MapViews.Dlg());
             LoadSaveDnpMap map = LoadSaveDnpMap.Load(file);
             File.Delete(file);
             Assert.Equal(BiFields()[4], map.DigitalInput.Single().MapIndex);
@@ -119,12 +100,12 @@ namespace NORRENO.Tests
             {
                 var info = new ConnectionInfo("1234", "127.0.0.1", (ushort)dev.Port);
                 var sent = Filled(40, 2, 36, 1, 1);
-                WaitProgressForm dlg = Dlg();
+                WaitProgressForm dlg = MapViews.Dlg();
                 Assert.Equal("", sent.SendToDevice(new ConnectionManager(info), dlg));
                 Assert.Equal(dlg.Maximum, dlg.Value);       // the finish step ends the bar
 
                 var loaded = new MainView();
-                Assert.Equal("", loaded.LoadFromDevice(new ConnectionManager(info), Dlg()));
+                Assert.Equal("", loaded.LoadFromDevice(new ConnectionManager(info), MapViews.Dlg()));
                 Assert.Equal(Saved(sent), Saved(loaded));
             }
         }
@@ -133,14 +114,14 @@ namespace NORRENO.Tests
         public void SendToDeviceRefusesAnEmptyMap()
         {
             var mv = Filled(1, 1, 1, 1);
-            Assert.Equal("Please fill map of Analog Output.", mv.SendToDevice(new ConnectionManager(new ConnectionInfo("1234", "127.0.0.1", 1)), Dlg()));
+            Assert.Equal("Please fill map of Analog Output.", mv.SendToDevice(new ConnectionManager(new ConnectionInfo("1234", "127.0.0.1", 1)), MapViews.Dlg()));
         }
 
         [Fact]
         public void ExportExcelWritesOneSheetPerTable()
         {
-            string file = Temp(".xlsx");
-            Assert.Equal("", Filled(2, 1, 1, 1, 1).ExportExcel(file, Dlg()));
+            string file = MapViews.Temp(".xlsx");
+            Assert.Equal("", Filled(2, 1, 1, 1, 1).ExportExcel(file, MapViews.Dlg()));
             using (var wb = new XLWorkbook(file))
             {
                 Assert.Equal(new[] { "Binary Input", "Binary Output", "Analog Input", "Counter Input", "Analog Output" }, wb.Worksheets.Select(w => w.Name));

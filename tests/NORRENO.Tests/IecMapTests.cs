@@ -19,32 +19,13 @@ namespace NORRENO.Tests
     /// </summary>
     public class IecMapTests
     {
-        static IDragMove Tab(MainView mv, int tab) => (IDragMove)((TabControl)mv.ChildGetView()).TabPages[tab].Controls[0];
+        static IDragMove Tab(MainView mv, int tab) => MapViews.Tab(mv, tab);
 
-        static DataGridView Grid(MainView mv, int tab) => ((Control)Tab(mv, tab)).Controls.OfType<DataGridView>().Single();
+        static DataGridView Grid(MainView mv, int tab) => MapViews.Grid(mv, tab);
 
-        static WaitProgressForm Dlg() => new WaitProgressForm(null, d => { }, null, false);
+        static MainView Filled(params int[] counts) => MapViews.Filled<MainView>(counts);
 
-        /// <summary>Adds the first listed points of each tab, as many as counts says, in tab order.</summary>
-        static MainView Filled(params int[] counts)
-        {
-            var mv = new MainView();
-            for (int tab = 0; tab < counts.Length; tab++)
-                for (int i = 0; i < counts[tab]; i++)
-                    Tab(mv, tab).MoveLbx2Dgv(0, -1);
-            return mv;
-        }
-
-        static string Temp(string ext) => Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ext);
-
-        static byte[] Saved(MainView mv)
-        {
-            string file = Temp(".iec");
-            Assert.Equal("", mv.SaveToFile(file, Dlg()));
-            byte[] b = File.ReadAllBytes(file);
-            File.Delete(file);
-            return b;
-        }
+        static byte[] Saved(MainView mv) => MapViews.Saved(mv, ".iec");
 
         [Fact]
         public void PointsAreAddedRemovedReorderedAndEdited()
@@ -61,8 +42,8 @@ namespace NORRENO.Tests
             Grid(mv, 2).Rows[0].Cells[12].Value = (ushort)ScaleValues._100;   // MME radio column
             Grid(mv, 2).Rows[0].Cells[13].Value = 250;                        // MME Deadband
 
-            string file = Temp(".iec");
-            mv.SaveToFile(file, Dlg());
+            string file = MapViews.Temp(".iec");
+            mv.SaveToFile(file, MapViews.Dlg());
             LoadSaveIecMap map = LoadSaveIecMap.Load(file);
             File.Delete(file);
             ushort[] f = EnumInfoBase<FtuFieldReadOnly.DigitalInputField>.GetFields().Select(x => (ushort)x).ToArray();
@@ -80,10 +61,10 @@ namespace NORRENO.Tests
             byte[] saved = Saved(Filled(3, 2, 2, 1, 1, 1));
             Assert.Equal("NORRENO-IECV1", Encoding.ASCII.GetString(saved, 0, 13));
 
-            string file = Temp(".iec");
+            string file = MapViews.Temp(".iec");
             File.WriteAllBytes(file, saved);
             var mv = new MainView();
-            Assert.Equal("", mv.LoadFromFile(file, Dlg()));
+            Assert.Equal("", mv.LoadFromFile(file, MapViews.Dlg()));
             File.Delete(file);
             Assert.Equal(saved, Saved(mv));
         }
@@ -95,9 +76,9 @@ namespace NORRENO.Tests
             byte[] before = Saved(mv);
             byte[] v2 = (byte[])before.Clone();
             v2[12] = (byte)'2';
-            string file = Temp(".iec");
+            string file = MapViews.Temp(".iec");
             File.WriteAllBytes(file, v2);
-            Assert.Equal("Load from file failed.", mv.LoadFromFile(file, Dlg()));
+            Assert.Equal("Load from file failed.", mv.LoadFromFile(file, MapViews.Dlg()));
             File.Delete(file);
             Assert.Equal(before, Saved(mv));
         }
@@ -109,12 +90,12 @@ namespace NORRENO.Tests
             {
                 var info = new ConnectionInfo("1234", "127.0.0.1", (ushort)dev.Port);
                 var sent = Filled(71, 1, 36, 1, 2, 1);
-                WaitProgressForm dlg = Dlg();
+                WaitProgressForm dlg = MapViews.Dlg();
                 Assert.Equal("", sent.SendToDevice(new ConnectionManager(info), dlg));
                 Assert.Equal(dlg.Maximum, dlg.Value);
 
                 var loaded = new MainView();
-                Assert.Equal("", loaded.LoadFromDevice(new ConnectionManager(info), Dlg()));
+                Assert.Equal("", loaded.LoadFromDevice(new ConnectionManager(info), MapViews.Dlg()));
                 Assert.Equal(Saved(sent), Saved(loaded));
             }
         }
@@ -122,8 +103,8 @@ namespace NORRENO.Tests
         [Fact]
         public void ExportExcelWritesOneSheetPerTable()
         {
-            string file = Temp(".xlsx");
-            Assert.Equal("", Filled(1, 1, 2, 1, 1, 1).ExportExcel(file, Dlg()));
+            string file = MapViews.Temp(".xlsx");
+            Assert.Equal("", Filled(1, 1, 2, 1, 1, 1).ExportExcel(file, MapViews.Dlg()));
             using (var wb = new XLWorkbook(file))
             {
                 Assert.Equal(new[] { "MSP", "CSC", "MME", "MIT", "MDP", "CDC" }, wb.Worksheets.Select(w => w.Name));
