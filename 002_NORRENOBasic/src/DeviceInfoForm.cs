@@ -117,7 +117,7 @@ namespace NORRENO.Basic
 
                         // Kept so an upload of a file reporting the same program version can be
                         // refused.
-                        this.currentVersion = ffi.ProgramVersion;
+                        this.currentVersion = WorkFunctions.ConvertFromBCD((byte)ffi.ProgramVersion);
                     });
                 }
                 else

@@ -251,6 +251,23 @@ namespace NORRENO.Tests
         }
 
         [Fact]
+        public void UploadOfTheFirmwareTheDeviceRunsIsRefused()
+        {
+            using (var s = new Session())
+            {
+                Control tab = s.Tab(0);
+                WaitFor(() => Find<Button>(tab, "btnUploadFirmware").Enabled);
+                string file = Firmware(1300, 0x12), caption = null;
+                FileChosen(file, "Open", () => Answer("MessageBoxForm", f => { caption = f.Text; Press(f, "OK"); },
+                    () => Find<Button>(tab, "btnUploadFirmware").PerformClick()));
+                File.Delete(file);
+                Assert.Equal("Upload Canceled", caption);
+                Assert.True(s.Con.IsConnected);
+                Assert.Equal(0x12, s.Con.GetDeviceInfo(false).ProgramVersion);
+            }
+        }
+
+        [Fact]
         public void AFirmwareFileWhoseLengthIsNotItsHeadersIsRefused()
         {
             string file = Firmware(1301, 0x13);
