@@ -38,15 +38,15 @@ namespace NORRENO.UI.Share
             lbx.DragDrop += (s, e) =>
             {
                 int dst = lbx.IndexFromPoint(lbx.PointToClient(new Point(e.X, e.Y)));
-                if (dragSource == lbx) owner.MoveLbx2Lbx(downIndex, dst);
-                else if (dragSource == dgv) owner.MoveDgv2Lbx(downIndex, dst);
+                if (dragSource == lbx) owner.MoveLbx2Lbx(Dragged(e), dst);
+                else if (dragSource == dgv) owner.MoveDgv2Lbx(Dragged(e), dst);
             };
             dgv.DragDrop += (s, e) =>
             {
                 Point p = dgv.PointToClient(new Point(e.X, e.Y));
                 int dst = dgv.HitTest(p.X, p.Y).RowIndex;
-                if (dragSource == lbx) owner.MoveLbx2Dgv(downIndex, dst);
-                else if (dragSource == dgv) owner.MoveDgv2Dgv(downIndex, dst);
+                if (dragSource == lbx) owner.MoveLbx2Dgv(Dragged(e), dst);
+                else if (dragSource == dgv) owner.MoveDgv2Dgv(Dragged(e), dst);
             };
         }
 
@@ -54,6 +54,7 @@ namespace NORRENO.UI.Share
         {
             downIndex = e.Button == MouseButtons.Left ? index : -1;
             downControl = c;
+            dragSource = null;
             Size size = SystemInformation.DragSize;
             dragBox = new Rectangle(e.X - size.Width / 2, e.Y - size.Height / 2, size.Width, size.Height);
         }
@@ -62,12 +63,14 @@ namespace NORRENO.UI.Share
         {
             if (sender != downControl || downIndex < 0 || (e.Button & MouseButtons.Left) == 0 || dragBox.Contains(e.X, e.Y))
                 return;
-            // DoDragDrop returns after the drop; the source and its index are kept here, not in
-            // the dragged data.
+            // Under Mono on X11 the drop may arrive after DoDragDrop has returned, so the index
+            // travels in the dragged data and the source is kept until the next press.
             dragSource = downControl;
             try { downControl.DoDragDrop(downIndex.ToString(), DragDropEffects.Move); }
-            finally { dragSource = null; downIndex = -1; }
+            finally { downIndex = -1; }
         }
+
+        private static int Dragged(DragEventArgs e) => int.Parse((string)e.Data.GetData(typeof(string)));
 
         private void Over(object sender, DragEventArgs e)
         {
