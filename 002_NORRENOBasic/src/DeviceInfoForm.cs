@@ -79,21 +79,23 @@ namespace NORRENO.Basic
                 bool success = true;
 
                 // The connection can be cleared from the UI thread while this worker runs, so it
-                // is checked again before the clock read.
-                success &= connection != null;
+                // is taken into a local and checked again before the clock read.
+                ConnectionManager con = connection;
+                success &= con != null;
                 if (success)
                 {
-                    ffi = connection.GetDeviceInfo(false);
+                    ffi = con.GetDeviceInfo(false);
                     success &= ffi != null;
                 }
-                success &= connection != null;
+                con = connection;
+                success &= con != null;
                 if (success)
                 {
                     // The placeholder date is what remains shown if the read does not fill the
                     // field, so a failed read still yields a valid DateTime rather than the
                     // default value.
                     ffd.DateTime = new DateTime(2000, 1, 1);
-                    connection.ReadFromDevice(ffd);
+                    con.ReadFromDevice(ffd);
                     
                     this.UIThreadInvoke(() => {
                         txtSerial.Text = ffi.Serial;
@@ -157,7 +159,7 @@ namespace NORRENO.Basic
             txtDate.Text = string.Empty;
             txtTime.Text = string.Empty;
 
-            btnNow.PerformClick();
+            btnNow_Click(btnNow, EventArgs.Empty);
             btnNow.Enabled = false;
             btnSet.Enabled = false;
             btnUploadFirmware.Enabled = false;
@@ -192,8 +194,7 @@ namespace NORRENO.Basic
         #region GUI Events
         /// <summary>
         /// Runs on the UI thread, so the two-second wait and the device round trip freeze the form
-        /// meanwhile. Any exception is swallowed, leaving the timer stopped if it fails after
-        /// StopTimer.
+        /// meanwhile. An exception is shown to the user and the timer runs again.
         /// </summary>
         private void btnSet_Click(object sender, EventArgs e)
         {
@@ -237,8 +238,11 @@ namespace NORRENO.Basic
                     }
                 }
             }
-            catch
-            {}
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                StartTimer();
+            }
         }
 
         private void btnNow_Click(object sender, EventArgs e)

@@ -131,7 +131,7 @@ namespace NORRENO.Basic
 
         void Work(WaitProgressForm wait)
         {
-            GetEvents(wait);
+            isCanceled |= !GetEvents(wait);
         }
 
         bool GetEvents(WaitProgressForm wait)

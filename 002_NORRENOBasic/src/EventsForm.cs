@@ -118,6 +118,8 @@ namespace NORRENO.Basic
                     }
                     else
                     {
+                        if (this.connection != null)
+                            this.StopConnection();
                         this.connection = value;
                         this.StartConnection();
                     }

@@ -222,10 +222,11 @@ namespace NORRENO.Basic
             {
                 wait.Message = "Finish upload";
                 FtuFieldUploadProgramFinish finish = new FtuFieldUploadProgramFinish();
-                // Finish is sent without waiting for an answer; a send failure only changes the
-                // message and does not affect the reported result.
+                // A failed finish leaves the firmware unfinalized, so the upload is reported as
+                // failed.
                 if (connection == null || connection.WriteToDevice(finish) == false)
                 {
+                    isCanceled = true;
                     wait.Message = "Download Failed";
                     Thread.Sleep(500);
                 }

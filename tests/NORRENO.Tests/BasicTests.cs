@@ -222,11 +222,11 @@ namespace NORRENO.Tests
             }
         }
 
-        static string Firmware(int length, byte version)
+        static string Firmware(int length, byte version, int header = 1300)
         {
             var b = new byte[length];
             b[0] = 0xAA; b[1] = 0x55; b[4] = 0xCD; b[5] = 0xAB; b[8] = version;
-            BitConverter.GetBytes(1300).CopyTo(b, 12);
+            BitConverter.GetBytes(header).CopyTo(b, 12);
             string file = Temp(".bin");
             File.WriteAllBytes(file, b);
             return file;
@@ -264,6 +264,35 @@ namespace NORRENO.Tests
                 Assert.Equal("Upload Canceled", caption);
                 Assert.True(s.Con.IsConnected);
                 Assert.Equal(0x12, s.Con.GetDeviceInfo(false).ProgramVersion);
+            }
+        }
+
+        [Fact]
+        public void DownloadAndUploadThatLoseTheDeviceReportFailure()
+        {
+            using (var s = new Session())
+            {
+                bool? ok = null;
+                var de = new DownloadEvents(s.Host, Temp(".xlsx")) { Connection = s.Con };
+                de.Finish += (o, a) => ok = a.IsSuccess;
+                s.Dev.Stop();
+                de.Run();
+                WaitFor(() => ok.HasValue);
+                Assert.False(ok.Value);
+            }
+            using (var s = new Session())
+            {
+                // One page: the finish follows the start after the half-second pause.
+                bool? ok = null;
+                string file = Firmware(512, 0x13, 512);
+                var uf = new UploadFirmware(s.Host, file) { Connection = s.Con };
+                uf.Finish += (o, a) => ok = a.IsSuccess;
+                uf.Run();
+                WaitFor(() => Application.OpenForms.OfType<SMAH1.Forms.Wait.WaitProgressForm>().Any(w => w.Value == 1));
+                s.Dev.Stop();
+                WaitFor(() => ok.HasValue);
+                File.Delete(file);
+                Assert.False(ok.Value);
             }
         }
 
