@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -56,6 +57,21 @@ namespace NORRENO.Tests
             Assert.Equal(ClassType.Class2, first.Class);
             Assert.True(first.Invert);
             Assert.Equal(100, map.AnalogInput[0].Deadband);
+        }
+
+        [Fact]
+        public void ARowDraggedFromASortedGridIsTheOneShownThere()
+        {
+            var mv = Filled(3, 3, 3, 3, 3);
+            foreach (int tab in new[] { 2, 4, 0, 1, 3 })
+            {
+                DataGridView grid = Grid(mv, tab);
+                grid.Sort(grid.Columns[1], ListSortDirection.Descending);
+                string shown = grid.Rows[0].Cells[1].Value.ToString();
+                Tab(mv, tab).MoveDgv2Lbx(0, -1);
+                Assert.Equal(2, grid.Rows.Count);
+                Assert.DoesNotContain(shown, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()));
+            }
         }
 
         [Fact]

@@ -56,6 +56,18 @@ namespace NORRENO.Tests
         }
 
         [Fact]
+        public void AClearedDeadbandIsSavedAsZero()
+        {
+            var mv = Filled(0, 0, 1);
+            Grid(mv, 2).Rows[0].Cells[13].Value = System.DBNull.Value;      // what clearing the cell commits
+            byte[] saved = Saved(mv);
+            string file = MapViews.Temp(".iec");
+            File.WriteAllBytes(file, saved);
+            Assert.Equal(0, LoadSaveIecMap.Load(file).MME[0].Deadband);
+            File.Delete(file);
+        }
+
+        [Fact]
         public void SaveToFileThenLoadFromFileGivesTheSameMaps()
         {
             byte[] saved = Saved(Filled(3, 2, 2, 1, 1, 1));

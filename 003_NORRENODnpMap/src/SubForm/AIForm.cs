@@ -201,8 +201,8 @@ namespace NORRENO.DnpMap.SubForm
             cell.COS = (bool)row[4];
             cell.Scale = (ScaleValues)(ushort)row[5];
             // Deadband is parsed as ushort, and the grid column is limited to 0..65535 to fit that
-            // range.
-            cell.Deadband = ushort.Parse(row[6].ToString());
+            // range; a cleared cell holds DBNull and gives the default 0.
+            cell.Deadband = row[6] == DBNull.Value ? (ushort)0 : ushort.Parse(row[6].ToString());
             return cell;
         }
 
@@ -274,6 +274,8 @@ namespace NORRENO.DnpMap.SubForm
 
         public void MoveDgv2Lbx(int srcIndex, int dstIndex)
         {
+            // The grid may be sorted: its Index cell gives the row's place in the table.
+            srcIndex = int.Parse(dgv.Rows[srcIndex].Cells[0].Value.ToString());
             string title = dtDgv.Rows[srcIndex][1].ToString();
             dic[title] = true;
             

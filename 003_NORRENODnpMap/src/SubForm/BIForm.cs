@@ -251,6 +251,8 @@ namespace NORRENO.DnpMap.SubForm
         }
         public void MoveDgv2Lbx(int srcIndex, int dstIndex)
         {
+            // The grid may be sorted: its Index cell gives the row's place in the table.
+            srcIndex = int.Parse(dgv.Rows[srcIndex].Cells[0].Value.ToString());
             string key = dtDgv.Rows[srcIndex][1].ToString();
             dic[key] = true;
             dtDgv.Rows.RemoveAt(srcIndex);

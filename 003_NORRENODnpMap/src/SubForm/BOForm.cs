@@ -322,6 +322,8 @@ namespace NORRENO.DnpMap.SubForm
 
         public void MoveDgv2Lbx(int srcIndex, int dstIndex)
         {
+            // The grid may be sorted: its Index cell gives the row's place in the table.
+            srcIndex = int.Parse(this.dgv.Rows[srcIndex].Cells[0].Value.ToString());
             var title = this.dtDgv.Rows[srcIndex][1].ToString();
 
             this.dic[title] = true;

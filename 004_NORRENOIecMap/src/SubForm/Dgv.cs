@@ -257,6 +257,8 @@ namespace NORRENO.IecMap.SubForm
 
         public void MoveDgv2Lbx(int srcIndex, int dstIndex)
         {
+            // The grid may be sorted: its Index cell gives the row's place in the table.
+            srcIndex = int.Parse(dgv.Rows[srcIndex].Cells[0].Value.ToString());
             string title = dtDgv.Rows[srcIndex][1].ToString();
             dic[title] = true;
             dtDgv.Rows.RemoveAt(srcIndex);

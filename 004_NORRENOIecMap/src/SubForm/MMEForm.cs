@@ -245,9 +245,9 @@ namespace NORRENO.IecMap.SubForm
             cell.G8 = (bool)row[i]; i++;
             cell.Cyclic = (bool)row[i]; i++;
             cell.Scale = (ScaleValues)(ushort)row[i]; i++;
-            // Deadband goes through its string form because the DataTable column is int; a value
-            // outside 0..65535 makes ushort.Parse throw.
-            cell.Deadband = ushort.Parse(row[i].ToString());
+            // Deadband goes through its string form because the DataTable column is int; a cleared
+            // cell holds DBNull and gives the default 0.
+            cell.Deadband = row[i] == DBNull.Value ? (ushort)0 : ushort.Parse(row[i].ToString());
 
             return cell;
         }
@@ -320,6 +320,8 @@ namespace NORRENO.IecMap.SubForm
 
         public void MoveDgv2Lbx(int srcIndex, int dstIndex)
         {
+            // The grid may be sorted: its Index cell gives the row's place in the table.
+            srcIndex = int.Parse(dgv.Rows[srcIndex].Cells[0].Value.ToString());
             string title = dtDgv.Rows[srcIndex][1].ToString();
             dic[title] = true;
             dtDgv.Rows.RemoveAt(srcIndex);
