@@ -48,6 +48,10 @@ namespace NORRENO.Basic
                 tcContainer.TabPages.Add(tabPage);
                 tabPage.Show();
             }
+            // Mono hides only the page it switches away from, so the pages behind the first start
+            // hidden; otherwise a shown page stays over the one selected.
+            for (int i = 1; i < tcContainer.TabPages.Count; i++)
+                tcContainer.TabPages[i].Hide();
         }
         void tcContainer_SelectedIndexChanged(object sender, EventArgs e)
         {

@@ -174,6 +174,7 @@ namespace NORRENO.Tests
             using (var s = new Session())
             {
                 Control tab = s.Tab(2);
+                Assert.Equal(new[] { false, false, true, false }, ((TabControl)s.Root).TabPages.Cast<TabPage>().Select(p => p.Visible));
                 ListView counters = List<EventCounterInputForm>(s);
                 WaitFor(() => counters.Items.Count == 50);
                 Assert.Equal(new[] { "Restart Count", "10", "" }, counters.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(x => x.Text));
