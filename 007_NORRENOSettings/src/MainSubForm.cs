@@ -300,15 +300,21 @@ namespace NORRENO.Settings
                 // its fields to it.
                 var deviceVersion = new FtuFieldInfo();
                 ret &= conn.ReadFromDevice(deviceVersion);
+                if (!ret && string.IsNullOrEmpty(ErrorMessage))
+                {
+                    ErrorMessage = "Read (device version) failed.";
+                }
 
 
                 // A failing page is retried once. If the retry also fails, ret becomes false and
-                // the remaining pages are skipped.
+                // the remaining pages are skipped; if it succeeds, the first attempt's error text
+                // is cleared.
                 for (int i = 0; i < forms.Count && ret; ++i)
                 {
                     if (ret && !func(conn, forms[i], deviceVersion))
                     {
                         ret &= func(conn, forms[i], deviceVersion);
+                        if (ret) ErrorMessage = string.Empty;
                     }
                     OnProgress(new ProgressEventArgs(i + 1, forms.Count + 1));
                 }

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using NORRENO.Base;
 using NORRENO.Base.File;
 using NORRENO.Settings;
+using NORRENO.Settings.SubForms;
 using NORRENO.UI.Controls;
 using NORRENO.UI.Share;
 using NORRENO.UI.Share.SettingSubForms;
@@ -163,6 +164,43 @@ namespace NORRENO.Tests
                 var loaded = Hosted();
                 Assert.Equal("", loaded.LoadFromDevice(new ConnectionManager(info), Dlg()));
                 Assert.Equal(Saved(sent), Saved(loaded));
+            }
+        }
+
+        /// <summary>A page whose first read and first write fail, and whose retries succeed.</summary>
+        class FlakyPage : ISubForm
+        {
+            int reads, writes;
+            public Form View => null;
+            public string Text => "Flaky";
+            public bool ReadFromDevice(ConnectionManager con, FtuFieldInfo deviceVersion) => ++reads > 1;
+            public bool WriteToDevice(ConnectionManager con, FtuFieldInfo deviceVersion) => ++writes > 1;
+            public void SaveToOption(LoadSaveSettingsVersion2.Options option) { }
+            public void LoadFromOption(LoadSaveSettingsVersion2.Options option) { }
+            public void SaveToOption(LoadSaveSettingsVersion3.Options option) { }
+            public void LoadFromOption(LoadSaveSettingsVersion3.Options option) { }
+        }
+
+        /// <summary>
+        /// A transfer reports failure exactly when a step finally fails: a page whose retry
+        /// succeeds was transferred, and a device version read that fails skips every page.
+        /// </summary>
+        [Fact]
+        public void DeviceTransferReportsAFailureOnlyWhenAStepFinallyFails()
+        {
+            using (var dev = new DeviceFixture(4321, "2.2"))
+            {
+                var cm = new ConnectionManager(new ConnectionInfo("4321", "127.0.0.1", (ushort)dev.Port));
+                var lsd = new LoadSaveDevice(new List<ISubForm> { new FlakyPage(), new FlakyPage() }.AsReadOnly()) { ErrorMessage = "", Connection = cm };
+                lsd.Load();
+                Assert.Equal("", lsd.ErrorMessage);
+                lsd.Save();
+                Assert.Equal("", lsd.ErrorMessage);
+
+                Assert.True(cm.Start());
+                cm.EnableSendKeepAlive = false;
+                dev.Stop();                                             // the connection stays open on this side; every read fails
+                Assert.NotEqual("", Hosted().LoadFromDevice(cm, Dlg()));
             }
         }
 
