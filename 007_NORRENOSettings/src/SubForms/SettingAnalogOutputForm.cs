@@ -165,7 +165,7 @@ namespace NORRENO.Settings.SubForms
             lblT.Location = new System.Drawing.Point(x, y);
             lblT.Name = "dim" + index.ToString();
             lblT.Size = lblDimFirst.Size;
-            lblT.TabIndex = index * 3 + 1;
+            lblT.TabIndex = index * 3 + 2;
             lblT.Text = fi.Dim;
             lblT.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 
@@ -372,6 +372,7 @@ namespace NORRENO.Settings.SubForms
                     ffc[fi.Field] = (ushort)(dlg.Value * (decimal)devide);
                 }
             }
+            dlg.Dispose();
         }
         private void UpdateFieldOption(State stt, FtuFieldSettingAnalogOutput.FieldInfo fi)
         {
@@ -393,6 +394,7 @@ namespace NORRENO.Settings.SubForms
                 // The selected index is stored as the raw field value.
                 ffc[fi.Field] = (ushort)dlg.SelectedIndex;
             }
+            dlg.Dispose();
         }
     }
 }

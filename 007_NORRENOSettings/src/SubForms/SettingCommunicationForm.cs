@@ -188,7 +188,7 @@ namespace NORRENO.Settings.SubForms
                 li.Location = new System.Drawing.Point(x, y);
                 li.Name = "dim" + index.ToString();
                 li.Size = this.lblDimFirst.Size;
-                li.TabIndex = (index * 3) + 1;
+                li.TabIndex = (index * 3) + 2;
                 li.Text = fi.Dim;
                 li.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
                 panel1.Controls.Add(li);
@@ -412,6 +412,7 @@ namespace NORRENO.Settings.SubForms
                 // Stored as ushort, so the range given by Min and Max must fit in 0 to 65535.
                 this.ffc[fi.Field] = (ushort)fr.Value;
             }
+            fr.Dispose();
         }
 
         private void UpdateFieldOption(State stt, FtuFieldSettingCommunicationExtend.FieldInfo fi)
@@ -432,6 +433,7 @@ namespace NORRENO.Settings.SubForms
             {
                 this.ffc[fi.Field] = (ushort)fo.SelectedIndex;
             }
+            fo.Dispose();
         }
 
         private void UpdateFieldIp(State stt, FtuFieldSettingCommunicationExtend.FieldInfo fi)
@@ -472,6 +474,7 @@ namespace NORRENO.Settings.SubForms
                         break;
                 }
             }
+            fi2.Dispose();
         }
 
         /// <summary>

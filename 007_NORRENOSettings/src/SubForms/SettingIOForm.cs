@@ -179,7 +179,7 @@ namespace NORRENO.Settings.SubForms
             lbl.Location = new System.Drawing.Point(x, y);
             lbl.Name = "dim" + index.ToString();
             lbl.Size = lblDimFirst.Size;
-            lbl.TabIndex = index * 3 + 1;
+            lbl.TabIndex = index * 3 + 2;
             lbl.Text = fi.Dim;
             lbl.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 
@@ -344,6 +344,7 @@ namespace NORRENO.Settings.SubForms
                 // Values are stored as ushort.
                 this.ffc[fi.Field] = (ushort)frm.Value;
             }
+            frm.Dispose();
         }
 
         private void UpdateFieldOption(State stt, FtuFieldSettingIO.FieldInfo fi)
@@ -364,6 +365,7 @@ namespace NORRENO.Settings.SubForms
                 // The option's position in the list is the value stored for the field.
                 this.ffc[fi.Field] = (ushort)frm.SelectedIndex;
             }
+            frm.Dispose();
         }
         #endregion
     }

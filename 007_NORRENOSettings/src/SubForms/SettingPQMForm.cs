@@ -175,7 +175,7 @@ namespace NORRENO.Settings.SubForms
             lblPara.Location = new System.Drawing.Point(x, y);
             lblPara.Name = "dim" + index.ToString();
             lblPara.Size = lblDimFirst.Size;
-            lblPara.TabIndex = index * 3 + 1;
+            lblPara.TabIndex = index * 3 + 2;
             lblPara.Text = fi.Dim;
             lblPara.TextAlign = ContentAlignment.MiddleLeft;
 
@@ -352,6 +352,7 @@ namespace NORRENO.Settings.SubForms
                     ffc[fi.Field] = (ushort)(f.Value * tmp);
                 }
             }
+            f.Dispose();
         }
 
         #endregion

@@ -241,6 +241,7 @@ namespace NORRENO.Settings.SubForms
                 // UInt16.
                 ffc[FtuFieldSettingSystem.Field.Password] = UInt16.Parse(f.Password);
             }
+            f.Dispose();
         }
         private void UpdateFieldOption(State stt, FtuFieldSettingSystem.FieldInfo fi)
         {
@@ -261,6 +262,7 @@ namespace NORRENO.Settings.SubForms
                 // as StateIndex.
                 ffc[fi.Field] = (UInt16)f.SelectedIndex;
             }
+            f.Dispose();
         }
 
         #endregion
