@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -51,6 +52,7 @@ namespace NORRENO.Tests
             Assert.Equal(DBNull.Value, table.Rows[0][321]);
             Assert.Equal(DBNull.Value, table.Rows[1][319]);
             Assert.Equal("10", chart.DataMember.ColumnName(16));
+            Assert.Equal("14:30:15", Field<Label>(graph, "lblTime").Text);
 
             Field<RadioButton>(graph, "rbtnCurrent").Checked = true;
             table = chart.DataMember.DataTable;
@@ -63,6 +65,22 @@ namespace NORRENO.Tests
         {
             var ex = Assert.Throws<ArgumentException>(() => new WaveformGraph().SetGraphPoints(new Wave(650, 320)));
             Assert.Equal("Voltage not compatibl with sampling.", ex.Message);
+        }
+
+        /// <summary>A State docked in a form that grows repaints whole, since its text is centred in the new size.</summary>
+        [Fact]
+        public void StateRepaintsWholeWhenResized()
+        {
+            using (var form = new Form())
+            {
+                var state = new State { Dock = DockStyle.Fill, Text = "On" };
+                form.Controls.Add(state);
+                form.Show();
+                var invalid = Rectangle.Empty;
+                state.Invalidated += (s, e) => invalid = Rectangle.Union(invalid, e.InvalidRect);
+                form.Width += 40;
+                Assert.Equal(state.ClientRectangle, invalid);
+            }
         }
     }
 }

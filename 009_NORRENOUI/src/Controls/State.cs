@@ -287,10 +287,7 @@ namespace NORRENO.UI.Controls
         {
             base.OnSizeChanged(e);
 
-            if (DesignMode)
-            {
-                Invalidate();
-            }
+            Invalidate();
         }
 
         /// <summary>

@@ -127,7 +127,7 @@ namespace NORRENO.UI.Controls
 
             lblField.Text = wave.Title;
             lblDate.Text = wave.DateTime.ToString("yyyy MMM dd");
-            lblTime.Text = wave.DateTime.ToString("hh:mm:ss");
+            lblTime.Text = wave.DateTime.ToString("HH:mm:ss");
 
             var lstColor = new List<Color>();
             chart1.LegendItems.Clear();
