@@ -103,6 +103,17 @@ namespace NORRENO.Tests
             File.Delete(file);
         }
 
+        /// <summary>OfflineBaseForm sizes its window to the view's own size (here its height; the width is under the window's MinimumSize).</summary>
+        [Fact]
+        public void TheWindowIsSizedToTheView()
+        {
+            var view = new MainView();
+            int own = view.ChildGetView().Height;
+            hosts.Add(new OfflineBaseForm(view));
+            hosts.Last().Show();
+            Assert.Equal(own, view.ChildGetView().Height);
+        }
+
         [Fact]
         public void SaveToFileThenLoadFromFileGivesTheSameValues()
         {

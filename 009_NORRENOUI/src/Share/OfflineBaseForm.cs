@@ -31,6 +31,8 @@ namespace NORRENO.UI.Share
         private void OfflineBaseForm_Load(object sender, EventArgs e)
         {
             Control ctlChild = child.ChildGetView();
+            // The view's own designed size, taken before docking lays it out to the panel.
+            Size childSize = ctlChild.Size;
             ctlChild.Dock = DockStyle.Fill;
             pnlChild.Controls.Add(ctlChild);
 
@@ -42,12 +44,11 @@ namespace NORRENO.UI.Share
             btnSendDevice.Visible = (cb & OfflineBaseFormButton.SendToDevice) == OfflineBaseFormButton.SendToDevice;
             btnExportExcel.Visible = (cb & OfflineBaseFormButton.ExportExcel) == OfflineBaseFormButton.ExportExcel;
 
-            // The embedded view was docked to fill the panel only just now, so its Size still
-            // holds its own designed size; the difference from the panel is how much the window
-            // must shrink or grow. Example: panel 1060x478, view 800x400 gives margins 260x78, so
-            // a 1084x531 client area becomes 824x453 in outer size terms.
-            int widthMargin = pnlChild.Size.Width - ctlChild.Size.Width;
-            int heightMargin = pnlChild.Size.Height - ctlChild.Size.Height;
+            // The difference between the panel and the view's own designed size is how much the
+            // window must shrink or grow. Example: panel 1060x478, view 800x400 gives margins
+            // 260x78, so a 1084x531 client area becomes 824x453 in outer size terms.
+            int widthMargin = pnlChild.Size.Width - childSize.Width;
+            int heightMargin = pnlChild.Size.Height - childSize.Height;
             Size tmp = Size;
             // Size is the outer window size, so only the margins are subtracted and borders and
             // the button row keep their space. MinimumSize (900x550) still clamps the result, so a
@@ -102,6 +103,7 @@ namespace NORRENO.UI.Share
         {
             AboutForm about = new AboutForm(child.ChildExeAssembly());
             about.ShowDialog();
+            about.Dispose();
         }
 
         private void btnLoadFile_Click(object sender, EventArgs e)
@@ -194,6 +196,7 @@ namespace NORRENO.UI.Share
                 waitDlg.Width = this.Width * 90 / 100;
                 waitDlg.Show();
             }
+            f.Dispose();
         }
 
         private void btnLoadDevice_Click(object sender, EventArgs e)
@@ -221,6 +224,7 @@ namespace NORRENO.UI.Share
                 waitDlg.Width = this.Width * 90 / 100;
                 waitDlg.Show();
             }
+            f.Dispose();
         }
 
         private void btnExportExcel_Click(object sender, EventArgs e)
@@ -278,6 +282,7 @@ namespace NORRENO.UI.Share
                 waitDlg.Width = this.Width * 90 / 100;
                 waitDlg.Show();
             }
+            f.Dispose();
         }
     }
 }
