@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -15,7 +16,7 @@ namespace NORRENO.Integrate.Control
         public ChildListBox()
         {
             //在设计时使用默认绘制
-            if (this.DesignMode == true)
+            if (LicenseManager.UsageMode == LicenseUsageMode.Designtime)
             {
                 this.DrawMode = DrawMode.Normal;
             }
@@ -50,9 +51,11 @@ namespace NORRENO.Integrate.Control
             // A stale index past the end is handed to the base drawing.
             if (e.Index >= this.Items.Count)
             {
+                sFormat.Dispose();
                 base.OnDrawItem(e);
                 return;
             }
+            SolidBrush brush = new SolidBrush(e.ForeColor);
             // An item that is not a Child makes the cast throw. The catch then draws the item's
             // ToString, or the control's Text when the index is -1.
             try
@@ -66,11 +69,11 @@ namespace NORRENO.Integrate.Control
                     // leaving a 2-pixel margin on the right.
                     rc.Offset(sizeIcon.Width + 4, 0);
                     rc.Width -= sizeIcon.Width + ChildListBox.offset;
-                    e.Graphics.DrawString(child.Title, e.Font, new SolidBrush(e.ForeColor), rc, sFormat);
+                    e.Graphics.DrawString(child.Title, e.Font, brush, rc, sFormat);
                 }
                 else
                 {
-                    e.Graphics.DrawString(child.Title, e.Font, new SolidBrush(e.ForeColor), rc, sFormat);
+                    e.Graphics.DrawString(child.Title, e.Font, brush, rc, sFormat);
                 }
             }
             catch
@@ -79,13 +82,15 @@ namespace NORRENO.Integrate.Control
                 //导致ApplicationContext.Instance.ChildForms为空，这里catch
                 if (e.Index != -1)
                 {
-                    e.Graphics.DrawString(this.Items[e.Index].ToString(), e.Font, new SolidBrush(e.ForeColor), rc, sFormat);
+                    e.Graphics.DrawString(this.Items[e.Index].ToString(), e.Font, brush, rc, sFormat);
                 }
                 else
                 {
-                    e.Graphics.DrawString(this.Text, e.Font, new SolidBrush(e.ForeColor), rc, sFormat);
+                    e.Graphics.DrawString(this.Text, e.Font, brush, rc, sFormat);
                 }
             }
+            brush.Dispose();
+            sFormat.Dispose();
             // Base is called last so any DrawItem handlers run after the custom drawing.
             base.OnDrawItem(e);
         }
