@@ -218,6 +218,7 @@ namespace NORRENO.Modbus
             NORRENO.Modbus.Wizard.WizardForm wizardForm = new NORRENO.Modbus.Wizard.WizardForm();
             if (wizardForm.ShowDialog() != DialogResult.OK)
             {
+                wizardForm.Dispose();
                 return;
             }
             NORRENO.Modbus.Wizard.IWizard resultWizard = wizardForm.ResultWizard;
@@ -233,6 +234,7 @@ namespace NORRENO.Modbus
                     this.lstParameter[i].View.LoadFrom(parameters[i]);
                 }
             }
+            wizardForm.Dispose();
         }
        
         /// <summary>
