@@ -461,9 +461,10 @@ namespace NORRENO.Base {
                 return this.data[(int)fld];
             }
             set {
-                // The raw value is stored first, then clamped after the index is recorded.
-                this.data[(int)fld] = value;
+                // The index is recorded first, so a refused change stores nothing; then the value
+                // is stored and clamped.
                 UpdateIndex((ushort)fld);
+                this.data[(int)fld] = value;
                 Validation((ushort)fld);
             }
         }

@@ -185,15 +185,16 @@ namespace NORRENO.Base
         public ushort Index { get; set; }
 
         /// <summary>
-        /// The value is stored, marked pending, then clamped to its range and step.
+        /// The change is marked pending, then the value is stored and clamped to its range and
+        /// step, so a refused change leaves the stored value as it was.
         /// </summary>
         public ushort this[Field fld]
         {
             get { return data[(int)fld]; }
             set
             {
-                data[(int)fld] = value;
                 UpdateIndex((ushort)fld);
+                data[(int)fld] = value;
                 Validation((ushort)fld);
             }
         }

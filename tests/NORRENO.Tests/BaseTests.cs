@@ -92,4 +92,31 @@ namespace NORRENO.Tests
             File.Delete(file);
         }
     }
+
+    /// <summary>
+    /// The settings records in single-change mode, without a device.
+    /// </summary>
+    public class FieldTests
+    {
+        static void SecondChangeIsRefusedAndNotStored<T>(Func<T, ushort> get, Action<T, ushort> set) where T : struct
+        {
+            var fields = SMAH1.EnumInfoBase<T>.GetFields();
+            set(fields[0], get(fields[0]));
+            ushort before = get(fields[1]);
+            Assert.Throws<Exception>(() => set(fields[1], (ushort)(before + 1)));
+            Assert.Equal(before, get(fields[1]));
+        }
+
+        [Fact]
+        public void ASecondChangeBeforeTheWriteIsRefusedAndLeavesTheStoredValue()
+        {
+            var system = new FtuFieldSettingSystem();
+            SecondChangeIsRefusedAndNotStored<FtuFieldSettingSystem.Field>(f => system[f], (f, v) => system[f] = v);
+            var io = new FtuFieldSettingIO();
+            SecondChangeIsRefusedAndNotStored<FtuFieldSettingIO.Field>(f => io[f], (f, v) => io[f] = v);
+            var pqm = new FtuFieldSettingPQM();
+            SecondChangeIsRefusedAndNotStored<FtuFieldSettingPQM.Field>(f => pqm[f], (f, v) => pqm[f] = v);
+        }
+
+    }
 }
