@@ -94,7 +94,7 @@ namespace NORRENO.Tests
     }
 
     /// <summary>
-    /// The settings records in single-change mode, without a device.
+    /// The settings records in single-change mode and the event rows, without a device.
     /// </summary>
     public class FieldTests
     {
@@ -118,5 +118,17 @@ namespace NORRENO.Tests
             SecondChangeIsRefusedAndNotStored<FtuFieldSettingPQM.Field>(f => pqm[f], (f, v) => pqm[f] = v);
         }
 
+        [Fact]
+        public void ADoubleBitInputEventShowsTheStateOfBothBits()
+        {
+            var record = new byte[32];
+            record[0] = 204;
+            foreach (var (va, status) in new[] { (0, "Open"), (1, "Close"), (2, "Not defined") })
+            {
+                record[4] = (byte)va;
+                var row = new NORRENO.Base.Fields.DownloadEvents.Converter().Convert(0, new NORRENO.Base.Fields.DownloadEvents.DnpEvent(record, 0));
+                Assert.Equal(status, row.Values[5]);
+            }
+        }
     }
 }

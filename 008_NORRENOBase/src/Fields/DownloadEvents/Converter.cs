@@ -204,12 +204,12 @@ namespace NORRENO.Base.Fields.DownloadEvents
             lst.Add(Const.Instance.Fields[typ][dnpEvent.Index].Name);
 
             // Status
-            var val = dnpEvent.Va & 0b_0000_0001; // 0:Open, 1:Close
+            var val = dnpEvent.Va & 0b_0000_0011; // 0:Open, 1:Close, 2:Not defined, as Items
             try
             {
                 var fld = (FtuFieldReadOnly.DigitalInputField)dnpEvent.Index;
                 FtuFieldReadOnly.DigitalInputFieldInfo fldInfo = FtuFieldReadOnly.FieldInfoOf(fld);
-                lst.Add((val == 1) ? fldInfo.Items[1] : fldInfo.Items[0]);
+                lst.Add(fldInfo.Items[(int)val]);
             }
             catch
             {
