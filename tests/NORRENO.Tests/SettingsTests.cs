@@ -189,6 +189,9 @@ namespace NORRENO.Tests
             Assert.Equal(fromDevice.IpAddress, page.IpAddress);
             Assert.False(page.CanChangeMultiParameter);
             Assert.False(page.NeedWriteToDevice);
+            var fresh = new Ext();
+            fresh.CopyFrom(old);
+            Assert.Equal(new byte[] { 255, 0, 0, 0 }, fresh.SubnetMask);
 
             var copy = new Ext();
             copy.CopyFrom(new Ext { CanChangeMultiParameter = true });
