@@ -228,7 +228,7 @@ namespace NORRENO.Base
         public Groups GroupIndex { get; set; }
 
         /// <summary>
-        /// Setting a value stores it, marks it pending through UpdateIndex, then clamps it in
+        /// Setting a value marks it pending through UpdateIndex, stores it, then clamps it in
         /// place. Reading it back can therefore give a different number than the one assigned.
         /// </summary>
         public uint this[Field fld]
@@ -236,8 +236,8 @@ namespace NORRENO.Base
             get { return data[(int)fld]; }
             set
             {
-                data[(int)fld] = value;
                 UpdateIndex((ushort)fld);
+                data[(int)fld] = value;
                 Validation((ushort)fld);
             }
         }

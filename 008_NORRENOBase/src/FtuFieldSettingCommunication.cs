@@ -460,8 +460,8 @@ namespace NORRENO.Base
                 var ifno = FieldInfoOf(fld); 
                 if(ifno.IsIP) throw new Exception("Use property");
                
-                data[(ushort)fld] = value;
                 UpdateIndex((ushort)fld);
+                data[(ushort)fld] = value;
                 Validation((ushort)fld);
             }
         }
@@ -478,11 +478,10 @@ namespace NORRENO.Base
             }
             set
             {
-                if (value != null && value.Length == 4)
-                    Array.Copy(value, _IpAddress, 4);
-
                 // 56 is the value of Field.TcpIpIpAddress.
                 UpdateIndex(56);                
+                if (value != null && value.Length == 4)
+                    Array.Copy(value, _IpAddress, 4);
             }
         }
         public byte[] SubnetMask
@@ -493,11 +492,10 @@ namespace NORRENO.Base
             }
             set
             {
-                if (value != null && value.Length == 4)
-                    Array.Copy(value, _SubnetMask, 4);
-
                 // 57 is the value of Field.TcpIpSubnetMask.
                 UpdateIndex(57);
+                if (value != null && value.Length == 4)
+                    Array.Copy(value, _SubnetMask, 4);
             }
         }
         public byte[] Gateway
@@ -508,11 +506,10 @@ namespace NORRENO.Base
             }
             set
             {
-                if (value!=null && value.Length==4)
-                    Array.Copy(value, _Gateway, 4);
-
                 // 58 is the value of Field.TcpIpGateway.
                 UpdateIndex(58);
+                if (value!=null && value.Length==4)
+                    Array.Copy(value, _Gateway, 4);
             }
         }
 

@@ -673,9 +673,10 @@ namespace NORRENO.Base
             {
                 if (FieldInfoOf(fld).IsIP)
                     throw new Exception("Use property");
-                data[(int)fld] = value;
-                // Index and the pending flag are set before the value is clamped to its range.
+                // Index and the pending flag are set before the value is stored and clamped to its
+                // range, so a refused change stores nothing.
                 UpdateIndex((UInt16)fld);
+                data[(int)fld] = value;
                 Validation((UInt16)fld);
             }
         }
@@ -690,6 +691,8 @@ namespace NORRENO.Base
             get { return _IpAddress; }
             set
             {
+                // The whole address is reported as a change of its first byte field.
+                UpdateIndex(53);
                 if (value != null && value.Length == 4)
                     System.Array.Copy(value, _IpAddress, 4);
                 // The same fixed entries 53..64 used when reading. A value array that is null or
@@ -698,8 +701,6 @@ namespace NORRENO.Base
                 data[54] = _IpAddress[1];
                 data[55] = _IpAddress[2];
                 data[56] = _IpAddress[3];
-                // The whole address is reported as a change of its first byte field.
-                UpdateIndex(53);
             }
         }
 
@@ -709,13 +710,13 @@ namespace NORRENO.Base
             get { return _SubnetMask; }
             set
             {
+                UpdateIndex(57);
                 if (value != null && value.Length == 4)
                     System.Array.Copy(value, _SubnetMask, 4);
                 data[57] = _SubnetMask[0];
                 data[58] = _SubnetMask[1];
                 data[59] = _SubnetMask[2];
                 data[60] = _SubnetMask[3];
-                UpdateIndex(57);
             }
         }
 
@@ -725,13 +726,13 @@ namespace NORRENO.Base
             get { return _Gateway; }
             set
             {
+                UpdateIndex(61);
                 if (value != null && value.Length == 4)
                     System.Array.Copy(value, _Gateway, 4);
                 data[61] = _Gateway[0];
                 data[62] = _Gateway[1];
                 data[63] = _Gateway[2];
                 data[64] = _Gateway[3];
-                UpdateIndex(61);
             }
         }
 
