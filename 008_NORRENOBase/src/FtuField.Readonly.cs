@@ -2652,8 +2652,9 @@ namespace NORRENO.Base
 
         /// <summary>
         /// Builds both info tables under the lock, at most once. The analog table is filled in the
-        /// same locked block, and the null check covers only the digital table. A parse failure in
-        /// any attribute throws out of here and leaves the tables partly built.
+        /// same locked block, and the null check covers only the digital table, which is set last.
+        /// A parse failure in any attribute throws out of here before that, so the next call builds
+        /// both again.
         /// </summary>
         private static void CreateFieldInfo()
         {
@@ -2663,7 +2664,7 @@ namespace NORRENO.Base
                 {
                     int count = EnumInfoBase<DigitalInputField>.GetFields().Count;
 
-                    FtuFieldReadOnly.infosDI = new DigitalInputFieldInfo[count];
+                    var tableDI = new DigitalInputFieldInfo[count];
 
                     for (int i = 0; i < count; i++)
                     {
@@ -2671,7 +2672,7 @@ namespace NORRENO.Base
                         // matching the array index.
                         var fld = (DigitalInputField)i;
                         var i2 = new DigitalInputFieldInfo(fld);
-                        FtuFieldReadOnly.infosDI[i] = i2;
+                        tableDI[i] = i2;
                     }
 
                     count = EnumInfoBase<AnalogInputField>.GetFields().Count;
@@ -2684,6 +2685,9 @@ namespace NORRENO.Base
                         var di = new AnalogInputFieldInfo(fld);
                         FtuFieldReadOnly.infosAI[i] = di;
                     }
+
+                    // Set last, since the constructor's unlocked check reads only this one.
+                    FtuFieldReadOnly.infosDI = tableDI;
                 }
             }
         }

@@ -70,12 +70,14 @@ namespace NORRENO.Base
                 if (infos == null)
                 {
                     int count = SMAH1.EnumInfoBase<Field>.GetFields().Count;
-                    infos = new FieldInfo[count];
+                    FieldInfo[] table = new FieldInfo[count];
                     for (int i = 0; i < count; i++)
                     {
                         FieldInfo info = new FieldInfo((Field)i);
-                        infos[i] = info;
+                        table[i] = info;
                     }
+                    // Set only when filled, since the constructor checks it outside the lock.
+                    infos = table;
                 }
             }
         }
