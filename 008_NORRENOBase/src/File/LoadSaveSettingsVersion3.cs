@@ -236,11 +236,6 @@ namespace NORRENO.Base.File
 
             try
             {
-                if (File.Exists(filename))
-                {
-                    File.Delete(filename);
-                }
-
                 List<byte> data = new List<byte>();
 
                 byte[] sig = Encoding.ASCII.GetBytes(Signature);
@@ -294,6 +289,12 @@ namespace NORRENO.Base.File
                     indexData += 2;
 
                     indexLength = data.Count;
+                }
+
+                // The old file goes only once every section has been built.
+                if (File.Exists(filename))
+                {
+                    File.Delete(filename);
                 }
 
                 File.WriteAllBytes(filename, data.ToArray());
