@@ -10,11 +10,11 @@ namespace NORRENO.Base.File
     /// <summary>
     /// Work with save/load modbus map.
     /// File format:
-    /// Sinature = "NORRENO-Modbus"(11 bytes)
+    /// Sinature = "NORRENO-Modbus"(14 bytes)
     /// Version = "V1"(2 byte)
     /// Data:
     /// ConnectionConfiguration 4 bytes.
-    /// ReadingCell 404 bytes.
+    /// ReadingCell 400 bytes.
     /// </summary>
     public static class LoadSaveModbus
     {
