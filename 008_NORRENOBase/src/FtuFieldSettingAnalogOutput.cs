@@ -70,12 +70,14 @@ namespace NORRENO.Base
                 if (infos == null)
                 {
                     int count = SMAH1.EnumInfoBase<Field>.GetFields().Count;
-                    infos = new FieldInfo[count];
+                    FieldInfo[] table = new FieldInfo[count];
                     for (int i = 0; i < count; i++)
                     {
                         FieldInfo info = new FieldInfo((Field)i);
-                        infos[i] = info;
+                        table[i] = info;
                     }
+                    // Set only when filled, since the constructor checks it outside the lock.
+                    infos = table;
                 }
             }
         }
@@ -228,7 +230,7 @@ namespace NORRENO.Base
         public Groups GroupIndex { get; set; }
 
         /// <summary>
-        /// Setting a value stores it, marks it pending through UpdateIndex, then clamps it in
+        /// Setting a value marks it pending through UpdateIndex, stores it, then clamps it in
         /// place. Reading it back can therefore give a different number than the one assigned.
         /// </summary>
         public uint this[Field fld]
@@ -236,8 +238,8 @@ namespace NORRENO.Base
             get { return data[(int)fld]; }
             set
             {
-                data[(int)fld] = value;
                 UpdateIndex((ushort)fld);
+                data[(int)fld] = value;
                 Validation((ushort)fld);
             }
         }

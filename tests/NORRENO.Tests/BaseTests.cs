@@ -92,4 +92,43 @@ namespace NORRENO.Tests
             File.Delete(file);
         }
     }
+
+    /// <summary>
+    /// The settings records in single-change mode and the event rows, without a device.
+    /// </summary>
+    public class FieldTests
+    {
+        static void SecondChangeIsRefusedAndNotStored<T>(Func<T, ushort> get, Action<T, ushort> set) where T : struct
+        {
+            var fields = SMAH1.EnumInfoBase<T>.GetFields();
+            set(fields[0], get(fields[0]));
+            ushort before = get(fields[1]);
+            Assert.Throws<Exception>(() => set(fields[1], (ushort)(before + 1)));
+            Assert.Equal(before, get(fields[1]));
+        }
+
+        [Fact]
+        public void ASecondChangeBeforeTheWriteIsRefusedAndLeavesTheStoredValue()
+        {
+            var system = new FtuFieldSettingSystem();
+            SecondChangeIsRefusedAndNotStored<FtuFieldSettingSystem.Field>(f => system[f], (f, v) => system[f] = v);
+            var io = new FtuFieldSettingIO();
+            SecondChangeIsRefusedAndNotStored<FtuFieldSettingIO.Field>(f => io[f], (f, v) => io[f] = v);
+            var pqm = new FtuFieldSettingPQM();
+            SecondChangeIsRefusedAndNotStored<FtuFieldSettingPQM.Field>(f => pqm[f], (f, v) => pqm[f] = v);
+        }
+
+        [Fact]
+        public void ADoubleBitInputEventShowsTheStateOfBothBits()
+        {
+            var record = new byte[32];
+            record[0] = 204;
+            foreach (var (va, status) in new[] { (0, "Open"), (1, "Close"), (2, "Not defined") })
+            {
+                record[4] = (byte)va;
+                var row = new NORRENO.Base.Fields.DownloadEvents.Converter().Convert(0, new NORRENO.Base.Fields.DownloadEvents.DnpEvent(record, 0));
+                Assert.Equal(status, row.Values[5]);
+            }
+        }
+    }
 }
