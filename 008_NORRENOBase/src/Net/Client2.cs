@@ -89,6 +89,12 @@ namespace NORRENO.Base.Net
                     client.BeginConnect(remoteEP, new AsyncCallback(ConnectCallback), state);
                     // Blocks until ConnectCallback signals, on success or failure alike.
                     state.connectDone.WaitOne();
+                    // A failed connect leaves no socket behind, so the next Start tries again.
+                    if (state.hasError)
+                    {
+                        client.Close();
+                        client = null;
+                    }
                     state = null;
                 }
             }

@@ -50,7 +50,7 @@ namespace NORRENO.UI.Share
         public bool Start()
         {
             if (IsConnected) return true;
-            // A new transport each time: a client whose connect failed never connects again.
+            // A new transport each time.
             device = info.IsSerial ? (DeviceConnection)new DeviceConnectionSerial(info.SerialPort)
                                    : new DeviceConnectionNet(info.Ip, info.Port);
             try { device.Open(); }
