@@ -141,7 +141,10 @@ namespace NORRENO.Base.Net
                 {
                     try
                     {
-                        client.Shutdown(SocketShutdown.Both);
+                        // A socket that never connected or has lost its peer cannot be shut down;
+                        // it is closed all the same.
+                        if (client.Connected)
+                            client.Shutdown(SocketShutdown.Both);
                         client.Close();
                         client.Dispose();
                         client = null;
