@@ -101,7 +101,8 @@ namespace NORRENO.Base
                 // Open kept.
                 if (_serialPort == null)
                 {
-                    _serialPort = new SerialPort(port)
+                    // The field is set only once the port is open, so a failed Open leaves it null.
+                    var serialPort = new SerialPort(port)
                     {
                         Handshake = config.Handshake,
                         Parity = config.Parity,
@@ -115,7 +116,8 @@ namespace NORRENO.Base
                         WriteTimeout = WAIT_FOR_ANSWER,
                         WriteBufferSize = BUFFER_SIZE
                     };
-                    _serialPort.Open();
+                    serialPort.Open();
+                    _serialPort = serialPort;
 
                     // The watcher thread owns closing: it polls every 10 ms and, when stopped or
                     // the port drops, closes the port and sets the field to null.
