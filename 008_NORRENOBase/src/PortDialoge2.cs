@@ -142,7 +142,7 @@ namespace NORRENO.Base
                                 _serialPort.Close();
                             _serialPort = null;
                         }
-                    })).Start();
+                    }) { IsBackground = true }).Start();
                 }
 
             }
