@@ -215,7 +215,7 @@ namespace NORRENO.Base
                 try
                 {
                     // Waits up to state.Timeout for the first chunk; on timeout it signals done
-                    // but the pending read stays outstanding.
+                    // and the pending read stays outstanding until ReceiveCallback ends it.
                     var waitRes = _serialPort.BaseStream.BeginRead(state.Buffer, 0, state.Buffer.Length, ReceiveCallback, state).AsyncWaitHandle.WaitOne(state.Timeout);
                     if (waitRes == false)
                     {
@@ -243,8 +243,13 @@ namespace NORRENO.Base
             {
                 state = (StateObject)ar.AsyncState;
 
+                // A read left pending by a timeout is ended here, so the stream takes the next
+                // command; its bytes belong to no exchange any more.
                 if (state.HasError == true)
+                {
+                    state.SerialPort.BaseStream.EndRead(ar);
                     return;
+                }
 
                 if (state.SerialPort.IsOpen)
                 {
