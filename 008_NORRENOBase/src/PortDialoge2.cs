@@ -255,6 +255,14 @@ namespace NORRENO.Base
                 {
                     // Read data from the remote device.
                     var count = state.SerialPort.BaseStream.EndRead(ar);
+                    // No bytes mean the port has dropped (end of stream): the exchange ends as an
+                    // error.
+                    if (count == 0)
+                    {
+                        state.HasError = true;
+                        state.receiveDone.Set();
+                        return;
+                    }
                     state.SerialPort.BaseStream.Flush();
                     state.Stream.Write(state.Buffer, 0, count);
                     state.Stream.Flush();
@@ -283,6 +291,13 @@ namespace NORRENO.Base
                             state.receiveDone.Set();
                         }
                     }
+                }
+                else
+                {
+                    // The port was closed or dropped while the read was pending: the exchange ends
+                    // as an error.
+                    state.HasError = true;
+                    state.receiveDone.Set();
                 }
             }
             catch (Exception e)
