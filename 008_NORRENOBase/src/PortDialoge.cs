@@ -216,10 +216,12 @@ namespace NORRENO.Base
               catch (UnauthorizedAccessException)
               {
                 needRecieve = false;
+                error = Error.SendCommandError;
               }
               catch (System.IO.IOException)
               {
                 needRecieve = false;
+                error = Error.SendCommandError;
               }
               catch (Exception)
               {
