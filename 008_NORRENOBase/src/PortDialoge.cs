@@ -236,8 +236,15 @@ namespace NORRENO.Base
                 waiter.Start();
 
                 // wait for answer end
-                while (_serialPort != null && ((checker == null || checker.IsFinishedReceive(answer) == false) && waitRecieveAll.Aborted == false))
+                while (_serialPort != null && waitRecieveAll.Aborted == false)
                 {
+                  // The list is checked under the lock shared with DataReceived, so no add runs
+                  // during the check.
+                  lock (objLock)
+                  {
+                    if (checker != null && checker.IsFinishedReceive(answer))
+                      break;
+                  }
                   Thread.Sleep(50);
                 }
                 bool triggeredbyWaiter = waitRecieveAll.Aborted;
