@@ -101,7 +101,8 @@ namespace NORRENO.Base
                 // Open kept.
                 if (_serialPort == null)
                 {
-                    _serialPort = new SerialPort(port)
+                    // The field is set only once the port is open, so a failed Open leaves it null.
+                    var serialPort = new SerialPort(port)
                     {
                         Handshake = config.Handshake,
                         Parity = config.Parity,
@@ -115,7 +116,8 @@ namespace NORRENO.Base
                         WriteTimeout = WAIT_FOR_ANSWER,
                         WriteBufferSize = BUFFER_SIZE
                     };
-                    _serialPort.Open();
+                    serialPort.Open();
+                    _serialPort = serialPort;
 
                     // The watcher thread owns closing: it polls every 10 ms and, when stopped or
                     // the port drops, closes the port and sets the field to null.
@@ -140,7 +142,7 @@ namespace NORRENO.Base
                                 _serialPort.Close();
                             _serialPort = null;
                         }
-                    })).Start();
+                    }) { IsBackground = true }).Start();
                 }
 
             }
@@ -213,7 +215,7 @@ namespace NORRENO.Base
                 try
                 {
                     // Waits up to state.Timeout for the first chunk; on timeout it signals done
-                    // but the pending read stays outstanding.
+                    // and the pending read stays outstanding until ReceiveCallback ends it.
                     var waitRes = _serialPort.BaseStream.BeginRead(state.Buffer, 0, state.Buffer.Length, ReceiveCallback, state).AsyncWaitHandle.WaitOne(state.Timeout);
                     if (waitRes == false)
                     {
@@ -241,13 +243,26 @@ namespace NORRENO.Base
             {
                 state = (StateObject)ar.AsyncState;
 
+                // A read left pending by a timeout is ended here, so the stream takes the next
+                // command; its bytes belong to no exchange any more.
                 if (state.HasError == true)
+                {
+                    state.SerialPort.BaseStream.EndRead(ar);
                     return;
+                }
 
                 if (state.SerialPort.IsOpen)
                 {
                     // Read data from the remote device.
                     var count = state.SerialPort.BaseStream.EndRead(ar);
+                    // No bytes mean the port has dropped (end of stream): the exchange ends as an
+                    // error.
+                    if (count == 0)
+                    {
+                        state.HasError = true;
+                        state.receiveDone.Set();
+                        return;
+                    }
                     state.SerialPort.BaseStream.Flush();
                     state.Stream.Write(state.Buffer, 0, count);
                     state.Stream.Flush();
@@ -276,6 +291,13 @@ namespace NORRENO.Base
                             state.receiveDone.Set();
                         }
                     }
+                }
+                else
+                {
+                    // The port was closed or dropped while the read was pending: the exchange ends
+                    // as an error.
+                    state.HasError = true;
+                    state.receiveDone.Set();
                 }
             }
             catch (Exception e)

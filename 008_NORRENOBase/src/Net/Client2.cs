@@ -89,6 +89,12 @@ namespace NORRENO.Base.Net
                     client.BeginConnect(remoteEP, new AsyncCallback(ConnectCallback), state);
                     // Blocks until ConnectCallback signals, on success or failure alike.
                     state.connectDone.WaitOne();
+                    // A failed connect leaves no socket behind, so the next Start tries again.
+                    if (state.hasError)
+                    {
+                        client.Close();
+                        client = null;
+                    }
                     state = null;
                 }
             }
@@ -135,7 +141,10 @@ namespace NORRENO.Base.Net
                 {
                     try
                     {
-                        client.Shutdown(SocketShutdown.Both);
+                        // A socket that never connected or has lost its peer cannot be shut down;
+                        // it is closed all the same.
+                        if (client.Connected)
+                            client.Shutdown(SocketShutdown.Both);
                         client.Close();
                         client.Dispose();
                         client = null;
