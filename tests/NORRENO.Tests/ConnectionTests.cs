@@ -130,15 +130,6 @@ namespace NORRENO.Tests
             return listener;
         }
 
-        static int FreePort()
-        {
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            return port;
-        }
-
         /// <summary>Reads the keep-alive, failing the test when the exchange does not end.</summary>
         static ResultType ReadKeepAlive(DeviceConnection dc)
         {
@@ -150,7 +141,7 @@ namespace NORRENO.Tests
         [Fact]
         public void TcpEndsAnExchangeTheDeviceDropsAndConnectsAgainAfterwards()
         {
-            int port = FreePort();
+            int port = DeviceFixture.FreePort();
             var dc = new DeviceConnectionNet("127.0.0.1", (ushort)port);
             dc.Open();                                               // the device is offline
             Assert.Equal(ResultType.ConnectionError, ReadKeepAlive(dc));
@@ -217,7 +208,7 @@ namespace NORRENO.Tests
         {
             if (RanWithPtyShim())
                 return;
-            int port = FreePort();
+            int port = DeviceFixture.FreePort();
             // The first request is not answered, the second is, and the third is dropped mid-reply.
             var device = Device(port, (s, n) =>
             {

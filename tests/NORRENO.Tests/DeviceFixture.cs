@@ -23,10 +23,7 @@ namespace NORRENO.Tests
         /// <param name="hmiVersion">"major.minor"; "2.0"/"2.1" lead to the old communication settings (codes 28/29)</param>
         public DeviceFixture(int password, string hmiVersion)
         {
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            Port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            Port = FreePort();
 
             string exe = Path.Combine(Path.GetDirectoryName(new Uri(typeof(DeviceFixture).Assembly.CodeBase).LocalPath), "FtuDevice.exe");
             var listening = new ManualResetEvent(false);
@@ -54,6 +51,16 @@ namespace NORRENO.Tests
                 Stop();
                 throw new InvalidOperationException("FtuDevice did not start listening on port " + Port);
             }
+        }
+
+        /// <summary>A 127.0.0.1 port that nothing listens on now.</summary>
+        public static int FreePort()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            return port;
         }
 
         /// <summary>TCP port the device listens on at 127.0.0.1.</summary>
