@@ -48,13 +48,14 @@ namespace NORRENO.Basic
                 tcContainer.TabPages.Add(tabPage);
                 tabPage.Show();
             }
-            // Mono hides only the page it switches away from, so the pages behind the first start
-            // hidden; otherwise a shown page stays over the one selected.
-            for (int i = 1; i < tcContainer.TabPages.Count; i++)
-                tcContainer.TabPages[i].Hide();
         }
         void tcContainer_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Mono hides only the page it switches away from, so the other pages shown at the start
+            // are hidden here, once their handles exist; otherwise one stays over the page selected.
+            for (int i = 0; i < tcContainer.TabPages.Count; i++)
+                if (i != tcContainer.SelectedIndex)
+                    tcContainer.TabPages[i].Hide();
             UpdatePageActive();
         }
 

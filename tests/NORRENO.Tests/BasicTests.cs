@@ -173,6 +173,8 @@ namespace NORRENO.Tests
         {
             using (var s = new Session())
             {
+                // Each page's forms are windows inside their page, none a window of its own.
+                Assert.All(All(s.Root).OfType<Form>(), f => Assert.True(!f.IsHandleCreated || f.Parent.IsHandleCreated, f.Text));
                 Control tab = s.Tab(2);
                 Assert.Equal(new[] { false, false, true, false }, ((TabControl)s.Root).TabPages.Cast<TabPage>().Select(p => p.Visible));
                 ListView counters = List<EventCounterInputForm>(s);
