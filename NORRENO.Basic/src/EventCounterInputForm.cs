@@ -74,7 +74,7 @@ namespace NORRENO.Basic
                             lvEvents.Items.AddRange(items);
                     });
                 }
-                catch (ObjectDisposedException) { }
+                catch (InvalidOperationException) { }
             }).Start();
         }
 

@@ -62,7 +62,7 @@ namespace NORRENO.Basic
                         }
                     });
                 }
-                catch (ObjectDisposedException) { }
+                catch (InvalidOperationException) { }
             }).Start();
         }
 

@@ -56,7 +56,7 @@ namespace NORRENO.Basic
                         }
                     });
                 }
-                catch (ObjectDisposedException) { }
+                catch (InvalidOperationException) { }
             }).Start();
         }
 

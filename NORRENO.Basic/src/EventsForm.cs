@@ -222,7 +222,7 @@ namespace NORRENO.Basic
                         }
                     });
                 }
-                catch (ObjectDisposedException) { }
+                catch (InvalidOperationException) { }
             }
         }
         #endregion

@@ -110,7 +110,7 @@ namespace NORRENO.Basic
                     Thread.Sleep(READ_INTERVAL);
                 }
             }
-            catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { }
         }
 
         private void btnBatteryTest_Click(object sender, EventArgs e)
