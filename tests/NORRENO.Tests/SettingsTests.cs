@@ -112,6 +112,11 @@ namespace NORRENO.Tests
             hosts.Add(new OfflineBaseForm(view));
             hosts.Last().Show();
             Assert.Equal(own, view.ChildGetView().Height);
+
+            // A view with no designed size (the map editors' TabControl) opens at the MinimumSize.
+            hosts.Add(new OfflineBaseForm(new NORRENO.DnpMap.MainView()));
+            hosts.Last().Show();
+            Assert.Equal(hosts.Last().MinimumSize, hosts.Last().Size);
         }
 
         [Fact]

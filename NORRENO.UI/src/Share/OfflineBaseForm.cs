@@ -51,9 +51,9 @@ namespace NORRENO.UI.Share
             int heightMargin = pnlChild.Size.Height - childSize.Height;
             Size tmp = Size;
             // Size is the outer window size, so only the margins are subtracted and borders and
-            // the button row keep their space. MinimumSize (900x550) still clamps the result, so a
-            // small view can leave empty panel space.
-            Size = new Size(tmp.Width - widthMargin, tmp.Height - heightMargin);
+            // the button row keep their space. MinimumSize (900x550) clamps the result, which Mono
+            // leaves to the caller, so a small view can leave empty panel space.
+            Size = new Size(Math.Max(tmp.Width - widthMargin, MinimumSize.Width), Math.Max(tmp.Height - heightMargin, MinimumSize.Height));
 
             if (child.IsFixedSize()) { MaximizeBox = false; FormBorderStyle = FormBorderStyle.FixedSingle; }
         }
