@@ -17,66 +17,66 @@ namespace NORRENO.UI
             DataTable dtResult = new DataTable(dtSrc.TableName); //Current Datatable
             List<Func<object, object>> datacellConvert = new List<Func<object, object>>();
 
-            foreach (DataColumn var in dtSrc.Columns)
+            foreach (DataColumn col in dtSrc.Columns)
             {
-                bool Isenumcolumn = false;
+                bool isEnumColumn = false;
                 foreach (var colenum in colToEnum.Keys)
                 {
                     // Names match case-insensitively, so the first key that matches wins if two
                     // keys differ only by case.
-                    if (string.Compare(colenum, var.ColumnName, StringComparison.OrdinalIgnoreCase) == 0)
+                    if (string.Compare(colenum, col.ColumnName, StringComparison.OrdinalIgnoreCase) == 0)
                     {
                         // A mapped column always becomes string, whatever its source type, since
                         // the display text replaces the code.
-                        dtResult.Columns.Add(var.ColumnName, typeof(string));
+                        dtResult.Columns.Add(col.ColumnName, typeof(string));
                         datacellConvert.Add((new ConvertEnumToSting(colToEnum[colenum])).Convert);
-                        Isenumcolumn = true;
+                        isEnumColumn = true;
                         break;
                     }
                 }
 
-                if (!Isenumcolumn)
+                if (!isEnumColumn)
                 {
-                    if (var.DataType == typeof(string))
+                    if (col.DataType == typeof(string))
                     {
-                        dtResult.Columns.Add(var.ColumnName, typeof(string));
+                        dtResult.Columns.Add(col.ColumnName, typeof(string));
                         datacellConvert.Add(NoConvert);
                     }
-                    else if (var.DataType == typeof(bool))
+                    else if (col.DataType == typeof(bool))
                     {
-                        dtResult.Columns.Add(var.ColumnName, typeof(string));
+                        dtResult.Columns.Add(col.ColumnName, typeof(string));
                         datacellConvert.Add(ConvertBooleanToSting);
                     }
-                    else if (var.DataType == typeof(byte))
+                    else if (col.DataType == typeof(byte))
                     {
                         // Small whole-number types keep their type so the sheet gets numbers, not
                         // text.
-                        dtResult.Columns.Add(var.ColumnName, typeof(byte));
+                        dtResult.Columns.Add(col.ColumnName, typeof(byte));
                         datacellConvert.Add(NoConvert);
                     }
-                    else if (var.DataType == typeof(ushort))
+                    else if (col.DataType == typeof(ushort))
                     {
-                        dtResult.Columns.Add(var.ColumnName, typeof(ushort));
+                        dtResult.Columns.Add(col.ColumnName, typeof(ushort));
                         datacellConvert.Add(NoConvert);
                     }
-                    else if (var.DataType == typeof(int))
+                    else if (col.DataType == typeof(int))
                     {
-                        dtResult.Columns.Add(var.ColumnName, typeof(int));
+                        dtResult.Columns.Add(col.ColumnName, typeof(int));
                         datacellConvert.Add(NoConvert);
                     }
                     else
                     {
                         // The trace line records the rejected type even if the caller swallows the
                         // exception.
-                        Trace.WriteLine("'" + var.DataType + "' Not Support");
-                        throw new Exception("'" + var.DataType + "' Not Support");
+                        Trace.WriteLine("'" + col.DataType + "' Not Support");
+                        throw new Exception("'" + col.DataType + "' Not Support");
                     }
                 }
             }
 
-            foreach (var oldRow in dtSrc.Rows)
+            foreach (DataRow oldRow in dtSrc.Rows)
             {
-                object[] objs = ((DataRow)oldRow).ItemArray;
+                object[] objs = oldRow.ItemArray;
                 DataRow dr = dtResult.NewRow();
                 // Converter i belongs to column i because exactly one converter is added per
                 // source column, in column order; any other column type throws before rows are
