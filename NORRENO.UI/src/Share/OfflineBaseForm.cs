@@ -93,8 +93,7 @@ namespace NORRENO.UI.Share
             {
                 // ExtractAssociatedIcon needs a file path; an assembly loaded from bytes has an
                 // empty Location, and the catch then keeps the designer icon.
-                Icon icon = Icon.ExtractAssociatedIcon(assembly.Location);
-                Icon = icon;
+                Icon = Icon.ExtractAssociatedIcon(assembly.Location);
             }
             catch { }
         }
@@ -173,8 +172,7 @@ namespace NORRENO.UI.Share
             // The last accepted connection is passed in so the dialog can start from it; it is
             // null until one is accepted.
             ConnectionForm f = new ConnectionForm(connectionInfo);
-            DialogResult dr = f.ShowDialog();
-            if (dr == System.Windows.Forms.DialogResult.OK)
+            if (f.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 // The chosen connection is kept only after OK, so Cancel leaves the earlier choice
                 // for the next device action.
@@ -203,8 +201,7 @@ namespace NORRENO.UI.Share
         {
             string msg = string.Empty;
             ConnectionForm f = new ConnectionForm(connectionInfo);
-            DialogResult dr = f.ShowDialog();
-            if (dr == System.Windows.Forms.DialogResult.OK)
+            if (f.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 connectionInfo = f.Connection;
                 ConnectionManager cm = new ConnectionManager(connectionInfo);
@@ -261,8 +258,7 @@ namespace NORRENO.UI.Share
         {
             string msg = string.Empty;
             ConnectionForm f = new ConnectionForm(connectionInfo);
-            DialogResult dr = f.ShowDialog();
-            if (dr == System.Windows.Forms.DialogResult.OK)
+            if (f.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 connectionInfo = f.Connection;
                 ConnectionManager cm = new ConnectionManager(connectionInfo);
