@@ -129,7 +129,7 @@ namespace NORRENO.UI.Share
 
         void KeepAlive(object connection)
         {
-            int? flag = null;
+            int? lastEventCounterFlag = null;
             while (IsConnected && device == connection)
             {
                 Thread.Sleep(KEEP_ALIVE_INTERVAL);
@@ -141,9 +141,9 @@ namespace NORRENO.UI.Share
                     if (EnableSendKeepAlive && device == connection) Stop();
                     continue;
                 }
-                if (flag.HasValue && flag.Value != ka.EventCounterFlag)
+                if (lastEventCounterFlag.HasValue && lastEventCounterFlag.Value != ka.EventCounterFlag)
                     EventOccured?.Invoke(this, EventArgs.Empty);
-                flag = ka.EventCounterFlag;
+                lastEventCounterFlag = ka.EventCounterFlag;
             }
         }
     }
