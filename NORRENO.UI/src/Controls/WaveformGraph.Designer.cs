@@ -26,16 +26,16 @@ namespace NORRENO.UI.Controls
         {
             this.chart1 = new SMAH1.Forms.Chart.Chart();
             this.line1 = new SMAH1.Forms.Chart.Component.LineComponent.Line();
-            this.label1 = new System.Windows.Forms.Label();
+            this.lblParameter = new System.Windows.Forms.Label();
             this.rbtnVoltage = new System.Windows.Forms.RadioButton();
             this.rbtnCurrent = new System.Windows.Forms.RadioButton();
             this.rbtnBoth = new System.Windows.Forms.RadioButton();
             this.cbxZoom = new System.Windows.Forms.ComboBox();
-            this.panel1 = new System.Windows.Forms.Panel();
+            this.pnlChart = new System.Windows.Forms.Panel();
             this.lblField = new System.Windows.Forms.Label();
             this.lblTime = new System.Windows.Forms.Label();
             this.lblDate = new System.Windows.Forms.Label();
-            this.panel1.SuspendLayout();
+            this.pnlChart.SuspendLayout();
             this.SuspendLayout();
             // 
             // chart1
@@ -69,14 +69,14 @@ namespace NORRENO.UI.Controls
             this.line1.SizingModeLabel = SMAH1.Forms.Chart.Component.Axile.SizingModeLabel.Auto;
             this.line1.SizingModeValue = SMAH1.Forms.Chart.Component.Axile.SizingModeValue.All;
             // 
-            // label1
+            // lblParameter
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(6, 6);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(58, 13);
-            this.label1.TabIndex = 1;
-            this.label1.Text = "Parameter:";
+            this.lblParameter.AutoSize = true;
+            this.lblParameter.Location = new System.Drawing.Point(6, 6);
+            this.lblParameter.Name = "lblParameter";
+            this.lblParameter.Size = new System.Drawing.Size(58, 13);
+            this.lblParameter.TabIndex = 1;
+            this.lblParameter.Text = "Parameter:";
             // 
             // rbtnVoltage
             // 
@@ -128,17 +128,17 @@ namespace NORRENO.UI.Controls
             this.cbxZoom.TabIndex = 5;
             this.cbxZoom.SelectedIndexChanged += new System.EventHandler(this.cbxZoom_SelectedIndexChanged);
             // 
-            // panel1
+            // pnlChart
             // 
-            this.panel1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.pnlChart.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.panel1.AutoScroll = true;
-            this.panel1.Controls.Add(this.chart1);
-            this.panel1.Location = new System.Drawing.Point(6, 55);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(411, 132);
-            this.panel1.TabIndex = 6;
+            this.pnlChart.AutoScroll = true;
+            this.pnlChart.Controls.Add(this.chart1);
+            this.pnlChart.Location = new System.Drawing.Point(6, 55);
+            this.pnlChart.Name = "pnlChart";
+            this.pnlChart.Size = new System.Drawing.Size(411, 132);
+            this.pnlChart.TabIndex = 6;
             // 
             // lblField
             // 
@@ -176,17 +176,17 @@ namespace NORRENO.UI.Controls
             this.Controls.Add(this.lblDate);
             this.Controls.Add(this.lblTime);
             this.Controls.Add(this.lblField);
-            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.pnlChart);
             this.Controls.Add(this.cbxZoom);
             this.Controls.Add(this.rbtnBoth);
             this.Controls.Add(this.rbtnCurrent);
             this.Controls.Add(this.rbtnVoltage);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.lblParameter);
             this.MinimumSize = new System.Drawing.Size(420, 190);
             this.Name = "WaveformGraph";
             this.Size = new System.Drawing.Size(420, 190);
             this.Resize += new System.EventHandler(this.WaveformGraph_Resize);
-            this.panel1.ResumeLayout(false);
+            this.pnlChart.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -196,12 +196,12 @@ namespace NORRENO.UI.Controls
 
         private SMAH1.Forms.Chart.Chart chart1;
         private SMAH1.Forms.Chart.Component.LineComponent.Line line1;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label lblParameter;
         private System.Windows.Forms.RadioButton rbtnVoltage;
         private System.Windows.Forms.RadioButton rbtnCurrent;
         private System.Windows.Forms.RadioButton rbtnBoth;
         private System.Windows.Forms.ComboBox cbxZoom;
-        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.Panel pnlChart;
         private System.Windows.Forms.Label lblField;
         private System.Windows.Forms.Label lblTime;
         private System.Windows.Forms.Label lblDate;
