@@ -153,15 +153,15 @@ namespace NORRENO.UI.Controls
             var lstLable = new List<float>();
             // Microseconds per sample: 1000/Frequency ms per cycle over Sampling samples. At 50
             // and 32 that is 0.625 ms, kept as 625.
-            double objectInterval = (double)(1000.0f/wave.Frequency)/wave.Sampling;
-            objectInterval *= 1000; /*for 3 decimal points*/
+            double sampleInterval = (double)(1000.0f/wave.Frequency)/wave.Sampling;
+            sampleInterval *= 1000; /*for 3 decimal points*/
 
             for (int i = 0; i < wave.Voltage.Length; i++)
             {
                 // Names must stay distinct, since DataTable rejects a duplicate column name; this
                 // holds while a sample lasts at least 1 µs.
-                table.Columns.Add(((int)(i * objectInterval)).ToString(), typeof(int));
-                lstLable.Add((int)(i*objectInterval)/1000.0f);
+                table.Columns.Add(((int)(i * sampleInterval)).ToString(), typeof(int));
+                lstLable.Add((int)(i*sampleInterval)/1000.0f);
             }
             if (rbtnBoth.Checked || rbtnVoltage.Checked)
             {
@@ -218,8 +218,7 @@ namespace NORRENO.UI.Controls
         {
             // chart1 is not anchored on the right, so its width follows the control by hand,
             // scaled by zoom: at 2X a control 10 px wider widens the chart by 20 px.
-            int dw = Size.Width - oldWidth;
-            UpdateChartWidth(dw);
+            UpdateChartWidth(Size.Width - oldWidth);
             oldWidth = Size.Width;
         }
 
