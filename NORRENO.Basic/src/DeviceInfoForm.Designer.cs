@@ -29,34 +29,34 @@ namespace NORRENO.Basic
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.label1 = new System.Windows.Forms.Label();
+            this.lblSerial = new System.Windows.Forms.Label();
             this.txtSerial = new System.Windows.Forms.TextBox();
             this.txtVerProg = new System.Windows.Forms.TextBox();
-            this.label2 = new System.Windows.Forms.Label();
+            this.lblVerProg = new System.Windows.Forms.Label();
             this.txtDate = new System.Windows.Forms.TextBox();
-            this.label4 = new System.Windows.Forms.Label();
-            this.label5 = new System.Windows.Forms.Label();
+            this.lblDate = new System.Windows.Forms.Label();
+            this.lblSetTime = new System.Windows.Forms.Label();
             this.btnSet = new System.Windows.Forms.Button();
             this.btnNow = new System.Windows.Forms.Button();
-            this.timer1 = new System.Windows.Forms.Timer(this.components);
-            this.label6 = new System.Windows.Forms.Label();
+            this.tmrClock = new System.Windows.Forms.Timer(this.components);
+            this.lblSetDate = new System.Windows.Forms.Label();
             this.dtSetDate = new System.Windows.Forms.DateTimePicker();
             this.dtSetTime = new System.Windows.Forms.DateTimePicker();
             this.btnUploadFirmware = new System.Windows.Forms.Button();
             this.txtTime = new System.Windows.Forms.TextBox();
-            this.label3 = new System.Windows.Forms.Label();
+            this.lblTime = new System.Windows.Forms.Label();
             this.txtVerHmi = new System.Windows.Forms.TextBox();
-            this.label8 = new System.Windows.Forms.Label();
+            this.lblVerHmi = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
-            // label1
+            // lblSerial
             // 
-            this.label1.Location = new System.Drawing.Point(12, 9);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(100, 20);
-            this.label1.TabIndex = 0;
-            this.label1.Text = "Serial";
-            this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.lblSerial.Location = new System.Drawing.Point(12, 9);
+            this.lblSerial.Name = "lblSerial";
+            this.lblSerial.Size = new System.Drawing.Size(100, 20);
+            this.lblSerial.TabIndex = 0;
+            this.lblSerial.Text = "Serial";
+            this.lblSerial.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // txtSerial
             // 
@@ -74,14 +74,14 @@ namespace NORRENO.Basic
             this.txtVerProg.Size = new System.Drawing.Size(132, 20);
             this.txtVerProg.TabIndex = 3;
             // 
-            // label2
+            // lblVerProg
             // 
-            this.label2.Location = new System.Drawing.Point(12, 35);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(100, 20);
-            this.label2.TabIndex = 2;
-            this.label2.Text = "Software Version";
-            this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.lblVerProg.Location = new System.Drawing.Point(12, 35);
+            this.lblVerProg.Name = "lblVerProg";
+            this.lblVerProg.Size = new System.Drawing.Size(100, 20);
+            this.lblVerProg.TabIndex = 2;
+            this.lblVerProg.Text = "Software Version";
+            this.lblVerProg.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // txtDate
             // 
@@ -91,23 +91,23 @@ namespace NORRENO.Basic
             this.txtDate.Size = new System.Drawing.Size(132, 20);
             this.txtDate.TabIndex = 7;
             // 
-            // label4
+            // lblDate
             // 
-            this.label4.Location = new System.Drawing.Point(12, 88);
-            this.label4.Name = "label4";
-            this.label4.Size = new System.Drawing.Size(100, 20);
-            this.label4.TabIndex = 6;
-            this.label4.Text = "Date";
-            this.label4.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.lblDate.Location = new System.Drawing.Point(12, 88);
+            this.lblDate.Name = "lblDate";
+            this.lblDate.Size = new System.Drawing.Size(100, 20);
+            this.lblDate.TabIndex = 6;
+            this.lblDate.Text = "Date";
+            this.lblDate.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
-            // label5
+            // lblSetTime
             // 
-            this.label5.Location = new System.Drawing.Point(12, 181);
-            this.label5.Name = "label5";
-            this.label5.Size = new System.Drawing.Size(100, 20);
-            this.label5.TabIndex = 12;
-            this.label5.Text = "Time";
-            this.label5.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.lblSetTime.Location = new System.Drawing.Point(12, 181);
+            this.lblSetTime.Name = "lblSetTime";
+            this.lblSetTime.Size = new System.Drawing.Size(100, 20);
+            this.lblSetTime.TabIndex = 12;
+            this.lblSetTime.Text = "Time";
+            this.lblSetTime.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // btnSet
             // 
@@ -129,19 +129,19 @@ namespace NORRENO.Basic
             this.btnNow.UseVisualStyleBackColor = true;
             this.btnNow.Click += new System.EventHandler(this.btnNow_Click);
             // 
-            // timer1
+            // tmrClock
             // 
-            this.timer1.Interval = 1000;
-            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+            this.tmrClock.Interval = 1000;
+            this.tmrClock.Tick += new System.EventHandler(this.tmrClock_Tick);
             // 
-            // label6
+            // lblSetDate
             // 
-            this.label6.Location = new System.Drawing.Point(12, 155);
-            this.label6.Name = "label6";
-            this.label6.Size = new System.Drawing.Size(100, 20);
-            this.label6.TabIndex = 10;
-            this.label6.Text = "Date";
-            this.label6.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.lblSetDate.Location = new System.Drawing.Point(12, 155);
+            this.lblSetDate.Name = "lblSetDate";
+            this.lblSetDate.Size = new System.Drawing.Size(100, 20);
+            this.lblSetDate.TabIndex = 10;
+            this.lblSetDate.Text = "Date";
+            this.lblSetDate.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // dtSetDate
             // 
@@ -180,14 +180,14 @@ namespace NORRENO.Basic
             this.txtTime.Size = new System.Drawing.Size(132, 20);
             this.txtTime.TabIndex = 9;
             // 
-            // label3
+            // lblTime
             // 
-            this.label3.Location = new System.Drawing.Point(12, 114);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(100, 20);
-            this.label3.TabIndex = 8;
-            this.label3.Text = "Time";
-            this.label3.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.lblTime.Location = new System.Drawing.Point(12, 114);
+            this.lblTime.Name = "lblTime";
+            this.lblTime.Size = new System.Drawing.Size(100, 20);
+            this.lblTime.TabIndex = 8;
+            this.lblTime.Text = "Time";
+            this.lblTime.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // txtVerHmi
             // 
@@ -197,14 +197,14 @@ namespace NORRENO.Basic
             this.txtVerHmi.Size = new System.Drawing.Size(132, 20);
             this.txtVerHmi.TabIndex = 5;
             // 
-            // label8
+            // lblVerHmi
             // 
-            this.label8.Location = new System.Drawing.Point(12, 61);
-            this.label8.Name = "label8";
-            this.label8.Size = new System.Drawing.Size(100, 20);
-            this.label8.TabIndex = 4;
-            this.label8.Text = "HMI Version";
-            this.label8.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.lblVerHmi.Location = new System.Drawing.Point(12, 61);
+            this.lblVerHmi.Name = "lblVerHmi";
+            this.lblVerHmi.Size = new System.Drawing.Size(100, 20);
+            this.lblVerHmi.TabIndex = 4;
+            this.lblVerHmi.Text = "HMI Version";
+            this.lblVerHmi.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // DeviceInfoForm
             // 
@@ -212,22 +212,22 @@ namespace NORRENO.Basic
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(484, 355);
             this.Controls.Add(this.txtVerHmi);
-            this.Controls.Add(this.label8);
+            this.Controls.Add(this.lblVerHmi);
             this.Controls.Add(this.txtTime);
-            this.Controls.Add(this.label3);
+            this.Controls.Add(this.lblTime);
             this.Controls.Add(this.btnUploadFirmware);
             this.Controls.Add(this.dtSetTime);
             this.Controls.Add(this.dtSetDate);
-            this.Controls.Add(this.label6);
+            this.Controls.Add(this.lblSetDate);
             this.Controls.Add(this.btnNow);
             this.Controls.Add(this.btnSet);
-            this.Controls.Add(this.label5);
+            this.Controls.Add(this.lblSetTime);
             this.Controls.Add(this.txtDate);
-            this.Controls.Add(this.label4);
+            this.Controls.Add(this.lblDate);
             this.Controls.Add(this.txtVerProg);
-            this.Controls.Add(this.label2);
+            this.Controls.Add(this.lblVerProg);
             this.Controls.Add(this.txtSerial);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.lblSerial);
             this.Name = "DeviceInfoForm";
             this.Text = "Device";
             this.ResumeLayout(false);
@@ -237,23 +237,23 @@ namespace NORRENO.Basic
 
         #endregion
 
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label lblSerial;
         private System.Windows.Forms.TextBox txtSerial;
         private System.Windows.Forms.TextBox txtVerProg;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label lblVerProg;
         private System.Windows.Forms.TextBox txtDate;
-        private System.Windows.Forms.Label label4;
-        private System.Windows.Forms.Label label5;
+        private System.Windows.Forms.Label lblDate;
+        private System.Windows.Forms.Label lblSetTime;
         private System.Windows.Forms.Button btnSet;
         private System.Windows.Forms.Button btnNow;
-        private System.Windows.Forms.Timer timer1;
-        private System.Windows.Forms.Label label6;
+        private System.Windows.Forms.Timer tmrClock;
+        private System.Windows.Forms.Label lblSetDate;
         private System.Windows.Forms.DateTimePicker dtSetDate;
         private System.Windows.Forms.DateTimePicker dtSetTime;
         private System.Windows.Forms.Button btnUploadFirmware;
         private System.Windows.Forms.TextBox txtTime;
-        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label lblTime;
         private System.Windows.Forms.TextBox txtVerHmi;
-        private System.Windows.Forms.Label label8;
+        private System.Windows.Forms.Label lblVerHmi;
     }
 }

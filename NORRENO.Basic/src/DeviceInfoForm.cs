@@ -135,12 +135,12 @@ namespace NORRENO.Basic
 
         private void StartTimer()
         {
-            timer1.Enabled = true;
+            tmrClock.Enabled = true;
         }
 
         private void StopTimer()
         {
-            timer1.Enabled = false;
+            tmrClock.Enabled = false;
         }
 
         /// <summary>
@@ -252,7 +252,7 @@ namespace NORRENO.Basic
             dtSetDate.Value = dt;
         }
 
-        private void timer1_Tick(object sender, EventArgs e)
+        private void tmrClock_Tick(object sender, EventArgs e)
         {
             DateTime dt = DateTime.Now + dtDeviceDiff;
             txtDate.Text = dt.ToString(DATE_FORMAT);
