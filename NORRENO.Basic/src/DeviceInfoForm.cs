@@ -151,11 +151,11 @@ namespace NORRENO.Basic
         private void EmptyControls(bool tempClear = false)
         {
             if (!tempClear)
+            {
                 txtSerial.Text = string.Empty;
-            if (!tempClear)
                 txtVerProg.Text = string.Empty;
-            if (!tempClear)
                 txtVerHmi.Text = string.Empty;
+            }
             txtDate.Text = string.Empty;
             txtTime.Text = string.Empty;
 
@@ -184,10 +184,6 @@ namespace NORRENO.Basic
                 uf.Connection = null;
 
             EmptyControls();
-            if (!active)
-            {
-                active = false;
-            }
             StopTimer();
         }
         #endregion
