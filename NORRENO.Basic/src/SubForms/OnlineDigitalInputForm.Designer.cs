@@ -13,29 +13,29 @@ partial class OnlineDigitalInputForm
 
   private void InitializeComponent()
   {
-    panel1 = new System.Windows.Forms.Panel();
+    pnlStates = new System.Windows.Forms.Panel();
     lblLine = new System.Windows.Forms.Label();
     lblTitleGroupFirst = new System.Windows.Forms.Label();
     lblTitleLast = new System.Windows.Forms.Label();
     lblTitleItemFirst = new System.Windows.Forms.Label();
     stateFirst = new NORRENO.UI.Controls.State();
-    panel1.SuspendLayout();
+    pnlStates.SuspendLayout();
     SuspendLayout();
     // 
-    // panel1
+    // pnlStates
     // 
-    panel1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom
+    pnlStates.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom
       | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-    panel1.AutoScroll = true;
-    panel1.Controls.Add(lblLine);
-    panel1.Controls.Add(lblTitleGroupFirst);
-    panel1.Controls.Add(lblTitleLast);
-    panel1.Controls.Add(lblTitleItemFirst);
-    panel1.Controls.Add(stateFirst);
-    panel1.Location = new System.Drawing.Point(12, 12);
-    panel1.Name = "panel1";
-    panel1.Size = new System.Drawing.Size(510, 228);
-    panel1.TabIndex = 5;
+    pnlStates.AutoScroll = true;
+    pnlStates.Controls.Add(lblLine);
+    pnlStates.Controls.Add(lblTitleGroupFirst);
+    pnlStates.Controls.Add(lblTitleLast);
+    pnlStates.Controls.Add(lblTitleItemFirst);
+    pnlStates.Controls.Add(stateFirst);
+    pnlStates.Location = new System.Drawing.Point(12, 12);
+    pnlStates.Name = "pnlStates";
+    pnlStates.Size = new System.Drawing.Size(510, 228);
+    pnlStates.TabIndex = 5;
     // 
     // lblLine
     // 
@@ -90,15 +90,15 @@ partial class OnlineDigitalInputForm
     AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
     AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
     ClientSize = new System.Drawing.Size(534, 252);
-    Controls.Add(panel1);
+    Controls.Add(pnlStates);
     Name = "OnlineDigitalInputForm";
     Text = "Digital Input";
     Load += new System.EventHandler(ReadOnlyDigitalInput_Load);
-    panel1.ResumeLayout(false);
+    pnlStates.ResumeLayout(false);
     ResumeLayout(false);
   }
 
-  private System.Windows.Forms.Panel panel1;
+  private System.Windows.Forms.Panel pnlStates;
   private System.Windows.Forms.Label lblLine;
   private System.Windows.Forms.Label lblTitleGroupFirst;
   private System.Windows.Forms.Label lblTitleLast;

@@ -31,7 +31,7 @@ public partial class OnlineDigitalInputForm : Form, IOnlineView
     var dx = stateFirst.Location.X - lblTitleItemFirst.Location.X - lblTitleItemFirst.Size.Width;
 
     // The templates serve only as position and size references; the visible controls are clones
-    // added to panel1.
+    // added to pnlStates.
     lblTitleItemFirst.Visible = false;
     lblTitleGroupFirst.Visible = false;
     lblTitleLast.Visible = false;
@@ -91,7 +91,7 @@ public partial class OnlineDigitalInputForm : Form, IOnlineView
     lbl.Text = "";
     lbl.BackColor = lblLine.BackColor;
     lbl.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
-    panel1.Controls.Add(lbl);
+    pnlStates.Controls.Add(lbl);
   }
 
   private void CreateTitle(int index, FtuFieldReadOnly.DigitalInputFieldInfo fi, int dx, int dy)
@@ -114,7 +114,7 @@ public partial class OnlineDigitalInputForm : Form, IOnlineView
     lbl.Text = fi.GroupTitle;
     lbl.TextAlign = ContentAlignment.MiddleLeft;
     lbl.BackColor = SystemColors.ControlLight;
-    panel1.Controls.Add(lbl);
+    pnlStates.Controls.Add(lbl);
   }
 
   private void CreateField(int index, FtuFieldReadOnly.DigitalInputFieldInfo fi, int dx, int dy)
@@ -131,7 +131,7 @@ public partial class OnlineDigitalInputForm : Form, IOnlineView
 
     lbl.Text = fi.ItemTitle;
     lbl.TextAlign = ContentAlignment.MiddleRight;
-    panel1.Controls.Add(lbl);
+    pnlStates.Controls.Add(lbl);
 
     x = stateFirst.Location.X;
     var stt = new State();
@@ -206,18 +206,17 @@ public partial class OnlineDigitalInputForm : Form, IOnlineView
     }
 
     stt.StateIndex = 0;
-    panel1.Controls.Add(stt);
+    pnlStates.Controls.Add(stt);
     // Add throws if a field is registered twice.
     dicStates.Add(fi.Field, stt);
   }
 
   private void CreateFieldBatteryStatus(int index, int dx, int dy)
   {
-    var fpo = FtuFieldReadOnly.FieldInfoOf(FtuFieldReadOnly.DigitalInputField.BatteryTest);
-    var fpi = FtuFieldReadOnly.FieldInfoOf(FtuFieldReadOnly.DigitalInputField.BatteryStatus);
+    var batteryTestInfo = FtuFieldReadOnly.FieldInfoOf(FtuFieldReadOnly.DigitalInputField.BatteryTest);
 
     var x = lblTitleItemFirst.Location.X;
-    var y = lblTitleItemFirst.Location.Y + ((index + fpo.GroupIndex) * (lblTitleItemFirst.Size.Height + dy));
+    var y = lblTitleItemFirst.Location.Y + ((index + batteryTestInfo.GroupIndex) * (lblTitleItemFirst.Size.Height + dy));
 
     var lbl = new Label();
     lbl.Location = new Point(x, y);
@@ -227,7 +226,7 @@ public partial class OnlineDigitalInputForm : Form, IOnlineView
 
     lbl.Text = "Battery Status";
     lbl.TextAlign = ContentAlignment.MiddleRight;
-    panel1.Controls.Add(lbl);
+    pnlStates.Controls.Add(lbl);
 
     x = stateFirst.Location.X;
     var stt = new State();
@@ -272,7 +271,7 @@ public partial class OnlineDigitalInputForm : Form, IOnlineView
     }
 
     stt.StateIndex = 0;
-    panel1.Controls.Add(stt);
+    pnlStates.Controls.Add(stt);
     dicStates.Add(FtuFieldReadOnly.DigitalInputField.BatteryStatus, stt);
   }
 
