@@ -20,7 +20,7 @@ public partial class OnlineDigitalInputForm : Form, IOnlineView
   /// Indicators are built only when the form loads, so UpdateView or BatteryTestRan called before
   /// Load finds an empty dictionary and throws KeyNotFoundException.
   /// </summary>
-  private void ReadOnlyDigitalInput_Load(object? sender, System.EventArgs e)
+  private void ReadOnlyDigitalInput_Load(object sender, System.EventArgs e)
     => CreateForm();
 
   private void CreateForm()
