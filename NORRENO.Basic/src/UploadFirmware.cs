@@ -49,15 +49,15 @@ namespace NORRENO.Basic
             // The byte at offset 8 holds the program version in BCD.
             ProgramVersion = WorkFunctions.ConvertFromBCD((byte)data.ToIntLE(8));
 
-            List<byte> lstT = new List<byte>();
-            lstT.AddRange(data);
+            List<byte> lstPadded = new List<byte>();
+            lstPadded.AddRange(data);
             // Zero-pads to a whole number of 512-byte pages. Example: 1300 bytes become 1536, i.e.
             // 3 pages.
-            while(lstT.Count % 512 != 0)
+            while(lstPadded.Count % 512 != 0)
             {
-                lstT.Add(0);
+                lstPadded.Add(0);
             }
-            data = lstT.ToArray();
+            data = lstPadded.ToArray();
         }
 
         public ConnectionManager Connection
@@ -120,7 +120,7 @@ namespace NORRENO.Basic
 
         void Work(WaitProgressForm wait)
         {
-            bool realException = false;
+            bool failed = false;
             // Page count is stored in a ushort, so images above 65535 pages would wrap.
             ushort total = (ushort)(data.Length / 512);
 
@@ -180,7 +180,7 @@ namespace NORRENO.Basic
                 Array.Copy(data, page * 512, write.Data, 0, 512);
                 if (connection == null || isCanceled == true)
                 {
-                    realException = true;
+                    failed = true;
                     break;
                 }
                 r = connection.WriteToDeviceWithAnswer(write);
@@ -190,7 +190,7 @@ namespace NORRENO.Basic
                     // row, or any other non-success result, aborts with that code.
                     if (r.Type != ResultType.Error || firstTime == false)
                     {
-                        realException = true;
+                        failed = true;
                         errorCode = r.Code;
                         break;
                     }
@@ -207,16 +207,15 @@ namespace NORRENO.Basic
                 // After a Failed answer a keep-alive is sent before the retry.
                 if (r.Type == ResultType.Error)
                 {
-                    FtuFieldKeepAlive keepAlive = new FtuFieldKeepAlive();
-                    connection.WriteToDeviceWithAnswer(keepAlive);
+                    connection.WriteToDeviceWithAnswer(new FtuFieldKeepAlive());
                 }
             }
-            if (realException)
+            if (failed)
             {
                 wait.Message = "Download Failed";
                 Thread.Sleep(500);
             }
-            isCanceled |= realException;
+            isCanceled |= failed;
 
             if (!isCanceled)
             {
@@ -263,7 +262,7 @@ namespace NORRENO.Basic
             {
                 connection.EnableSendKeepAlive = true;
             }
-            OnFinish(isCanceled ? new FinishArgs(errorCode) : new FinishArgs(!isCanceled));
+            OnFinish(isCanceled ? new FinishArgs(errorCode) : new FinishArgs(true));
         }
 
         void OnFinish(FinishArgs arg)
