@@ -92,9 +92,9 @@ namespace NORRENO.Basic
 
         public void Run()
         {
-            string[] Header = Converter.GetHeaders();
+            string[] headers = Converter.GetHeaders();
             dt = new DataTable("Events");
-            foreach (string h in Header)
+            foreach (string h in headers)
             {
                 dt.Columns.Add(h, typeof(string));
             }
@@ -110,10 +110,10 @@ namespace NORRENO.Basic
                 {
                     DataTable dti = new DataTable(info.Title);
                     // HeadersIndex picks columns out of the full header list by position, so every
-                    // index must be below Header.Length.
+                    // index must be below headers.Length.
                     foreach (int index in info.HeadersIndex)
                     {
-                        dti.Columns.Add(Header[index], typeof(string));
+                        dti.Columns.Add(headers[index], typeof(string));
                     }
 
                     dicTables.Add(info.Field, dti);
@@ -136,7 +136,7 @@ namespace NORRENO.Basic
 
         bool GetEvents(WaitProgressForm wait)
         {
-            bool realException = false;
+            bool failed = false;
             Converter converter = new Converter();
             wait.Message = "Read Count";
             // Placeholder scale until the event count is known; the count replaces it below.
@@ -178,17 +178,17 @@ namespace NORRENO.Basic
                     // also blocks saving.
                     if (connection == null || isCanceled == true || connection.ReadFromDevice(read) == false)
                     {
-                        realException = true;
+                        failed = true;
                         break;
                     }
                     for (int j = 0; j < count; j++)
                     {
                         // Each event record takes 32 bytes in the page buffer, so record j starts
                         // at offset j*32.
-                        DnpEvent rcev = new DnpEvent(read.Data, j * 32);
-                        var y = converter.Convert(i + j, rcev);
-                        EventType eType = y.Item1;
-                        string[] data = y.Item2;
+                        DnpEvent rcev = new DnpEvent(read.Data, j * FtuFieldDownloadEventsRead.STRUCT_SIZE);
+                        var converted = converter.Convert(i + j, rcev);
+                        EventType eType = converted.Item1;
+                        string[] data = converted.Item2;
                         // Events the converter returns no data for are left out of every sheet.
                         if (data == null || data.Length <= 0)
                         {
@@ -216,7 +216,7 @@ namespace NORRENO.Basic
                         }
                     }
                 }
-                if (realException)
+                if (failed)
                 {
                     wait.Message = "Download Failed";
                     Thread.Sleep(500);
@@ -243,7 +243,7 @@ namespace NORRENO.Basic
 
             // Any read failure counts as a cancel, so no file is written and Finish reports
             // failure.
-            isCanceled |= realException;
+            isCanceled |= failed;
             Thread.Sleep(500);
             if (!isCanceled)
             {
