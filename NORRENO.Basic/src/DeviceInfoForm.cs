@@ -135,12 +135,12 @@ namespace NORRENO.Basic
 
         private void StartTimer()
         {
-            timer1.Enabled = true;
+            tmrClock.Enabled = true;
         }
 
         private void StopTimer()
         {
-            timer1.Enabled = false;
+            tmrClock.Enabled = false;
         }
 
         /// <summary>
@@ -151,11 +151,11 @@ namespace NORRENO.Basic
         private void EmptyControls(bool tempClear = false)
         {
             if (!tempClear)
+            {
                 txtSerial.Text = string.Empty;
-            if (!tempClear)
                 txtVerProg.Text = string.Empty;
-            if (!tempClear)
                 txtVerHmi.Text = string.Empty;
+            }
             txtDate.Text = string.Empty;
             txtTime.Text = string.Empty;
 
@@ -184,10 +184,6 @@ namespace NORRENO.Basic
                 uf.Connection = null;
 
             EmptyControls();
-            if (!active)
-            {
-                active = false;
-            }
             StopTimer();
         }
         #endregion
@@ -252,7 +248,7 @@ namespace NORRENO.Basic
             dtSetDate.Value = dt;
         }
 
-        private void timer1_Tick(object sender, EventArgs e)
+        private void tmrClock_Tick(object sender, EventArgs e)
         {
             DateTime dt = DateTime.Now + dtDeviceDiff;
             txtDate.Text = dt.ToString(DATE_FORMAT);
