@@ -33,7 +33,7 @@ namespace NORRENO.Integrate
             this.btnRefresh = new System.Windows.Forms.Button();
             this.cbxPort = new System.Windows.Forms.ComboBox();
             this.btnDisconnect = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
+            this.lblPassword = new System.Windows.Forms.Label();
             this.btnConnect = new System.Windows.Forms.Button();
             this.txtPass = new System.Windows.Forms.TextBox();
             this.btnLoadDevice = new System.Windows.Forms.Button();
@@ -107,15 +107,15 @@ namespace NORRENO.Integrate
             this.btnDisconnect.UseVisualStyleBackColor = true;
             this.btnDisconnect.Click += new System.EventHandler(this.btnDisconnect_Click);
             // 
-            // label1
+            // lblPassword
             // 
-            this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(10, 515);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(53, 13);
-            this.label1.TabIndex = 3;
-            this.label1.Text = "Password";
+            this.lblPassword.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.lblPassword.AutoSize = true;
+            this.lblPassword.Location = new System.Drawing.Point(10, 515);
+            this.lblPassword.Name = "lblPassword";
+            this.lblPassword.Size = new System.Drawing.Size(53, 13);
+            this.lblPassword.TabIndex = 3;
+            this.lblPassword.Text = "Password";
             // 
             // btnConnect
             // 
@@ -292,7 +292,7 @@ namespace NORRENO.Integrate
             this.Controls.Add(this.btnSaveFile);
             this.Controls.Add(this.btnLoadFile);
             this.Controls.Add(this.btnDisconnect);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.lblPassword);
             this.Controls.Add(this.btnConnect);
             this.Controls.Add(this.txtPass);
             this.Controls.Add(this.pnl);
@@ -317,7 +317,7 @@ namespace NORRENO.Integrate
         private System.Windows.Forms.Button btnRefresh;
         private System.Windows.Forms.ComboBox cbxPort;
         private System.Windows.Forms.Button btnDisconnect;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label lblPassword;
         private System.Windows.Forms.Button btnConnect;
         private System.Windows.Forms.TextBox txtPass;
         private System.Windows.Forms.Button btnLoadDevice;
