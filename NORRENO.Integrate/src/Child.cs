@@ -110,8 +110,7 @@ namespace NORRENO.Integrate
 			try
 			{
 				// If the icon can't be extracted, Icon stays null.
-				var icon = Icon.ExtractAssociatedIcon(assembly.Location);
-				ch.Icon = icon;
+				ch.Icon = Icon.ExtractAssociatedIcon(assembly.Location);
 			}
 			catch { }
 		}

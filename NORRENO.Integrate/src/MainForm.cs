@@ -20,9 +20,7 @@ namespace NORRENO.Integrate
         public MainForm()
         {
             InitializeComponent();
-            string ip_pattern;
-            ip_pattern  = @"^([1-9]|[1-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])(\.([0-9]|[1-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])){3}$";
-            ipCheck     = new System.Text.RegularExpressions.Regex(ip_pattern);
+            ipCheck = new System.Text.RegularExpressions.Regex(@"^([1-9]|[1-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])(\.([0-9]|[1-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])){3}$");
 
             // Closing the main form ends the whole application context.
             this.FormClosed += (s, e) => { MyApplicationContext.Instance.Quit(); };
@@ -69,8 +67,7 @@ namespace NORRENO.Integrate
 
             try
             {
-                var ico = System.Drawing.Icon.ExtractAssociatedIcon(assembly.Location);
-                this.Icon = ico;
+                this.Icon = System.Drawing.Icon.ExtractAssociatedIcon(assembly.Location);
             }
             catch { }
         }
@@ -511,9 +508,7 @@ namespace NORRENO.Integrate
             string msg = string.Empty;
             // These handlers index childs with lbx.SelectedIndex, so they rely on a module being
             // selected.
-            var curr = childs[lbx.SelectedIndex];
-            IShareForm form = curr.Form;
-            IOfflineForm frmOffline = form as IOfflineForm;
+            IOfflineForm frmOffline = childs[lbx.SelectedIndex].Form as IOfflineForm;
             if (frmOffline != null)
             {
                 OpenFileDialog op = new OpenFileDialog()
@@ -552,9 +547,7 @@ namespace NORRENO.Integrate
         private void btnSaveFile_Click(object sender, EventArgs e)
         {
             string msg = string.Empty;
-            var curr = childs[lbx.SelectedIndex];
-            IShareForm form = curr.Form;
-            IOfflineForm frmOffline = form as IOfflineForm;
+            IOfflineForm frmOffline = childs[lbx.SelectedIndex].Form as IOfflineForm;
             if (frmOffline != null)
             {
                 SaveFileDialog sv = new SaveFileDialog()
@@ -587,9 +580,7 @@ namespace NORRENO.Integrate
         private void btnSendDevice_Click(object sender, EventArgs e)
         {
             string msg = string.Empty;
-            var curr = childs[lbx.SelectedIndex];
-            IShareForm form = curr.Form;
-            IOfflineForm frmOffline = form as IOfflineForm;
+            IOfflineForm frmOffline = childs[lbx.SelectedIndex].Form as IOfflineForm;
             if (frmOffline != null)
             {
                 // An open connection is reused. When disconnected, a one-off ConnectionManager is
@@ -618,9 +609,7 @@ namespace NORRENO.Integrate
         private void btnLoadDevice_Click(object sender, EventArgs e)
         {
             string msg = string.Empty;
-            var curr = childs[lbx.SelectedIndex];
-            IShareForm form = curr.Form;
-            IOfflineForm frmOffline = form as IOfflineForm;
+            IOfflineForm frmOffline = childs[lbx.SelectedIndex].Form as IOfflineForm;
             if (frmOffline != null)
             {
                 // An open connection is reused. When disconnected, a one-off ConnectionManager is
@@ -649,9 +638,7 @@ namespace NORRENO.Integrate
         private void btnExportExcel_Click(object sender, EventArgs e)
         {
             string msg = string.Empty;
-            var curr = childs[lbx.SelectedIndex];
-            IShareForm form = curr.Form;
-            IOfflineForm frmOffline = form as IOfflineForm;
+            IOfflineForm frmOffline = childs[lbx.SelectedIndex].Form as IOfflineForm;
             if (frmOffline != null)
             {
                 SaveFileDialog sv = new SaveFileDialog()
@@ -689,9 +676,7 @@ namespace NORRENO.Integrate
         public void CustomProgress(int code)
         {
             string msg = string.Empty;
-            var curr = childs[lbx.SelectedIndex];
-            IShareForm form = curr.Form;
-            IOfflineForm frmOffline = form as IOfflineForm;
+            IOfflineForm frmOffline = childs[lbx.SelectedIndex].Form as IOfflineForm;
             if (frmOffline != null)
             {
                 // The code value is passed through unchanged to the selected module. An open
