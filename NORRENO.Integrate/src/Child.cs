@@ -80,10 +80,10 @@ namespace NORRENO.Integrate
 				var attributes = Assembly.GetExecutingAssembly().GetCustomAttributes(true);
 				foreach (var attr in attributes)
 				{
-					var a = attr as System.Reflection.AssemblyConfigurationAttribute;
-					if (a != null)
+					var configAttr = attr as System.Reflection.AssemblyConfigurationAttribute;
+					if (configAttr != null)
 					{
-						mode = a.Configuration;
+						mode = configAttr.Configuration;
 						break;
 					}
 				}

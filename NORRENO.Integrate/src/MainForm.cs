@@ -39,31 +39,31 @@ namespace NORRENO.Integrate
         /// </summary>
         private void SetTitleIcon(System.Reflection.Assembly assembly)
         {
-            string txt = "";
+            string title = "";
             try
             {
-                txt = (assembly.GetCustomAttributes(typeof(AssemblyTitleAttribute), true).SingleOrDefault() as AssemblyTitleAttribute)?.Title;
+                title = (assembly.GetCustomAttributes(typeof(AssemblyTitleAttribute), true).SingleOrDefault() as AssemblyTitleAttribute)?.Title;
             }
             catch { }
             string cfg = string.Empty;
             try
             {
-                object[] atts = Assembly.GetExecutingAssembly().GetCustomAttributes(true);
-                foreach (var att in atts)
+                object[] attributes = Assembly.GetExecutingAssembly().GetCustomAttributes(true);
+                foreach (var attr in attributes)
                 {
-                    var tAtt = att as AssemblyConfigurationAttribute;
-                    if (tAtt != null)
+                    var configAttr = attr as AssemblyConfigurationAttribute;
+                    if (configAttr != null)
                     {
-                        cfg = tAtt.Configuration;
+                        cfg = configAttr.Configuration;
                         break;
                     }
                 }
             }
             catch { cfg = string.Empty; }
             if (!string.IsNullOrEmpty(cfg))
-                this.Text = string.Format("{0} : {1}", txt, cfg);
+                this.Text = string.Format("{0} : {1}", title, cfg);
             else
-                this.Text = txt;
+                this.Text = title;
 
             try
             {
@@ -367,19 +367,19 @@ namespace NORRENO.Integrate
                 }
                 // con is cleared before Close is called. Otherwise MainForm_FormClosing would see
                 // a live connection again and cancel the close a second time.
-                var tmp     = con;
-                con         = null;
+                var stoppedCon  = con;
+                con             = null;
                 if (clossing)
                 {
                     // If reads or writes are still pending, the close waits on a background
                     // thread. It polls WaitFinishReadWrite every 200 ms, then waits one more 200
                     // ms. The form is closed back on the UI thread, so the UI never blocks while
                     // the device finishes.
-                    if (tmp.WaitFinishReadWrite)
+                    if (stoppedCon.WaitFinishReadWrite)
                     {
                         new System.Threading.Thread(() =>
                         {
-                            while (tmp.WaitFinishReadWrite) { System.Threading.Thread.Sleep(200); }
+                            while (stoppedCon.WaitFinishReadWrite) { System.Threading.Thread.Sleep(200); }
                             System.Threading.Thread.Sleep(200);
                             this.UIThreadInvoke(() =>
                             {
