@@ -22,24 +22,24 @@ namespace NORRENO.Integrate
 
 		public static Child[] Load()
 		{
-			var dic = new Dictionary<string, string>();
-			dic.Add("NORRENO-Basic.exe", "NORRENO.Basic.MainView");
-			dic.Add("NORRENO-Settings.exe", "NORRENO.Settings.MainView");
-			dic.Add("NORRENO-Waveform.exe", "NORRENO.Wf.MainView");
-			dic.Add("NORRENO-DnpMap.exe", "NORRENO.DnpMap.MainView");
-			dic.Add("NORRENO-IecMap.exe", "NORRENO.IecMap.MainView");
-            dic.Add("NORRENO-Modbus.exe", "NORRENO.Modbus.MainView");
+			var viewTypes = new Dictionary<string, string>();
+			viewTypes.Add("NORRENO-Basic.exe", "NORRENO.Basic.MainView");
+			viewTypes.Add("NORRENO-Settings.exe", "NORRENO.Settings.MainView");
+			viewTypes.Add("NORRENO-Waveform.exe", "NORRENO.Wf.MainView");
+			viewTypes.Add("NORRENO-DnpMap.exe", "NORRENO.DnpMap.MainView");
+			viewTypes.Add("NORRENO-IecMap.exe", "NORRENO.IecMap.MainView");
+            viewTypes.Add("NORRENO-Modbus.exe", "NORRENO.Modbus.MainView");
 
 			var list = new List<Child>();
 			var folder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-			foreach (var path in dic.Keys)
+			foreach (var path in viewTypes.Keys)
 			{
 				try
 				{
 					var assembly = Assembly.LoadFile(Path.Combine(folder, path));
 					object viewObj = assembly
 						.GetExportedTypes()
-						.Where(type => string.Compare(type.FullName, dic[path], StringComparison.CurrentCultureIgnoreCase) == 0)
+						.Where(type => string.Compare(type.FullName, viewTypes[path], StringComparison.CurrentCultureIgnoreCase) == 0)
 						.Select(type => Activator.CreateInstance(type))
 						.FirstOrDefault();
 
