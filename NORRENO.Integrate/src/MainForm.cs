@@ -308,7 +308,7 @@ namespace NORRENO.Integrate
                         con.PasswordChanged += con_PasswordChanged;
                         con.Stopped += con_Stopped;
 
-                        UpdateConnection   (true, false);
+                        UpdateConnection(true, false);
                         foreach (var item in childs)
                         {
                             IOnlineForm frm = item.Form as IOnlineForm;
@@ -350,7 +350,7 @@ namespace NORRENO.Integrate
         {
             this.UIThreadInvoke(() =>
             {
-                UpdateConnection           (false, false);
+                UpdateConnection(false, false);
                 foreach (var item in childs)
                 {
                     IOnlineForm frm = item.Form as IOnlineForm;
