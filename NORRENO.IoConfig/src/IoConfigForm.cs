@@ -21,11 +21,11 @@ namespace NORRENO.IoConfig
         /// <summary>
         /// Each field item
         /// </summary>
-        List<Base.FtuFieldIOConfig.FieldInfo> fif;
+        List<Base.FtuFieldIOConfig.FieldInfo> fieldInfos;
         /// <summary>
         /// Each option item
         /// </summary>
-        List<Base.FtuFieldIOConfig.OptionInfo> fio;
+        List<Base.FtuFieldIOConfig.OptionInfo> optionInfos;
 
         public IoConfigForm()
         {
@@ -47,61 +47,61 @@ namespace NORRENO.IoConfig
             lblTitle3.Visible = false;
             stateFirst.Visible = false;
 
-            fif = new List<Base.FtuFieldIOConfig.FieldInfo>();
-            foreach (Base.FtuFieldIOConfig.Field ff in SMAH1.EnumInfoBase<Base.FtuFieldIOConfig.Field>.GetFields())
+            fieldInfos = new List<Base.FtuFieldIOConfig.FieldInfo>();
+            foreach (Base.FtuFieldIOConfig.Field field in SMAH1.EnumInfoBase<Base.FtuFieldIOConfig.Field>.GetFields())
             {
-                fif.Add(Base.FtuFieldIOConfig.FieldInfoOf(ff));
+                fieldInfos.Add(Base.FtuFieldIOConfig.FieldInfoOf(field));
             }
-            fio = new List<Base.FtuFieldIOConfig.OptionInfo>();
-            foreach (Base.FtuFieldIOConfig.Options fo in SMAH1.EnumInfoBase<Base.FtuFieldIOConfig.Options>.GetFields())
+            optionInfos = new List<Base.FtuFieldIOConfig.OptionInfo>();
+            foreach (Base.FtuFieldIOConfig.Options option in SMAH1.EnumInfoBase<Base.FtuFieldIOConfig.Options>.GetFields())
             {
-                fio.Add(Base.FtuFieldIOConfig.OptionInfoOf(fo));
+                optionInfos.Add(Base.FtuFieldIOConfig.OptionInfoOf(option));
             }
             // Indices count only enabled items, so disabled options or fields leave no empty
             // column or row.
             indexO = -1;
-            foreach (Base.FtuFieldIOConfig.OptionInfo fdi in fio)
+            foreach (Base.FtuFieldIOConfig.OptionInfo optionInfo in optionInfos)
             {
-                if (fdi.Enable)
+                if (optionInfo.Enable)
                 {
                     indexO++;
-                    CreateTitleTop(indexO, fdi, gapY, gapX);
+                    CreateTitleTop(indexO, optionInfo, gapY, gapX);
                 }
             }
             indexF = -1;
-            foreach (Base.FtuFieldIOConfig.FieldInfo ffi in fif)
+            foreach (Base.FtuFieldIOConfig.FieldInfo fieldInfo in fieldInfos)
             {
-                if (ffi.Enable)
+                if (fieldInfo.Enable)
                 {
                     indexF++;
-                    CreateTitleLeft(indexF, ffi, gapY, gapX);
+                    CreateTitleLeft(indexF, fieldInfo, gapY, gapX);
                 }
             }
             indexO = -1;
-            foreach (Base.FtuFieldIOConfig.OptionInfo fdi in fio)
+            foreach (Base.FtuFieldIOConfig.OptionInfo optionInfo in optionInfos)
             {
-                if (fdi.Enable)
+                if (optionInfo.Enable)
                 {
                     indexO++;
                     indexF = -1;
-                    foreach (Base.FtuFieldIOConfig.FieldInfo ffi in fif)
+                    foreach (Base.FtuFieldIOConfig.FieldInfo fieldInfo in fieldInfos)
                     {
-                        if (ffi.Enable)
+                        if (fieldInfo.Enable)
                         {
                             indexF++;
                             // A cell exists only where the field supports the option. UpdateToView
                             // and UpdateFromView repeat this exact filter, so all three loops must
                             // change together or dicState lookups will miss.
-                            if (ffi[fdi.Field])
+                            if (fieldInfo[optionInfo.Field])
                             {
-                                CreateField(indexO, indexF, ffi, fdi, gapY, gapX);
+                                CreateField(indexO, indexF, fieldInfo, optionInfo, gapY, gapX);
                             }
                         }
                     }
                 }
             }
         }
-        private void CreateTitleTop(int index, Base.FtuFieldIOConfig.OptionInfo fi, int dx, int dy)
+        private void CreateTitleTop(int index, Base.FtuFieldIOConfig.OptionInfo optionInfo, int dx, int dy)
         {
             // Column 0 is the row-title column, hence index + 1. With the designer sizes, index 0
             // sits at x = 1 * (113 + 10) + 5 = 128.
@@ -114,12 +114,12 @@ namespace NORRENO.IoConfig
             lbl.Name = "lblT" + index.ToString();
             lbl.Size = lblTitle1.Size;
             lbl.TabIndex = 4000 + index;
-            lbl.Text = fi.Title;
+            lbl.Text = optionInfo.Title;
             lbl.TextAlign = ContentAlignment.MiddleCenter;
             lbl.BackColor = SystemColors.ControlLight;
             panel1.Controls.Add(lbl);
         }
-        private void CreateTitleLeft(int index, Base.FtuFieldIOConfig.FieldInfo fi, int dx, int dy)
+        private void CreateTitleLeft(int index, Base.FtuFieldIOConfig.FieldInfo fieldInfo, int dx, int dy)
         {
             int px = lblTitle1.Location.X;
             // Row 0 is the column-title row. Index 0 sits at y = 1 * (20 + 8) + 2 = 30, matching
@@ -130,12 +130,12 @@ namespace NORRENO.IoConfig
             lbl.Name = "lblT" + index.ToString();
             lbl.Size = lblTitle1.Size;
             lbl.TabIndex = 5000 + index;
-            lbl.Text = fi.Title;
+            lbl.Text = fieldInfo.Title;
             lbl.TextAlign = lblTitle3.TextAlign;
             lbl.BackColor = SystemColors.ControlLight;
             panel1.Controls.Add(lbl);
         }
-        private void CreateField(int indexo, int indexf, Base.FtuFieldIOConfig.FieldInfo ff, Base.FtuFieldIOConfig.OptionInfo fo, int dx, int dy)
+        private void CreateField(int indexo, int indexf, Base.FtuFieldIOConfig.FieldInfo fieldInfo, Base.FtuFieldIOConfig.OptionInfo optionInfo, int dx, int dy)
         {
             int px = (indexo + 1) * (lblTitle1.Size.Width + dx) + lblTitle1.Location.X;
             int py = (indexf + 1) * (lblTitle1.Size.Height + dy) + lblTitle1.Location.Y;
@@ -148,15 +148,15 @@ namespace NORRENO.IoConfig
             st.TabIndex = indexo * 8 + indexf;
             // The tag factor of 100 keeps tags unique only while every field value stays below
             // 100. Otherwise dicState.Add throws on a duplicate key.
-            st.Tag = (int)fo.Field * 100 + (int)ff.Field;
+            st.Tag = (int)optionInfo.Field * 100 + (int)fieldInfo.Field;
             st.Text = "";
             st.Click += State_Click;
-            for (int i = 0; i < fo.Items.Count; i++)
+            for (int i = 0; i < optionInfo.Items.Count; i++)
             {
-                st.Items.Add(new StateConfig() { BackColor = SystemColors.Info, ForeColor = SystemColors.InfoText, Text = fo.Items[i] });
+                st.Items.Add(new StateConfig() { BackColor = SystemColors.Info, ForeColor = SystemColors.InfoText, Text = optionInfo.Items[i] });
             }
-            // State_Click flips between 0 and 1, so only the first two items of fo.Items are ever
-            // shown.
+            // State_Click flips between 0 and 1, so only the first two items of optionInfo.Items
+            // are ever shown.
             st.StateIndex = 0;
             panel1.Controls.Add(st);
             dicState.Add((int)st.Tag, st);
@@ -313,18 +313,18 @@ namespace NORRENO.IoConfig
             // control access is marshalled to the UI thread.
             this.UIThreadInvoke(() =>
             {
-                foreach (Base.FtuFieldIOConfig.OptionInfo fdi in fio)
+                foreach (Base.FtuFieldIOConfig.OptionInfo optionInfo in optionInfos)
                 {
-                    if (fdi.Enable)
+                    if (optionInfo.Enable)
                     {
-                        foreach (Base.FtuFieldIOConfig.FieldInfo ffi in fif)
+                        foreach (Base.FtuFieldIOConfig.FieldInfo fieldInfo in fieldInfos)
                         {
-                            if (ffi.Enable)
+                            if (fieldInfo.Enable)
                             {
-                                if (ffi[fdi.Field])
+                                if (fieldInfo[optionInfo.Field])
                                 {
-                                    int tag = (int)fdi.Field * 100 + (int)ffi.Field;
-                                    dicState[tag].StateIndex = ffioc[ffi.Field, fdi.Field] ? (int)1 : (int)0;
+                                    int tag = (int)optionInfo.Field * 100 + (int)fieldInfo.Field;
+                                    dicState[tag].StateIndex = ffioc[fieldInfo.Field, optionInfo.Field] ? (int)1 : (int)0;
                                 }
                             }
                         }
@@ -340,20 +340,20 @@ namespace NORRENO.IoConfig
         {
             this.UIThreadInvoke(() =>
             {
-                foreach (Base.FtuFieldIOConfig.OptionInfo fdi in fio)
+                foreach (Base.FtuFieldIOConfig.OptionInfo optionInfo in optionInfos)
                 {
-                    if (fdi.Enable)
+                    if (optionInfo.Enable)
                     {
-                        foreach (Base.FtuFieldIOConfig.FieldInfo ffi in fif)
+                        foreach (Base.FtuFieldIOConfig.FieldInfo fieldInfo in fieldInfos)
                         {
-                            if (ffi.Enable)
+                            if (fieldInfo.Enable)
                             {
-                                if (ffi[fdi.Field])
+                                if (fieldInfo[optionInfo.Field])
                                 {
-                                    int tag = (int)fdi.Field * 100 + (int)ffi.Field;
+                                    int tag = (int)optionInfo.Field * 100 + (int)fieldInfo.Field;
                                     // Any StateIndex above 0 counts as true. Pairings without a
                                     // cell are not written and keep whatever ffioc already held.
-                                    ffioc[ffi.Field, fdi.Field] = dicState[tag].StateIndex > 0 ? true : false;
+                                    ffioc[fieldInfo.Field, optionInfo.Field] = dicState[tag].StateIndex > 0 ? true : false;
                                 }
                             }
                         }
