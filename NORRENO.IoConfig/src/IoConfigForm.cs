@@ -36,12 +36,12 @@ namespace NORRENO.IoConfig
         private void CreateForm()
         {
             int indexO, indexF;
-            // The designer labels act only as layout templates. gapX is the vertical gap between
+            // The designer labels act only as layout templates. rowGap is the vertical gap between
             // the row of lblTitle1 and lblTitle3: 30 - 2 - 20 = 8.
-            int gapX = (lblTitle3.Location.Y - lblTitle1.Location.Y) - lblTitle1.Size.Height;
-            // gapY is the horizontal gap between lblTitle1 and lblTitle2: 128 - 5 - 113 = 10.
-            // These are passed on as dx and dy, so gapY spaces columns and gapX spaces rows.
-            int gapY = (lblTitle2.Location.X - lblTitle1.Location.X) - lblTitle1.Size.Width;
+            int rowGap = (lblTitle3.Location.Y - lblTitle1.Location.Y) - lblTitle1.Size.Height;
+            // columnGap is the horizontal gap between lblTitle1 and lblTitle2: 128 - 5 - 113 = 10.
+            // These are passed on as dx and dy, so columnGap spaces columns and rowGap spaces rows.
+            int columnGap = (lblTitle2.Location.X - lblTitle1.Location.X) - lblTitle1.Size.Width;
             lblTitle1.Visible = false;
             lblTitle2.Visible = false;
             lblTitle3.Visible = false;
@@ -65,7 +65,7 @@ namespace NORRENO.IoConfig
                 if (optionInfo.Enable)
                 {
                     indexO++;
-                    CreateTitleTop(indexO, optionInfo, gapY, gapX);
+                    CreateTitleTop(indexO, optionInfo, columnGap, rowGap);
                 }
             }
             indexF = -1;
@@ -74,7 +74,7 @@ namespace NORRENO.IoConfig
                 if (fieldInfo.Enable)
                 {
                     indexF++;
-                    CreateTitleLeft(indexF, fieldInfo, gapY, gapX);
+                    CreateTitleLeft(indexF, fieldInfo, columnGap, rowGap);
                 }
             }
             indexO = -1;
@@ -94,7 +94,7 @@ namespace NORRENO.IoConfig
                             // change together or dicState lookups will miss.
                             if (fieldInfo[optionInfo.Field])
                             {
-                                CreateField(indexO, indexF, fieldInfo, optionInfo, gapY, gapX);
+                                CreateField(indexO, indexF, fieldInfo, optionInfo, columnGap, rowGap);
                             }
                         }
                     }
