@@ -1,4 +1,3 @@
-using NORRENO.IoConfig;
 using NORRENO.UI;
 using NORRENO.UI.Controls;
 using NORRENO.UI.Share;
@@ -324,7 +323,7 @@ namespace NORRENO.IoConfig
                                 if (fieldInfo[optionInfo.Field])
                                 {
                                     int tag = (int)optionInfo.Field * 100 + (int)fieldInfo.Field;
-                                    dicState[tag].StateIndex = ffioc[fieldInfo.Field, optionInfo.Field] ? (int)1 : (int)0;
+                                    dicState[tag].StateIndex = ffioc[fieldInfo.Field, optionInfo.Field] ? 1 : 0;
                                 }
                             }
                         }
@@ -353,7 +352,7 @@ namespace NORRENO.IoConfig
                                     int tag = (int)optionInfo.Field * 100 + (int)fieldInfo.Field;
                                     // Any StateIndex above 0 counts as true. Pairings without a
                                     // cell are not written and keep whatever ffioc already held.
-                                    ffioc[fieldInfo.Field, optionInfo.Field] = dicState[tag].StateIndex > 0 ? true : false;
+                                    ffioc[fieldInfo.Field, optionInfo.Field] = dicState[tag].StateIndex > 0;
                                 }
                             }
                         }
