@@ -19,28 +19,28 @@ namespace NORRENO.IoConfig
 
         private void InitializeComponent()
         {
-            this.panel1 = new Panel();
+            this.pnlGrid = new Panel();
             this.lblTitle1 = new System.Windows.Forms.Label();
             this.lblTitle2 = new System.Windows.Forms.Label();
             this.stateFirst = new State();
             this.lblTitle3 = new System.Windows.Forms.Label();
-            this.panel1.SuspendLayout();
+            this.pnlGrid.SuspendLayout();
             this.SuspendLayout();
             // 
-            // panel1
+            // pnlGrid
             // 
-            this.panel1.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) 
+            this.pnlGrid.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) 
             | AnchorStyles.Left) 
             | AnchorStyles.Right)));
-            this.panel1.AutoScroll = true;
-            this.panel1.Controls.Add(this.lblTitle3);
-            this.panel1.Controls.Add(this.lblTitle1);
-            this.panel1.Controls.Add(this.lblTitle2);
-            this.panel1.Controls.Add(this.stateFirst);
-            this.panel1.Location = new System.Drawing.Point(12, 12);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(510, 228);
-            this.panel1.TabIndex = 5;
+            this.pnlGrid.AutoScroll = true;
+            this.pnlGrid.Controls.Add(this.lblTitle3);
+            this.pnlGrid.Controls.Add(this.lblTitle1);
+            this.pnlGrid.Controls.Add(this.lblTitle2);
+            this.pnlGrid.Controls.Add(this.stateFirst);
+            this.pnlGrid.Location = new System.Drawing.Point(12, 12);
+            this.pnlGrid.Name = "pnlGrid";
+            this.pnlGrid.Size = new System.Drawing.Size(510, 228);
+            this.pnlGrid.TabIndex = 5;
             // 
             // lblTitle1
             // 
@@ -86,20 +86,20 @@ namespace NORRENO.IoConfig
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(534, 252);
-            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.pnlGrid);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "IoConfigForm";
             this.Text = "I/O Config";
-            this.panel1.ResumeLayout(false);
+            this.pnlGrid.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }
 
         #endregion
         private System.ComponentModel.IContainer components;
-        private Panel panel1;
+        private Panel pnlGrid;
         private Label lblTitle3;
         private Label lblTitle1;
         private Label lblTitle2;

@@ -116,7 +116,7 @@ namespace NORRENO.IoConfig
             lbl.Text = optionInfo.Title;
             lbl.TextAlign = ContentAlignment.MiddleCenter;
             lbl.BackColor = SystemColors.ControlLight;
-            panel1.Controls.Add(lbl);
+            pnlGrid.Controls.Add(lbl);
         }
         private void CreateTitleLeft(int index, Base.FtuFieldIOConfig.FieldInfo fieldInfo, int dx, int dy)
         {
@@ -132,7 +132,7 @@ namespace NORRENO.IoConfig
             lbl.Text = fieldInfo.Title;
             lbl.TextAlign = lblTitle3.TextAlign;
             lbl.BackColor = SystemColors.ControlLight;
-            panel1.Controls.Add(lbl);
+            pnlGrid.Controls.Add(lbl);
         }
         private void CreateField(int indexo, int indexf, Base.FtuFieldIOConfig.FieldInfo fieldInfo, Base.FtuFieldIOConfig.OptionInfo optionInfo, int dx, int dy)
         {
@@ -157,7 +157,7 @@ namespace NORRENO.IoConfig
             // State_Click flips between 0 and 1, so only the first two items of optionInfo.Items
             // are ever shown.
             st.StateIndex = 0;
-            panel1.Controls.Add(st);
+            pnlGrid.Controls.Add(st);
             dicState.Add((int)st.Tag, st);
         }
 
