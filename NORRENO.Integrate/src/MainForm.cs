@@ -20,9 +20,7 @@ namespace NORRENO.Integrate
         public MainForm()
         {
             InitializeComponent();
-            string ip_pattern;
-            ip_pattern  = @"^([1-9]|[1-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])(\.([0-9]|[1-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])){3}$";
-            ipCheck     = new System.Text.RegularExpressions.Regex(ip_pattern);
+            ipCheck = new System.Text.RegularExpressions.Regex(@"^([1-9]|[1-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])(\.([0-9]|[1-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])){3}$");
 
             // Closing the main form ends the whole application context.
             this.FormClosed += (s, e) => { MyApplicationContext.Instance.Quit(); };
@@ -41,36 +39,35 @@ namespace NORRENO.Integrate
         /// </summary>
         private void SetTitleIcon(System.Reflection.Assembly assembly)
         {
-            string txt = "";
+            string title = "";
             try
             {
-                txt = (assembly.GetCustomAttributes(typeof(AssemblyTitleAttribute), true).SingleOrDefault() as AssemblyTitleAttribute)?.Title;
+                title = (assembly.GetCustomAttributes(typeof(AssemblyTitleAttribute), true).SingleOrDefault() as AssemblyTitleAttribute)?.Title;
             }
             catch { }
             string cfg = string.Empty;
             try
             {
-                object[] atts = Assembly.GetExecutingAssembly().GetCustomAttributes(true);
-                foreach (var att in atts)
+                object[] attributes = Assembly.GetExecutingAssembly().GetCustomAttributes(true);
+                foreach (var attr in attributes)
                 {
-                    var tAtt = att as AssemblyConfigurationAttribute;
-                    if (tAtt != null)
+                    var configAttr = attr as AssemblyConfigurationAttribute;
+                    if (configAttr != null)
                     {
-                        cfg = tAtt.Configuration;
+                        cfg = configAttr.Configuration;
                         break;
                     }
                 }
             }
             catch { cfg = string.Empty; }
             if (!string.IsNullOrEmpty(cfg))
-                this.Text = string.Format("{0} : {1}", txt, cfg);
+                this.Text = string.Format("{0} : {1}", title, cfg);
             else
-                this.Text = txt;
+                this.Text = title;
 
             try
             {
-                var ico = System.Drawing.Icon.ExtractAssociatedIcon(assembly.Location);
-                this.Icon = ico;
+                this.Icon = System.Drawing.Icon.ExtractAssociatedIcon(assembly.Location);
             }
             catch { }
         }
@@ -311,7 +308,7 @@ namespace NORRENO.Integrate
                         con.PasswordChanged += con_PasswordChanged;
                         con.Stopped += con_Stopped;
 
-                        UpdateConnection   (true, false);
+                        UpdateConnection(true, false);
                         foreach (var item in childs)
                         {
                             IOnlineForm frm = item.Form as IOnlineForm;
@@ -353,7 +350,7 @@ namespace NORRENO.Integrate
         {
             this.UIThreadInvoke(() =>
             {
-                UpdateConnection           (false, false);
+                UpdateConnection(false, false);
                 foreach (var item in childs)
                 {
                     IOnlineForm frm = item.Form as IOnlineForm;
@@ -370,19 +367,19 @@ namespace NORRENO.Integrate
                 }
                 // con is cleared before Close is called. Otherwise MainForm_FormClosing would see
                 // a live connection again and cancel the close a second time.
-                var tmp     = con;
-                con         = null;
+                var stoppedCon  = con;
+                con             = null;
                 if (clossing)
                 {
                     // If reads or writes are still pending, the close waits on a background
                     // thread. It polls WaitFinishReadWrite every 200 ms, then waits one more 200
                     // ms. The form is closed back on the UI thread, so the UI never blocks while
                     // the device finishes.
-                    if (tmp.WaitFinishReadWrite)
+                    if (stoppedCon.WaitFinishReadWrite)
                     {
                         new System.Threading.Thread(() =>
                         {
-                            while (tmp.WaitFinishReadWrite) { System.Threading.Thread.Sleep(200); }
+                            while (stoppedCon.WaitFinishReadWrite) { System.Threading.Thread.Sleep(200); }
                             System.Threading.Thread.Sleep(200);
                             this.UIThreadInvoke(() =>
                             {
@@ -511,9 +508,7 @@ namespace NORRENO.Integrate
             string msg = string.Empty;
             // These handlers index childs with lbx.SelectedIndex, so they rely on a module being
             // selected.
-            var curr = childs[lbx.SelectedIndex];
-            IShareForm form = curr.Form;
-            IOfflineForm frmOffline = form as IOfflineForm;
+            IOfflineForm frmOffline = childs[lbx.SelectedIndex].Form as IOfflineForm;
             if (frmOffline != null)
             {
                 OpenFileDialog op = new OpenFileDialog()
@@ -552,9 +547,7 @@ namespace NORRENO.Integrate
         private void btnSaveFile_Click(object sender, EventArgs e)
         {
             string msg = string.Empty;
-            var curr = childs[lbx.SelectedIndex];
-            IShareForm form = curr.Form;
-            IOfflineForm frmOffline = form as IOfflineForm;
+            IOfflineForm frmOffline = childs[lbx.SelectedIndex].Form as IOfflineForm;
             if (frmOffline != null)
             {
                 SaveFileDialog sv = new SaveFileDialog()
@@ -587,9 +580,7 @@ namespace NORRENO.Integrate
         private void btnSendDevice_Click(object sender, EventArgs e)
         {
             string msg = string.Empty;
-            var curr = childs[lbx.SelectedIndex];
-            IShareForm form = curr.Form;
-            IOfflineForm frmOffline = form as IOfflineForm;
+            IOfflineForm frmOffline = childs[lbx.SelectedIndex].Form as IOfflineForm;
             if (frmOffline != null)
             {
                 // An open connection is reused. When disconnected, a one-off ConnectionManager is
@@ -618,9 +609,7 @@ namespace NORRENO.Integrate
         private void btnLoadDevice_Click(object sender, EventArgs e)
         {
             string msg = string.Empty;
-            var curr = childs[lbx.SelectedIndex];
-            IShareForm form = curr.Form;
-            IOfflineForm frmOffline = form as IOfflineForm;
+            IOfflineForm frmOffline = childs[lbx.SelectedIndex].Form as IOfflineForm;
             if (frmOffline != null)
             {
                 // An open connection is reused. When disconnected, a one-off ConnectionManager is
@@ -649,9 +638,7 @@ namespace NORRENO.Integrate
         private void btnExportExcel_Click(object sender, EventArgs e)
         {
             string msg = string.Empty;
-            var curr = childs[lbx.SelectedIndex];
-            IShareForm form = curr.Form;
-            IOfflineForm frmOffline = form as IOfflineForm;
+            IOfflineForm frmOffline = childs[lbx.SelectedIndex].Form as IOfflineForm;
             if (frmOffline != null)
             {
                 SaveFileDialog sv = new SaveFileDialog()
@@ -689,9 +676,7 @@ namespace NORRENO.Integrate
         public void CustomProgress(int code)
         {
             string msg = string.Empty;
-            var curr = childs[lbx.SelectedIndex];
-            IShareForm form = curr.Form;
-            IOfflineForm frmOffline = form as IOfflineForm;
+            IOfflineForm frmOffline = childs[lbx.SelectedIndex].Form as IOfflineForm;
             if (frmOffline != null)
             {
                 // The code value is passed through unchanged to the selected module. An open
