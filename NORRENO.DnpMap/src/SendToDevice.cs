@@ -224,8 +224,8 @@ namespace NORRENO.DnpMap
 
                 // An empty map is still sent as a single part with a count of 0.
                 s.Type = type;
-                s.PartIndex = (byte)0;
-                s.CountOfAll = (ushort)0;
+                s.PartIndex = 0;
+                s.CountOfAll = 0;
                 s.Data = new Cell[0];
                 if (con.WriteToDevice(s) == false)
                 {

@@ -28,11 +28,11 @@ namespace NORRENO.DnpMap.SubForm
         {
             InitializeComponent();
 
-            this.Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.DigitalOutput, 0);
+            this.Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.DigitalOutput);
 
             // Radio choices are built from the CloseTrip names, with the byte value matching the
             // Close-Trip column type so binding round-trips.
-            var source = Enum.GetNames(typeof(CloseTrip)).Select(x => new { Name = EnumInfoBase<CloseTrip>.GetFieldDescription((CloseTrip)Enum.Parse(typeof(CloseTrip), x), 0), Value = (byte)Enum.Parse(typeof(CloseTrip), x) }).ToList();
+            var source = Enum.GetNames(typeof(CloseTrip)).Select(x => new { Name = EnumInfoBase<CloseTrip>.GetFieldDescription((CloseTrip)Enum.Parse(typeof(CloseTrip), x)), Value = (byte)Enum.Parse(typeof(CloseTrip), x) }).ToList();
             this.Column4.DataSource = source;
             this.Column4.MaxDisplayedItems = source.Count;
             this.Column4.NotifyItemsCollectionChanged();
@@ -56,7 +56,7 @@ namespace NORRENO.DnpMap.SubForm
             var ctDic = new Dictionary<string, string>();
             foreach (var item in EnumInfoBase<CloseTrip>.GetFields())
             {
-                ctDic.Add(((byte)item).ToString(), EnumInfoBase<CloseTrip>.GetFieldDescription(item, 0));
+                ctDic.Add(((byte)item).ToString(), EnumInfoBase<CloseTrip>.GetFieldDescription(item));
             }
             this.enumColForMap.Add("Close-Trip", ctDic);
 
@@ -201,7 +201,7 @@ namespace NORRENO.DnpMap.SubForm
         {
             var row = this.dtDgv.NewRow();
 
-            var info = DigitalOutputFieldInfo.Of((DigitalOutputField)(int)this.map.Forward[title]);
+            var info = DigitalOutputFieldInfo.Of((DigitalOutputField)this.map.Forward[title]);
 
             row[0] = 0;
             row[1] = title;
@@ -222,9 +222,9 @@ namespace NORRENO.DnpMap.SubForm
 
             state.PulseOn = (bool)row[2];
 
-            // The column holds a byte, so it is unboxed as byte before widening; a direct cast of
-            // the boxed value to int would throw.
-            state.CT = (CloseTrip)(int)(byte)row[3];
+            // The column holds a byte, so it is unboxed as byte; a direct cast of the boxed value
+            // to int would throw.
+            state.CT = (CloseTrip)(byte)row[3];
 
             state.SBO = (bool)row[4];
 

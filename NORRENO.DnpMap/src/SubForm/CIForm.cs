@@ -41,8 +41,8 @@ namespace NORRENO.DnpMap.SubForm
 		public CIForm()
 		{
 			this.InitializeComponent();
-			this.Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.CounterInput, 0);
-			var list = Enum.GetNames(typeof(ClassType)).Select(x => new { Name = EnumInfoBase<ClassType>.GetFieldDescription((ClassType)Enum.Parse(typeof(ClassType), x), 0), Value = (byte)Enum.Parse(typeof(ClassType), x) }).ToList();
+			this.Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.CounterInput);
+			var list = Enum.GetNames(typeof(ClassType)).Select(x => new { Name = EnumInfoBase<ClassType>.GetFieldDescription((ClassType)Enum.Parse(typeof(ClassType), x)), Value = (byte)Enum.Parse(typeof(ClassType), x) }).ToList();
 			this.Column4.DataSource = list;
 			this.Column4.MaxDisplayedItems = list.Count;
 			this.Column4.NotifyItemsCollectionChanged();
@@ -66,7 +66,7 @@ namespace NORRENO.DnpMap.SubForm
 			// can be shown by name outside this form.
 			foreach (ClassType current in EnumInfoBase<ClassType>.GetFields())
 			{
-				dictionary.Add(((byte)current).ToString(), EnumInfoBase<ClassType>.GetFieldDescription(current, 0));
+				dictionary.Add(((byte)current).ToString(), EnumInfoBase<ClassType>.GetFieldDescription(current));
 			}
 			this.enumColForMap.Add("Classes", dictionary);
 			foreach (FtuFieldEventCounterInputExtend.Field field in EnumInfoBase<FtuFieldEventCounterInputExtend.Field>.GetFields())
@@ -391,10 +391,10 @@ namespace NORRENO.DnpMap.SubForm
             // 
             // Column4
             // 
-            ((DataGridViewColumn)this.Column4).DataPropertyName = "Classes";
+            this.Column4.DataPropertyName = "Classes";
             this.Column4.DisplayMember = "Name";
-            ((DataGridViewColumn)this.Column4).HeaderText = "Other Classes";
-            ((DataGridViewColumn)this.Column4).Name = "Column4";
+            this.Column4.HeaderText = "Other Classes";
+            this.Column4.Name = "Column4";
             this.Column4.ValueMember = "Value";
             // 
             // Column5
