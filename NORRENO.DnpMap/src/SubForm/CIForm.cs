@@ -61,14 +61,14 @@ namespace NORRENO.DnpMap.SubForm
 			this.dtDgv.Columns.Add("Classes", typeof(byte));
 			this.dtDgv.Columns.Add("COS", typeof(bool));
 			this.enumColForMap = new Dictionary<string, Dictionary<string, string>>();
-			Dictionary<string, string> dictionary = new Dictionary<string, string>();
+			Dictionary<string, string> dicCmb = new Dictionary<string, string>();
 			// Maps each class value, as a decimal string, to its description so the Classes column
 			// can be shown by name outside this form.
-			foreach (ClassType current in EnumInfoBase<ClassType>.GetFields())
+			foreach (ClassType classType in EnumInfoBase<ClassType>.GetFields())
 			{
-				dictionary.Add(((byte)current).ToString(), EnumInfoBase<ClassType>.GetFieldDescription(current));
+				dicCmb.Add(((byte)classType).ToString(), EnumInfoBase<ClassType>.GetFieldDescription(classType));
 			}
-			this.enumColForMap.Add("Classes", dictionary);
+			this.enumColForMap.Add("Classes", dicCmb);
 			foreach (FtuFieldEventCounterInputExtend.Field field in EnumInfoBase<FtuFieldEventCounterInputExtend.Field>.GetFields())
 			{
 				FtuFieldEventCounterInputExtend.FieldInfo fieldInfo = FtuFieldEventCounterInputExtend.FieldInfoOf(field);
@@ -94,18 +94,18 @@ namespace NORRENO.DnpMap.SubForm
 
 		public Cell[] GetSelected()
 		{
-			List<Cell> list = new List<Cell>();
-			ushort num = 0;
-			foreach (DataRow dataRow in this.dtDgv.Rows)
+			List<Cell> cells = new List<Cell>();
+			ushort index = 0;
+			foreach (DataRow row in this.dtDgv.Rows)
 			{
-				Cell cell = (Cell)this.DataRow2Cell(dataRow);
+				Cell cell = (Cell)this.DataRow2Cell(row);
 				// IndexOutput follows grid order, so the first row gets 0, the second 1, and so
 				// on, whatever position the point had before.
-				cell.IndexOutput = num;
-				list.Add(cell);
-				num += 1;
+				cell.IndexOutput = index;
+				cells.Add(cell);
+				index++;
 			}
-			return list.ToArray();
+			return cells.ToArray();
 		}
 
 		public void SetSelected(Cell[] cells)
@@ -119,15 +119,13 @@ namespace NORRENO.DnpMap.SubForm
 					this.dic[key] = true;
 				}
 				this.dtDgv.Rows.Clear();
-				Cell[] array = cells;
-				for (int i = 0; i < array.Length; i++)
+				foreach (Cell cell in cells)
 				{
-					Cell cell = array[i];
 					// Throws KeyNotFoundException if a cell's MapIndex belongs to no visible
 					// field; all rows already cleared stay cleared in that case.
-					string text = this.map.Reverse[cell.MapIndex];
-					this.dic[text] = false;
-					DataRow row = this.Cell2DataRow(text, cell);
+					string title = this.map.Reverse[cell.MapIndex];
+					this.dic[title] = false;
+					DataRow row = this.Cell2DataRow(title, cell);
 					this.dtDgv.Rows.Add(row);
 				}
 				this.UpdateListBox();
