@@ -65,26 +65,26 @@ namespace NORRENO.DnpMap.SubForm
             // Each enum value, written as a numeric string, is mapped to its description. The
             // outer keys match the "Classes" and "Scale" DataTable column names.
             enumColForMap = new Dictionary<string, Dictionary<string, string>>();
-            Dictionary<string, string> dic = new Dictionary<string, string>();
+            Dictionary<string, string> dicCmb = new Dictionary<string, string>();
             foreach (var item in EnumInfoBase<ClassType>.GetFields())
             {
-                dic.Add(((byte)item).ToString(), EnumInfoBase<ClassType>.GetFieldDescription(item));
+                dicCmb.Add(((byte)item).ToString(), EnumInfoBase<ClassType>.GetFieldDescription(item));
             }
-            enumColForMap.Add("Classes", dic);
-            dic = new Dictionary<string, string>();
+            enumColForMap.Add("Classes", dicCmb);
+            dicCmb = new Dictionary<string, string>();
             foreach (var item in EnumInfoBase<ScaleValues>.GetFields())
             {
-                dic.Add(((ushort)item).ToString(), EnumInfoBase<ScaleValues>.GetFieldDescription(item));
+                dicCmb.Add(((ushort)item).ToString(), EnumInfoBase<ScaleValues>.GetFieldDescription(item));
             }
-            enumColForMap.Add("Scale", dic);
+            enumColForMap.Add("Scale", dicCmb);
 
             // Every AnalogInputField starts out available. A duplicate title would make
             // Dictionary.Add throw here.
-            foreach (var sType in EnumInfoBase<AnalogInputField>.GetFields())
+            foreach (var field in EnumInfoBase<AnalogInputField>.GetFields())
             {
-                var info = FieldInfoOf(sType);
+                var info = FieldInfoOf(field);
                 this.dic.Add(info.Title, true);
-                this.map.Add(info.Title, (ushort)sType);
+                this.map.Add(info.Title, (ushort)field);
             }
 
             dgv.EnabledChanged += (s, e) =>
@@ -99,18 +99,18 @@ namespace NORRENO.DnpMap.SubForm
 
         public Cell[] GetSelected()
         {
-            List<Cell> items = new List<Cell>();
-            ushort iNew = 0;
+            List<Cell> cells = new List<Cell>();
+            ushort index = 0;
             foreach (DataRow row in dtDgv.Rows)
             {
                 var cell = (Cell)DataRow2Cell(row);
                 // IndexOutput is the row's position in the grid, so the output always numbers
                 // 0..n-1 in display order, whatever indexes the cells had when loaded.
-                cell.IndexOutput = iNew;
-                items.Add(cell);
-                iNew++;
+                cell.IndexOutput = index;
+                cells.Add(cell);
+                index++;
             }
-            return items.ToArray();
+            return cells.ToArray();
         }
 
         public void SetSelected(Cell[] cells)
@@ -128,13 +128,13 @@ namespace NORRENO.DnpMap.SubForm
                 }
 
                 dtDgv.Rows.Clear();
-                foreach (var item in cells)
+                foreach (var cell in cells)
                 {
                     // The saved MapIndex is turned back into its title through the reverse lookup;
                     // the grid row order follows the order of the cells array.
-                    string key = map.Reverse[item.MapIndex];
-                    this.dic[key] = false;
-                    dtDgv.Rows.Add(Cell2DataRow(key, item));
+                    string title = map.Reverse[cell.MapIndex];
+                    this.dic[title] = false;
+                    dtDgv.Rows.Add(Cell2DataRow(title, cell));
                 }
 
                 UpdateListBox();
@@ -231,8 +231,8 @@ namespace NORRENO.DnpMap.SubForm
             string title = lbx.Items[index].ToString();
             dic[title] = false;
             // A new Cell supplies the default settings for a row that has just been added.
-            var tag = Cell2DataRow(title, new Cell());
-            dtDgv.Rows.Add(tag);
+            var row = Cell2DataRow(title, new Cell());
+            dtDgv.Rows.Add(row);
 
             UpdateListBox();
             UpdateDataTable();
@@ -246,8 +246,8 @@ namespace NORRENO.DnpMap.SubForm
 
             string title = lbx.Items[index].ToString();
             dic[title] = false;
-            var tag = Cell2DataRow(title, new Cell());
-            dtDgv.Rows.Add(tag);
+            var row = Cell2DataRow(title, new Cell());
+            dtDgv.Rows.Add(row);
 
             UpdateListBox();
             UpdateDataTable();
@@ -257,15 +257,15 @@ namespace NORRENO.DnpMap.SubForm
         {
             string title = lbx.Items[srcIndex].ToString();
             dic[title] = false;
-            var tag = Cell2DataRow(title, new Cell());
+            var row = Cell2DataRow(title, new Cell());
             // A dstIndex of -1 means append; otherwise the row is inserted at that grid position.
             if (dstIndex == -1)
             {
-                dtDgv.Rows.Add(tag);
+                dtDgv.Rows.Add(row);
             }
             else
             {
-                dtDgv.Rows.InsertAt(tag, dstIndex);
+                dtDgv.Rows.InsertAt(row, dstIndex);
             }
 
             UpdateListBox();
