@@ -89,7 +89,7 @@ namespace NORRENO.DnpMap.SubForm
 
         public Cell[] GetSelected()
         {
-            var cl = new List<Cell>();
+            var cells = new List<Cell>();
 
             // Output indices are assigned by grid order, not stored, so reordering rows renumbers
             // the points; three rows give IndexOutput 0, 1, 2.
@@ -101,12 +101,12 @@ namespace NORRENO.DnpMap.SubForm
 
                 cell.IndexOutput = outputIndex;
 
-                cl.Add(cell);
+                cells.Add(cell);
 
                 outputIndex++;
             }
 
-            return cl.ToArray();
+            return cells.ToArray();
         }
 
         public void SetSelected(Cell[] cells)
@@ -267,9 +267,9 @@ namespace NORRENO.DnpMap.SubForm
 
             this.dic[title] = false;
 
-            var dr = Cell2DataRow(title, new Cell(), true);
+            var row = Cell2DataRow(title, new Cell(), true);
 
-            this.dtDgv.Rows.Add(dr);
+            this.dtDgv.Rows.Add(row);
 
             UpdateListBox();
 
@@ -289,9 +289,9 @@ namespace NORRENO.DnpMap.SubForm
 
             this.dic[title] = false;
 
-            var dr = Cell2DataRow(title, new Cell(), true);
+            var row = Cell2DataRow(title, new Cell(), true);
 
-            this.dtDgv.Rows.Add(dr);
+            this.dtDgv.Rows.Add(row);
 
             UpdateListBox();
 
@@ -304,15 +304,15 @@ namespace NORRENO.DnpMap.SubForm
 
             this.dic[title] = false;
 
-            var dr = Cell2DataRow(title, new Cell(), true);
+            var row = Cell2DataRow(title, new Cell(), true);
 
             if (dstIndex == -1)
             {
-                this.dtDgv.Rows.Add(dr);
+                this.dtDgv.Rows.Add(row);
             }
             else
             {
-                this.dtDgv.Rows.InsertAt(dr, dstIndex);
+                this.dtDgv.Rows.InsertAt(row, dstIndex);
             }
 
             UpdateListBox();
