@@ -350,7 +350,7 @@ namespace NORRENO.IecMap
                     {
                         if (continuance)
                         {
-                            this.OnSendingState(step, "Read " + EnumInfoBase<CellType>.GetFieldDescription(type, 0));
+                            this.OnSendingState(step, "Read " + EnumInfoBase<CellType>.GetFieldDescription(type));
                             // A failed read of a type is retried once. Only the second failure
                             // stops the remaining types and sets the error message.
                             if (!this.ReadData(con, type))
@@ -358,7 +358,7 @@ namespace NORRENO.IecMap
                                 continuance &= this.ReadData(con, type);
                                 if (!continuance)
                                 {
-                                    this.ErrorMessage = "Read (" + EnumInfoBase<CellType>.GetFieldDescription(type, 0) + ") failed.";
+                                    this.ErrorMessage = "Read (" + EnumInfoBase<CellType>.GetFieldDescription(type) + ") failed.";
                                 }
                             }
                         }
@@ -511,27 +511,27 @@ namespace NORRENO.IecMap
                 // device.
                 if (this.MSP.Length == 0)
                 {
-                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.MSP, 0) + ".");
+                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.MSP) + ".");
                 }
                 if (this.CSC.Length == 0)
                 {
-                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.CSC, 0) + ".");
+                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.CSC) + ".");
                 }
                 if (this.MME.Length == 0)
                 {
-                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.MME, 0) + ".");
+                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.MME) + ".");
                 }
                 if (this.MIT.Length == 0)
                 {
-                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.MIT, 0) + ".");
+                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.MIT) + ".");
                 }
                 if (this.MDP.Length == 0)
                 {
-                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.MDP, 0) + ".");
+                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.MDP) + ".");
                 }
                 if (this.CDC.Length == 0)
                 {
-                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.CDC, 0) + ".");
+                    throw new Exception("Please fill map of " + EnumInfoBase<CellType>.GetFieldDescription(CellType.CDC) + ".");
                 }
 
                 this.OnSendingState(1, "Open and Check password");
@@ -657,7 +657,7 @@ namespace NORRENO.IecMap
             var sendieout = new NORRENO.Base.FtuIecMap();
 
             List<Cell> toSend = new List<Cell>();
-            var typename = EnumInfoBase<CellType>.GetFieldDescription(type, 0);
+            var typename = EnumInfoBase<CellType>.GetFieldDescription(type);
 
             this.OnSendingState(step, "Sending (" + typename + ")...");
             if (data.Length != 0)

@@ -31,7 +31,7 @@ namespace NORRENO.IecMap.SubForm
 		public CDCForm()
 		{
 			InitializeComponent();
-			Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.CDC, 0);
+			Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.CDC);
 			manager = new DragLbxDvgManager(dgv, lbx, this, new int[] { 1, 0 });
 			dic = new Dictionary<string, bool>();
 			map = new Map<string, ushort>();

@@ -24,7 +24,7 @@ namespace NORRENO.IecMap.SubForm
 		public CSCForm()
 		{
 			InitializeComponent();
-			Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.CSC, 0);
+			Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.CSC);
 			manager = new DragLbxDvgManager(dgv, lbx, this, new int[] { 1, 0 });
 			dic = new Dictionary<string, bool>();
 			map = new Map<string, ushort>();

@@ -171,7 +171,7 @@ namespace NORRENO.IecMap.SubForm
         }
         IMSP DataRow2Cell(DataRow row)
         {
-            IMSP state = new Cell() as IMSP;
+            IMSP state = new Cell();
             // Starts at 1 because column 0 is the display position, not part of the cell.
             int index = 1;
             // Column 1 is the title; Forward throws if the title is not one of the digital input

@@ -35,7 +35,7 @@ namespace NORRENO.IecMap.SubForm
         public MDPForm()
         {
             InitializeComponent();
-            this.Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.MDP, 0);
+            this.Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.MDP);
             manager = new DragLbxDvgManager(dgv, lbx, this, new int[] { 1, 0 });
             dic = new Dictionary<string, bool>();
             map = new Map<string, ushort>();

@@ -35,7 +35,7 @@ namespace NORRENO.IecMap.SubForm
         {
             this.InitializeComponent();
 
-            Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.MIT, 0);
+            Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.MIT);
 
             manager = new DragLbxDvgManager(this.dgv, this.lbx, this, new int[] { 1, 0 });
 
@@ -203,7 +203,7 @@ namespace NORRENO.IecMap.SubForm
 
         private IMIT DataRow2Cell(DataRow row)
         {
-            var item = new Cell() as IMIT;
+            IMIT item = new Cell();
             // Column 0 is skipped because the field index comes from the Name column through map.
             int i = 1;
             item.MapIndex = map.Forward[row[i].ToString()]; i++;
@@ -212,7 +212,7 @@ namespace NORRENO.IecMap.SubForm
             item.G2 = (bool)row[i]; i++;
             item.G3 = (bool)row[i]; i++;
             item.G4 = (bool)row[i]; i++;
-            return item as IMIT;
+            return item;
         }
 
         private void btnDgv2Lbx_Click(object sender, EventArgs e)

@@ -25,11 +25,11 @@ namespace NORRENO.IecMap.SubForm
         {
             InitializeComponent();
 
-            Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.MME, 0);
+            Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.MME);
 
             var source =
                 Enum.GetNames(typeof(ScaleValues))
-                .Select(x => new { Name = EnumInfoBase<ScaleValues>.GetFieldDescription((ScaleValues)Enum.Parse(typeof(ScaleValues), x), 0), Value = (ushort)Enum.Parse(typeof(ScaleValues), x) })
+                .Select(x => new { Name = EnumInfoBase<ScaleValues>.GetFieldDescription((ScaleValues)Enum.Parse(typeof(ScaleValues), x)), Value = (ushort)Enum.Parse(typeof(ScaleValues), x) })
                 .ToList();
             Column15.DataSource = source;
             Column15.MaxDisplayedItems = source.Count();
@@ -65,7 +65,7 @@ namespace NORRENO.IecMap.SubForm
             foreach (ScaleValues variant in EnumInfoBase<ScaleValues>.GetFields())
             {
                 // Select時の値を保証するため数値からの文字列に直しておく必要がある
-                gueDic.Add(((byte)variant).ToString(), EnumInfoBase<ScaleValues>.GetFieldDescription(variant, 0));
+                gueDic.Add(((byte)variant).ToString(), EnumInfoBase<ScaleValues>.GetFieldDescription(variant));
             }
             // The Scale dictionary is keyed by the numeric value as a string so that a lookup by
             // the stored number finds its description.
