@@ -61,15 +61,15 @@ namespace NORRENO.IecMap.SubForm
 
             enumColForMap = new Dictionary<string, Dictionary<string, string>>();
 
-            Dictionary<string, string> gueDic = new Dictionary<string, string>();
+            Dictionary<string, string> dicCmb = new Dictionary<string, string>();
             foreach (ScaleValues variant in EnumInfoBase<ScaleValues>.GetFields())
             {
                 // Select時の値を保証するため数値からの文字列に直しておく必要がある
-                gueDic.Add(((byte)variant).ToString(), EnumInfoBase<ScaleValues>.GetFieldDescription(variant));
+                dicCmb.Add(((byte)variant).ToString(), EnumInfoBase<ScaleValues>.GetFieldDescription(variant));
             }
             // The Scale dictionary is keyed by the numeric value as a string so that a lookup by
             // the stored number finds its description.
-            enumColForMap.Add("Scale", gueDic);
+            enumColForMap.Add("Scale", dicCmb);
 
             foreach (FtuFieldReadOnly.AnalogInputField analogInput in EnumInfoBase<FtuFieldReadOnly.AnalogInputField>.GetFields())
             {
@@ -100,14 +100,14 @@ namespace NORRENO.IecMap.SubForm
         public Cell[] GetSelected()
         {
             var cells = new List<Cell>();
-            ushort n = 0;
+            ushort index = 0;
             foreach (DataRow row in dtDgv.Rows)
             {
                 Cell cell = (Cell)DataRow2Cell(row);
                 // Output indexes follow grid order, starting at 0 for the first row.
-                cell.IndexOutput = n;
+                cell.IndexOutput = index;
                 cells.Add(cell);
-                n++;
+                index++;
             }
             return cells.ToArray();
         }
@@ -167,19 +167,19 @@ namespace NORRENO.IecMap.SubForm
 
             // Keeps the same list position after a refill when it still exists, so repeated moves
             // from the list need no reselection.
-            var n = lbx.SelectedIndex;
+            var index = lbx.SelectedIndex;
             lbx.Items.Clear();
-            foreach (string s in dic.Keys)
+            foreach (string key in dic.Keys)
             {
-                if (dic[s])
+                if (dic[key])
                 {
-                    lbx.Items.Add(s);
+                    lbx.Items.Add(key);
                 }
             }
 
-            if (n < lbx.Items.Count)
+            if (index < lbx.Items.Count)
             {
-                lbx.SelectedIndex = n;
+                lbx.SelectedIndex = index;
             }
 
             lbx.EndUpdate();
