@@ -60,9 +60,9 @@ namespace NORRENO.IecMap.SubForm
 
             enumColForMap = new Dictionary<string, Dictionary<string, string>>();
 
-            foreach (FtuFieldEventCounterInputExtend.Field e in EnumInfoBase<FtuFieldEventCounterInputExtend.Field>.GetFields())
+            foreach (FtuFieldEventCounterInputExtend.Field field in EnumInfoBase<FtuFieldEventCounterInputExtend.Field>.GetFields())
             {
-                var info = FtuFieldEventCounterInputExtend.FieldInfoOf(e);
+                var info = FtuFieldEventCounterInputExtend.FieldInfoOf(field);
 
                 //not visible field, don't add in list.
                 if (!info.IsVisible)
@@ -71,7 +71,7 @@ namespace NORRENO.IecMap.SubForm
                 // Titles are keys in both dic and map, so two visible fields with the same title
                 // make Add throw here.
                 dic.Add(info.Title, true);
-                map.Add(info.Title, (ushort)e);
+                map.Add(info.Title, (ushort)field);
             }
 
             // When the grid is enabled again, lay it out once more so it redraws in its current
@@ -93,19 +93,19 @@ namespace NORRENO.IecMap.SubForm
         /// </summary>
         public Cell[] GetSelected()
         {
-            List<Cell> list = new List<Cell>();
+            List<Cell> cells = new List<Cell>();
             ushort index = 0;
 
             foreach (DataRow row in dtDgv.Rows)
             {
                 var cell = (Cell)DataRow2Cell(row);
                 cell.IndexOutput = index;
-                list.Add(cell);
+                cells.Add(cell);
 
                 index++;
             }
 
-            return list.ToArray();
+            return cells.ToArray();
         }
 
         public void SetSelected(Cell[] cells)
@@ -121,12 +121,12 @@ namespace NORRENO.IecMap.SubForm
 
                 dtDgv.Rows.Clear();
 
-                foreach (var ai in cells)
+                foreach (var cell in cells)
                 {
-                    var keyname = map.Reverse[ai.MapIndex];
-                    dic[keyname] = false;
+                    var title = map.Reverse[cell.MapIndex];
+                    dic[title] = false;
 
-                    var row = Cell2DataRow(keyname, ai);
+                    var row = Cell2DataRow(title, cell);
                     dtDgv.Rows.Add(row);
                 }
 
@@ -224,8 +224,8 @@ namespace NORRENO.IecMap.SubForm
 
             DataGridViewRow selectedRow = this.dgv.SelectedRows[0];
 
-            string str = selectedRow.Cells[1].Value.ToString();
-            dic[str] = true;
+            string title = selectedRow.Cells[1].Value.ToString();
+            dic[title] = true;
 
             // This only hits the selected row while the Index cells match row positions, for
             // example Index 2 is the third row.
