@@ -79,16 +79,16 @@ namespace NORRENO.IecMap.SubForm
         /// </summary>
         public Cell[] GetSelected()
         {
-            List<Cell> list = new List<Cell>();
+            List<Cell> cells = new List<Cell>();
             ushort index = 0;
             foreach (DataRow row in dtDgv.Rows)
             {
                 Cell cell = (Cell)DataRow2Cell(row);
                 cell.IndexOutput = index;
-                list.Add(cell);
+                cells.Add(cell);
                 index++;
             }
-            return list.ToArray();
+            return cells.ToArray();
         }
 
         /// <summary>
@@ -104,11 +104,11 @@ namespace NORRENO.IecMap.SubForm
                     dic[item] = true;
                 }
                 dtDgv.Rows.Clear();
-                foreach (Cell setting in cells)
+                foreach (Cell cell in cells)
                 {
-                    var title = map.Reverse[setting.MapIndex];
+                    var title = map.Reverse[cell.MapIndex];
                     dic[title] = false;
-                    DataRow row = Cell2DataRow(title, setting);
+                    DataRow row = Cell2DataRow(title, cell);
                     dtDgv.Rows.Add(row);
                 }
                 UpdateListBox();
@@ -170,22 +170,22 @@ namespace NORRENO.IecMap.SubForm
         private DataRow Cell2DataRow(string title, IMDP state)
         {
             DataRow row = dtDgv.NewRow();
-            var indexGlobal = 0;
+            var i = 0;
             // Placeholder only; UpdateDataTable replaces it with the row's position.
-            row[indexGlobal++] = 0;
-            row[indexGlobal++] = title;
+            row[i++] = 0;
+            row[i++] = title;
             // Values must follow the column order set up in the constructor; DataRow2Cell reads
             // them back in that same order.
-            row[indexGlobal++] = state.GI;
-            row[indexGlobal++] = state.G1;
-            row[indexGlobal++] = state.G2;
-            row[indexGlobal++] = state.G3;
-            row[indexGlobal++] = state.G4;
-            row[indexGlobal++] = state.G5;
-            row[indexGlobal++] = state.G6;
-            row[indexGlobal++] = state.G7;
-            row[indexGlobal++] = state.G8;
-            row[indexGlobal++] = state.Invert;
+            row[i++] = state.GI;
+            row[i++] = state.G1;
+            row[i++] = state.G2;
+            row[i++] = state.G3;
+            row[i++] = state.G4;
+            row[i++] = state.G5;
+            row[i++] = state.G6;
+            row[i++] = state.G7;
+            row[i++] = state.G8;
+            row[i++] = state.Invert;
             return row;
         }
 
@@ -194,18 +194,18 @@ namespace NORRENO.IecMap.SubForm
             IMDP cell = new Cell();
             // Starts at 1 to skip the display-only Index column; the point's value comes from
             // looking up its Name through map.
-            var indexGlobal = 1;
-            cell.MapIndex = map.Forward[row[indexGlobal++].ToString()];
-            cell.GI = (bool)row[indexGlobal++];
-            cell.G1 = (bool)row[indexGlobal++];
-            cell.G2 = (bool)row[indexGlobal++];
-            cell.G3 = (bool)row[indexGlobal++];
-            cell.G4 = (bool)row[indexGlobal++];
-            cell.G5 = (bool)row[indexGlobal++];
-            cell.G6 = (bool)row[indexGlobal++];
-            cell.G7 = (bool)row[indexGlobal++];
-            cell.G8 = (bool)row[indexGlobal++];
-            cell.Invert = (bool)row[indexGlobal++];
+            var i = 1;
+            cell.MapIndex = map.Forward[row[i++].ToString()];
+            cell.GI = (bool)row[i++];
+            cell.G1 = (bool)row[i++];
+            cell.G2 = (bool)row[i++];
+            cell.G3 = (bool)row[i++];
+            cell.G4 = (bool)row[i++];
+            cell.G5 = (bool)row[i++];
+            cell.G6 = (bool)row[i++];
+            cell.G7 = (bool)row[i++];
+            cell.G8 = (bool)row[i++];
+            cell.Invert = (bool)row[i++];
             return cell;
         }
 
@@ -253,15 +253,15 @@ namespace NORRENO.IecMap.SubForm
         {
             var title = lbx.Items[srcIndex].ToString();
             dic[title] = false;
-            DataRow srcRow = Cell2DataRow(title, new Cell());
+            DataRow row = Cell2DataRow(title, new Cell());
             // A value of -1 means the drop was not on an existing row, so the new row is appended.
             if (dstIndex == -1)
             {
-                dtDgv.Rows.Add(srcRow);
+                dtDgv.Rows.Add(row);
             }
             else
             {
-                dtDgv.Rows.InsertAt(srcRow, dstIndex);
+                dtDgv.Rows.InsertAt(row, dstIndex);
             }
             UpdateListBox();
             UpdateDataTable();
