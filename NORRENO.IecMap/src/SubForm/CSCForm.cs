@@ -39,9 +39,9 @@ namespace NORRENO.IecMap.SubForm
 			// Every digital output field title becomes a key; two fields sharing a title would
 			// make Add throw.
 			foreach (DigitalOutputField field in EnumInfoBase<DigitalOutputField>.GetFields()) {
-				var tmp=DigitalOutputFieldInfo.Of(field);
-				dic.Add(tmp.Title, true);
-				map.Add(tmp.Title,(ushort)field);
+				var info=DigitalOutputFieldInfo.Of(field);
+				dic.Add(info.Title, true);
+				map.Add(info.Title,(ushort)field);
 			}
 			dgv.EnabledChanged+= (s,e)=>{
 				if (dgv.Enabled) {
@@ -55,16 +55,16 @@ namespace NORRENO.IecMap.SubForm
 		#region IWinFormControl
 		public Cell[] GetSelected()
 		{
-			var res=new List<Cell>();
+			var cells=new List<Cell>();
 			// Output order is the row order, so for three rows IndexOutput becomes 0, 1, 2.
-			ushort Index=0;
-			foreach (DataRow item in dtDgv.Rows) {
-				var tmp = (Cell)DataRow2Cell(item);
-				tmp.IndexOutput = Index;
-				res.Add(tmp);
-				Index++;
+			ushort index=0;
+			foreach (DataRow row in dtDgv.Rows) {
+				var cell = (Cell)DataRow2Cell(row);
+				cell.IndexOutput = index;
+				cells.Add(cell);
+				index++;
 			}
-			return res.ToArray();
+			return cells.ToArray();
 		}
 		
 		public void SetSelected(Cell[] cells)
@@ -76,13 +76,13 @@ namespace NORRENO.IecMap.SubForm
 			               		dic[item] = true;
 			               	}
 			               	dtDgv.Rows.Clear();
-			               	foreach (var item in cells) {
+			               	foreach (var cell in cells) {
 			               		// Each incoming MapIndex must be a known field id, or Reverse
 			               		// lookup fails; a duplicate id adds a second row with the same
 			               		// title.
-			               		var title=map.Reverse[item.MapIndex];
+			               		var title=map.Reverse[cell.MapIndex];
 			               		dic[title] = false;
-			               		var row = Cell2DataRow(title, item);
+			               		var row = Cell2DataRow(title, cell);
 			               		dtDgv.Rows.Add(row);
 			               	}
 			               	UpdateListBox();
@@ -141,13 +141,13 @@ namespace NORRENO.IecMap.SubForm
 		
 		ICSC DataRow2Cell(DataRow row)
 		{
-			ICSC res = new Cell();
+			ICSC cell = new Cell();
 			int i = 1;
 			// Column 1 holds the title; a title not in map throws here, so only titles taken from
 			// map may enter the table.
-			res.MapIndex = map.Forward[row[i].ToString()]; i++;
-			res.SBO = (bool)row[i]; i++;
-			return res;
+			cell.MapIndex = map.Forward[row[i].ToString()]; i++;
+			cell.SBO = (bool)row[i]; i++;
+			return cell;
 		}
 		#endregion
 		#region 事件处理
@@ -155,13 +155,13 @@ namespace NORRENO.IecMap.SubForm
 		{
 			if (dgv.SelectedRows.Count == 0)
 				return;
-			var tmp = dgv.SelectedRows[0];
+			var row = dgv.SelectedRows[0];
 			//去掉选定的，加入到左边的列表
-			var title = tmp.Cells[1].Value.ToString();
+			var title = row.Cells[1].Value.ToString();
 			dic[title] = true;
 			// The Index cell is parsed as the row position, so this only works while the rows have
 			// been renumbered since the last change.
-			dtDgv.Rows.RemoveAt(int.Parse(tmp.Cells[0].Value.ToString()));
+			dtDgv.Rows.RemoveAt(int.Parse(row.Cells[0].Value.ToString()));
 			//为了序号能正确更新出来
 			UpdateListBox();
 			UpdateDataTable();
@@ -200,12 +200,12 @@ namespace NORRENO.IecMap.SubForm
 		{
 			var title = lbx.Items[srcIndex].ToString();
 			dic[title] = false;
-			var tmp = Cell2DataRow(title, new Cell());
+			var row = Cell2DataRow(title, new Cell());
 			// A destination of -1 appends; otherwise later rows shift down one place.
 			if (dstIndex == -1) {
-				dtDgv.Rows.Add(tmp);
+				dtDgv.Rows.Add(row);
 			} else {
-				dtDgv.Rows.InsertAt(tmp, dstIndex);
+				dtDgv.Rows.InsertAt(row, dstIndex);
 			}
 			UpdateListBox();
 			UpdateDataTable();
