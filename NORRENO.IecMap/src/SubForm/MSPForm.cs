@@ -68,13 +68,13 @@ namespace NORRENO.IecMap.SubForm
         public Cell[] GetSelected()
         {
             List<Cell> cells = new List<Cell>();
-            ushort IndexOutput = 0;
-            foreach (DataRow item in dtDgv.Rows)
+            ushort index = 0;
+            foreach (DataRow row in dtDgv.Rows)
             {
-                Cell cell = (Cell)DataRow2Cell(item);
+                Cell cell = (Cell)DataRow2Cell(row);
                 // Output indexes follow table order, so the first row gets 0, the second 1, and so
                 // on, whatever MapIndex values the rows hold.
-                cell.IndexOutput = IndexOutput++;
+                cell.IndexOutput = index++;
                 cells.Add(cell);
             }
             return cells.ToArray();
@@ -95,14 +95,14 @@ namespace NORRENO.IecMap.SubForm
                     dic[item] = true;
                 }
                 dtDgv.Rows.Clear();
-                foreach (Cell item in cells)
+                foreach (Cell cell in cells)
                 {
                     // Reverse throws KeyNotFoundException when a cell's MapIndex is not a known
                     // digital input, leaving the table partly filled because rows were cleared
                     // first.
-                    string title = map.Reverse[item.MapIndex];
+                    string title = map.Reverse[cell.MapIndex];
                     dic[title] = false;
-                    DataRow row = Cell2DataRow(title, item);
+                    DataRow row = Cell2DataRow(title, cell);
                     dtDgv.Rows.Add(row);
                 }
                 UpdateListBox();
