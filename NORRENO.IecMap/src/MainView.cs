@@ -110,70 +110,70 @@ namespace NORRENO.IecMap
             waitDlg.Value = 0;
             // A null result means the file could not be read. In that case none of the tabs are
             // changed.
-            var r = LoadSaveIecMap.Load(filename);
-            if (r == null)
+            var file = LoadSaveIecMap.Load(filename);
+            if (file == null)
             {
                 return "Load from file failed.";
             }
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 1;
-            this.formMSP.SetSelected(r[CellType.MSP].ToArray());
+            this.formMSP.SetSelected(file[CellType.MSP].ToArray());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 2;
-            this.formCSC.SetSelected(r[CellType.CSC].ToArray());
+            this.formCSC.SetSelected(file[CellType.CSC].ToArray());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 3;
-            this.formMME.SetSelected(r[CellType.MME].ToArray());
+            this.formMME.SetSelected(file[CellType.MME].ToArray());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 4;
-            this.formMIT.SetSelected(r[CellType.MIT].ToArray());
+            this.formMIT.SetSelected(file[CellType.MIT].ToArray());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 5;
-            this.formMDP.SetSelected(r[CellType.MDP].ToArray());
+            this.formMDP.SetSelected(file[CellType.MDP].ToArray());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 6;
-            this.formCDC.SetSelected(r[CellType.CDC].ToArray());
+            this.formCDC.SetSelected(file[CellType.CDC].ToArray());
 
             return string.Empty;
         }
 
         public string SaveToFile(string filename, WaitProgressForm waitDlg)
         {
-            var sec = new LoadSaveIecMap();
+            var file = new LoadSaveIecMap();
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 0;
-            sec[CellType.MSP] = Array.AsReadOnly(this.formMSP.GetSelected());
+            file[CellType.MSP] = Array.AsReadOnly(this.formMSP.GetSelected());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 1;
-            sec[CellType.CSC] = Array.AsReadOnly(this.formCSC.GetSelected());
+            file[CellType.CSC] = Array.AsReadOnly(this.formCSC.GetSelected());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 2;
-            sec[CellType.MME] = Array.AsReadOnly(this.formMME.GetSelected());
+            file[CellType.MME] = Array.AsReadOnly(this.formMME.GetSelected());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 3;
-            sec[CellType.MIT] = Array.AsReadOnly(this.formMIT.GetSelected());
+            file[CellType.MIT] = Array.AsReadOnly(this.formMIT.GetSelected());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 4;
-            sec[CellType.MDP] = Array.AsReadOnly(this.formMDP.GetSelected());
+            file[CellType.MDP] = Array.AsReadOnly(this.formMDP.GetSelected());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 5;
-            sec[CellType.CDC] = Array.AsReadOnly(this.formCDC.GetSelected());
+            file[CellType.CDC] = Array.AsReadOnly(this.formCDC.GetSelected());
 
             waitDlg.Maximum = 6;
             waitDlg.Value = 6;
-            sec.Save(filename);
+            file.Save(filename);
 
             return string.Empty;
         }
@@ -182,7 +182,7 @@ namespace NORRENO.IecMap
         {
             // Keep-alive is paused so its traffic cannot mix with the part-by-part reads. The
             // caller's previous setting is restored on both the success and failure paths.
-            var isSKA = connection.EnableSendKeepAlive;
+            var oldSendKeepAlive = connection.EnableSendKeepAlive;
             connection.EnableSendKeepAlive = false;
 
             var work = new LoadFromDevice();
@@ -224,7 +224,7 @@ namespace NORRENO.IecMap
                 this.formCDC.SetSelected(work.CDC);
             }
 
-            connection.EnableSendKeepAlive = isSKA;
+            connection.EnableSendKeepAlive = oldSendKeepAlive;
 
             return work.ErrorMessage;
         }
@@ -233,7 +233,7 @@ namespace NORRENO.IecMap
 
         public string SendToDevice(ConnectionManager connection, WaitProgressForm waitDlg)
         {
-            var isSKA = connection.EnableSendKeepAlive;
+            var oldSendKeepAlive = connection.EnableSendKeepAlive;
             // Keep-alive is turned off during the transfer and restored afterwards. Send catches
             // its own exceptions, so the restore line is reached even when the transfer fails.
             connection.EnableSendKeepAlive = false;
@@ -257,7 +257,7 @@ namespace NORRENO.IecMap
 
             work.Send();
 
-            connection.EnableSendKeepAlive = isSKA;
+            connection.EnableSendKeepAlive = oldSendKeepAlive;
 
             return work.ErrorMessage;
         }
@@ -412,7 +412,7 @@ namespace NORRENO.IecMap
 
         private bool ReadData(ConnectionManager con, CellType type)
         {
-            NORRENO.Base.FtuIecMap readieout;
+            NORRENO.Base.FtuIecMap mapfield;
             List<Cell> fromdev = new List<Cell>();
             int index = 0;
             // Parts are requested with PartIndex 0, 1, 2 and so on until the collected cells equal
@@ -420,18 +420,18 @@ namespace NORRENO.IecMap
             // the loop never ends and the byte cast of index wraps around.
             do
             {
-                readieout = new NORRENO.Base.FtuIecMap();
-                readieout.Type = type;
-                readieout.PartIndex = (byte)index;
+                mapfield = new NORRENO.Base.FtuIecMap();
+                mapfield.Type = type;
+                mapfield.PartIndex = (byte)index;
 
-                if (!con.ReadFromDevice(readieout))
+                if (!con.ReadFromDevice(mapfield))
                 {
                     return false;
                 }
 
-                fromdev.AddRange(readieout.Data);
+                fromdev.AddRange(mapfield.Data);
 
-                if (readieout.CountOfAll == fromdev.Count)
+                if (mapfield.CountOfAll == fromdev.Count)
                 {
                     break;
                 }
@@ -610,8 +610,8 @@ namespace NORRENO.IecMap
         private bool SendReadyUpdate(ConnectionManager con)
         {
             this.OnSendingState(2, "Check ready to update");
-            var readory = new NORRENO.Base.FtuIecMapReady();
-            if (!con.ReadFromDevice(readory))
+            var readyfield = new NORRENO.Base.FtuIecMapReady();
+            if (!con.ReadFromDevice(readyfield))
             {
                 this.ErrorMessage = "The device is being processed. Please try again in a few seconds.";
                 return false;
@@ -654,7 +654,7 @@ namespace NORRENO.IecMap
                 return true;
             }
 
-            var sendieout = new NORRENO.Base.FtuIecMap();
+            var mapfield = new NORRENO.Base.FtuIecMap();
 
             List<Cell> toSend = new List<Cell>();
             var typename = EnumInfoBase<CellType>.GetFieldDescription(type);
@@ -665,42 +665,42 @@ namespace NORRENO.IecMap
                 // A map is sent in packets of at most 35 cells. PartIndex is the packet number, so
                 // 80 cells go as parts 0, 1 and 2 holding 35, 35 and 10 cells. The byte cast
                 // limits a map to 256 packets.
-                const int packageIndex = 35;
+                const int packageSize = 35;
                 for (int i = 0; i < data.Length; i++)
                 {
                     // A packet is only written once the next packet begins, or after the loop
                     // ends. Because of this, the final partial packet is always flushed by the
                     // block below.
-                    if (i % packageIndex == 0)
+                    if (i % packageSize == 0)
                     {
                         // Progress advances by the cell index inside the map. The step for cell i
                         // is the map's base step plus i, reported once per packet.
                         this.OnSendingState(step + i, "Sending (" + typename + ")...");
                         if (i != 0)
                         {
-                            sendieout.Data = toSend.ToArray();
-                            if (!con.WriteToDevice(sendieout))
+                            mapfield.Data = toSend.ToArray();
+                            if (!con.WriteToDevice(mapfield))
                             {
                                 this.ErrorMessage = "Send (" + typename + ") failed.";
                                 return false;
                             }
                         }
-                        sendieout = new NORRENO.Base.FtuIecMap();
+                        mapfield = new NORRENO.Base.FtuIecMap();
                         toSend = new List<Cell>();
 
-                        sendieout.Type = type;
-                        sendieout.PartIndex = (byte)(i / packageIndex);
+                        mapfield.Type = type;
+                        mapfield.PartIndex = (byte)(i / packageSize);
                         // Every packet carries the full length of the map. The device can compare
                         // this with what it has received, the same way ReadData stops on
                         // CountOfAll.
-                        sendieout.CountOfAll = (ushort)data.Length;
+                        mapfield.CountOfAll = (ushort)data.Length;
                     }
                     toSend.Add(data[i]);
                 }
                 if (toSend.Count > 0)
                 {
-                    sendieout.Data = toSend.ToArray();
-                    if (!con.WriteToDevice(sendieout))
+                    mapfield.Data = toSend.ToArray();
+                    if (!con.WriteToDevice(mapfield))
                     {
                         this.ErrorMessage = "Send (" + typename + ") failed.";
                         return false;
@@ -709,11 +709,11 @@ namespace NORRENO.IecMap
             }
             else
             {
-                sendieout.Type = type;
-                sendieout.PartIndex = 0;
-                sendieout.CountOfAll = 0;
-                sendieout.Data = new Cell[0];
-                if (!con.WriteToDevice(sendieout))
+                mapfield.Type = type;
+                mapfield.PartIndex = 0;
+                mapfield.CountOfAll = 0;
+                mapfield.Data = new Cell[0];
+                if (!con.WriteToDevice(mapfield))
                 {
                     this.ErrorMessage = "Send (" + typename + ") failed.";
                     return false;
