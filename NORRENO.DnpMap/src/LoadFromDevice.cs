@@ -110,25 +110,25 @@ namespace NORRENO.DnpMap
         /// </summary>
         private bool ReadData(ConnectionManager con, CellType type)
         {
-            FtuDnpMap f = new FtuDnpMap();
+            FtuDnpMap mapfield = new FtuDnpMap();
             List<Cell> temp = new List<Cell>();
             int part = 0;
 
             do
             {
-                f = new FtuDnpMap();
-                f.Type = type;
-                f.PartIndex = (byte)part;
-                if (con.ReadFromDevice(f) == false)
+                mapfield = new FtuDnpMap();
+                mapfield.Type = type;
+                mapfield.PartIndex = (byte)part;
+                if (con.ReadFromDevice(mapfield) == false)
                 {
                     return false;
                 }
 
-                temp.AddRange(f.Data);
+                temp.AddRange(mapfield.Data);
 
                 // Needs an exact match: if a part adds no cells, or pushes the count past the
                 // total, the loop never ends. PartIndex wraps after part 255.
-                if (f.CountOfAll == temp.Count)
+                if (mapfield.CountOfAll == temp.Count)
                 {
                     break;
                 }

@@ -173,7 +173,7 @@ namespace NORRENO.DnpMap
                 return true;
             }
 
-            FtuDnpMap s = new FtuDnpMap();
+            FtuDnpMap mapfield = new FtuDnpMap();
             List<Cell> temp = new List<Cell>();
             string desc = EnumInfoBase<CellType>.GetFieldDescription(type);
             OnSendingState(step, "Sending (" + desc + ")...");
@@ -190,19 +190,19 @@ namespace NORRENO.DnpMap
 
                         if (i != 0)
                         {
-                            s.Data = temp.ToArray();
-                            if (con.WriteToDevice(s) == false)
+                            mapfield.Data = temp.ToArray();
+                            if (con.WriteToDevice(mapfield) == false)
                             {
                                 ErrorMessage = "Send (" + desc + ") failed.";
                                 return false;
                             }
                         }
 
-                        s = new FtuDnpMap();
+                        mapfield = new FtuDnpMap();
                         temp = new List<Cell>();
-                        s.Type = type;
-                        s.PartIndex = (byte)(i / 35);
-                        s.CountOfAll = (ushort)data.Length;
+                        mapfield.Type = type;
+                        mapfield.PartIndex = (byte)(i / 35);
+                        mapfield.CountOfAll = (ushort)data.Length;
                     }
 
                     temp.Add(data[i]);
@@ -211,8 +211,8 @@ namespace NORRENO.DnpMap
                 // Flushes the last chunk, which can be partly full.
                 if (temp.Count > 0)
                 {
-                    s.Data = temp.ToArray();
-                    if (con.WriteToDevice(s) == false)
+                    mapfield.Data = temp.ToArray();
+                    if (con.WriteToDevice(mapfield) == false)
                     {
                         ErrorMessage = "Send (" + desc + ") failed.";
                         return false;
@@ -223,11 +223,11 @@ namespace NORRENO.DnpMap
             {
 
                 // An empty map is still sent as a single part with a count of 0.
-                s.Type = type;
-                s.PartIndex = 0;
-                s.CountOfAll = 0;
-                s.Data = new Cell[0];
-                if (con.WriteToDevice(s) == false)
+                mapfield.Type = type;
+                mapfield.PartIndex = 0;
+                mapfield.CountOfAll = 0;
+                mapfield.Data = new Cell[0];
+                if (con.WriteToDevice(mapfield) == false)
                 {
                     ErrorMessage = "Send (" + desc + ") failed.";
                     return false;
