@@ -1,4 +1,5 @@
 using NORRENO.Base.Fields.ModbusReading;
+using NORRENO.Modbus.Wizard;
 using System.Collections.Generic;
 using System;
 using System.Windows.Forms;
@@ -10,7 +11,7 @@ namespace NORRENO.Modbus
         /// Holds the 24 quantities in the same order as lbxParameters. Index i is the same quantity
         /// in both, and LoadFrom, SaveTo and the wizard depend on that order.
         /// </summary>
-        private List<FeederForm.MyItem> lstParameter = new List<FeederForm.MyItem>();
+        private List<MyItem> lstParameter = new List<MyItem>();
         public FeederForm()
         {
             this.InitializeComponent();
@@ -19,7 +20,7 @@ namespace NORRENO.Modbus
             this.cbxByteOrder.SelectedIndex = 0;
             // The array order fixes indices 0 to 23. Only the first three entries count as
             // voltages when SaveTo works out VnV.
-            string[] array = new string[]
+            string[] titles = new string[]
             {
                 "V1",
                 "V2",
@@ -46,7 +47,7 @@ namespace NORRENO.Modbus
                 "THDI2",
                 "THDI3"
             };
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < titles.Length; i++)
             {
                 CommandForm commandForm = new CommandForm();
                 commandForm.Name = "command" + i;
@@ -60,7 +61,7 @@ namespace NORRENO.Modbus
                 commandForm.Show();
                 this.pnlParameters.Controls.Add(commandForm);
                 commandForm.Hide();
-                FeederForm.MyItem myItem = new FeederForm.MyItem(array[i], commandForm);
+                MyItem myItem = new MyItem(titles[i], commandForm);
                 this.lstParameter.Add(myItem);
                 this.lbxParameters.Items.Add(myItem);
                 // Tag carries the row index so CommandForm_ChangeActivated can find the matching
@@ -132,38 +133,38 @@ namespace NORRENO.Modbus
             this.lstParameter[21].View.SaveTo(rc.THDI1);
             this.lstParameter[22].View.SaveTo(rc.THDI2);
             this.lstParameter[23].View.SaveTo(rc.THDI3);
-            // flag is true if any of indices 0 to 2 (V1 to V3) is active. flag2 covers indices 3
-            // to 23, which include THDV1 to THDV3. So if only V2 and PF1 are active, VnV is Modbus_Modbus;
-            // if only THDV1 is active, VnV is Line_Modbus.
-            bool flag = false;
+            // voltageActive is true if any of indices 0 to 2 (V1 to V3) is active. otherActive
+            // covers indices 3 to 23, which include THDV1 to THDV3. So if only V2 and PF1 are
+            // active, VnV is Modbus_Modbus; if only THDV1 is active, VnV is Line_Modbus.
+            bool voltageActive = false;
             for (int i = 0; i < 3; i++)
             {
                 if (this.lstParameter[i].View.IsActive)
                 {
-                    flag = true;
+                    voltageActive = true;
                     break;
                 }
             }
-            bool flag2 = false;
+            bool otherActive = false;
             for (int i = 3; i < this.lstParameter.Count; i++)
             {
                 if (this.lstParameter[i].View.IsActive)
                 {
-                    flag2 = true;
+                    otherActive = true;
                     break;
                 }
             }
-            if (flag && flag2)
+            if (voltageActive && otherActive)
             {
                 rc.Status.VnV = VnV.Modbus_Modbus;
                 return;
             }
-            if (flag && !flag2)
+            if (voltageActive && !otherActive)
             {
                 rc.Status.VnV = VnV.Modbus_Line;
                 return;
             }
-            if (!flag && flag2)
+            if (!voltageActive && otherActive)
             {
                 rc.Status.VnV = VnV.Line_Modbus;
             }
@@ -192,10 +193,10 @@ namespace NORRENO.Modbus
                 return;
             }
             // The cast relies on Tag holding the int set in the constructor.
-            int num = (int)commandForm.Tag;
+            int index = (int)commandForm.Tag;
             // Writing the item back to itself makes the ListBox call ToString again, which
             // refreshes the " (Active)" suffix.
-            this.lbxParameters.Items[num] = this.lbxParameters.Items[num];
+            this.lbxParameters.Items[index] = this.lbxParameters.Items[index];
         }
         private void lbxParameters_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -215,13 +216,13 @@ namespace NORRENO.Modbus
         }
         private void btnWizard_Click(object sender, EventArgs e)
         {
-            NORRENO.Modbus.Wizard.WizardForm wizardForm = new NORRENO.Modbus.Wizard.WizardForm();
+            WizardForm wizardForm = new WizardForm();
             if (wizardForm.ShowDialog() != DialogResult.OK)
             {
                 wizardForm.Dispose();
                 return;
             }
-            NORRENO.Modbus.Wizard.IWizard resultWizard = wizardForm.ResultWizard;
+            IWizard resultWizard = wizardForm.ResultWizard;
             // The wizard's byte order replaces whatever was selected before.
             this.cbxByteOrder.SelectedIndex = ((resultWizard.Endian == ByteOrder.LittleEndian) ? 0 : 1);
             ReadingParameter[] parameters = resultWizard.GetParameters();
