@@ -9,21 +9,21 @@ namespace NORRENO.Modbus
         /// <summary>
         /// Index i holds request byte i; the gap-filling handlers and SaveTo depend on this order.
         /// </summary>
-        private HexTextBox[] array;
+        private HexTextBox[] byteBoxes;
 
         public CommandForm()
         {
             this.InitializeComponent();
             // No handler is subscribed yet, so this only sets the panel's enabled state.
             this.UpdateFormView();
-            this.array = new HexTextBox[] { this.ht1, this.ht2, this.ht3, this.ht4, this.ht5, this.ht6, this.ht7, this.ht8, this.ht9, this.ht10 };
-            for (int i = 0; i < this.array.Length; i++)
+            this.byteBoxes = new HexTextBox[] { this.ht1, this.ht2, this.ht3, this.ht4, this.ht5, this.ht6, this.ht7, this.ht8, this.ht9, this.ht10 };
+            for (int i = 0; i < this.byteBoxes.Length; i++)
             {
-                this.array[i].TextChanged += new EventHandler(this.ht_TextChanged);
+                this.byteBoxes[i].TextChanged += new EventHandler(this.ht_TextChanged);
             }
-            for (int j = 0; j < this.array.Length; j++)
+            for (int j = 0; j < this.byteBoxes.Length; j++)
             {
-                this.array[j].Leave += new EventHandler(this.ht_Leave);
+                this.byteBoxes[j].Leave += new EventHandler(this.ht_Leave);
             }
             this.cbxValueLength.SelectedIndex = 3;
             this.cbxValueSigned.SelectedIndex = 0;
@@ -40,14 +40,14 @@ namespace NORRENO.Modbus
             this.chbxActive.Checked = rp.Act == ModbusReading.ActState.Enable;
             // Clear all ten first so bytes past the new CommandLength don't survive from an
             // earlier load.
-            for (int i = 0; i < this.array.Length; i++)
+            for (int i = 0; i < this.byteBoxes.Length; i++)
             {
-                this.array[i].Text = string.Empty;
+                this.byteBoxes[i].Text = string.Empty;
             }
             // CommandLength must not exceed 10.
             for (int j = 0; j < rp.CommandLength; j++)
             {
-                this.array[j].Text = rp.Command[j].ToString("X2");
+                this.byteBoxes[j].Text = rp.Command[j].ToString("X2");
             }
             // NumericUpDown throws outside its 1..255 range, so a stored 0 cannot be loaded.
             this.numResponseLength.Value = rp.ResponseLength;
@@ -67,19 +67,19 @@ namespace NORRENO.Modbus
 
         private void ht_Leave(object sender, EventArgs e)
         {
-            HexTextBox onTextChanged = sender as HexTextBox;
+            HexTextBox box = sender as HexTextBox;
             // The last box has no successor, so it is never zero-filled here.
-            for (int i = 0; i < (this.array.Length - 1); i++)
+            for (int i = 0; i < (this.byteBoxes.Length - 1); i++)
             {
-                if (this.array[i] == onTextChanged)
+                if (this.byteBoxes[i] == box)
                 {
-                    bool hasTextAfterLeave = !string.IsNullOrEmpty(this.array[i + 1].Text);
-                    bool hasTextCurrent = !string.IsNullOrEmpty(this.array[i].Text);
-                    if (!hasTextCurrent && hasTextAfterLeave)
+                    bool hasTextNext = !string.IsNullOrEmpty(this.byteBoxes[i + 1].Text);
+                    bool hasTextCurrent = !string.IsNullOrEmpty(this.byteBoxes[i].Text);
+                    if (!hasTextCurrent && hasTextNext)
                     {
                         // A blank box ahead of a filled one becomes "00", so the command has no
                         // gap.
-                        this.array[i].Text = "00";
+                        this.byteBoxes[i].Text = "00";
                     }
                     break;
                 }
@@ -88,18 +88,18 @@ namespace NORRENO.Modbus
 
         private void ht_TextChanged(object sender, EventArgs e)
         {
-            HexTextBox onTextChanged = sender as HexTextBox;
-            for (int i = 1; i < this.array.Length; i++)
+            HexTextBox box = sender as HexTextBox;
+            for (int i = 1; i < this.byteBoxes.Length; i++)
             {
-                if (this.array[i] == onTextChanged)
+                if (this.byteBoxes[i] == box)
                 {
-                    bool hasTextCurrent = !string.IsNullOrEmpty(this.array[i].Text);
-                    bool hasTextBeforeLeave = !string.IsNullOrEmpty(this.array[i - 1].Text);
-                    if (hasTextCurrent && !hasTextBeforeLeave)
+                    bool hasTextCurrent = !string.IsNullOrEmpty(this.byteBoxes[i].Text);
+                    bool hasTextPrevious = !string.IsNullOrEmpty(this.byteBoxes[i - 1].Text);
+                    if (hasTextCurrent && !hasTextPrevious)
                     {
                         // This assignment raises TextChanged for the earlier box, so the fill
                         // cascades: typing into ht4 with ht1..ht3 empty sets all three to "00".
-                        this.array[i - 1].Text = "00";
+                        this.byteBoxes[i - 1].Text = "00";
                     }
                     break;
                 }
@@ -131,23 +131,23 @@ namespace NORRENO.Modbus
         {
             rp.Act = this.chbxActive.Checked ? ModbusReading.ActState.Enable : ModbusReading.ActState.Disable;
             // All ten bytes are written, blanks as 0, so Command must hold at least ten entries.
-            for (int i = 0; i < this.array.Length; i++)
+            for (int i = 0; i < this.byteBoxes.Length; i++)
             {
-                if (string.IsNullOrEmpty(this.array[i].Text))
+                if (string.IsNullOrEmpty(this.byteBoxes[i].Text))
                 {
                     rp.Command[i] = 0;
                 }
                 else
                 {
-                    rp.Command[i] = byte.Parse(this.array[i].Text, System.Globalization.NumberStyles.HexNumber);
+                    rp.Command[i] = byte.Parse(this.byteBoxes[i].Text, System.Globalization.NumberStyles.HexNumber);
                 }
             }
             // Length is the index of the first empty box, or 10 if none. With ht1..ht3 filled and
             // ht4 empty it is 3, even when later boxes hold bytes.
-            rp.CommandLength = (byte) this.array.Length;
-            for (int j = 0; j < this.array.Length; j++)
+            rp.CommandLength = (byte) this.byteBoxes.Length;
+            for (int j = 0; j < this.byteBoxes.Length; j++)
             {
-                if (string.IsNullOrEmpty(this.array[j].Text))
+                if (string.IsNullOrEmpty(this.byteBoxes[j].Text))
                 {
                     rp.CommandLength = (byte) j;
                     break;
