@@ -16,7 +16,7 @@ namespace NORRENO.Modbus
             this.KeyDown += (sender, e) =>
             {
                 int key = e.KeyValue;
-                if (!e.Control && !e.Alt && !((e.KeyCode == Keys.Left) || (e.KeyCode == Keys.Right) || (e.KeyCode == Keys.Up) || (e.KeyCode == Keys.Down)) && !((e.KeyCode == Keys.Home) || (e.KeyCode == Keys.End) || (e.KeyCode == Keys.PageUp) || (e.KeyCode == Keys.PageDown) || (e.KeyCode == Keys.Delete)) && !(((key >= 0x30) && (key <= 0x39)) || (((key >= 0x41) && (key <= 70)) || ((key >= 0x61) && (key <= 0x66)))))
+                if (!e.Control && !e.Alt && !((e.KeyCode == Keys.Left) || (e.KeyCode == Keys.Right) || (e.KeyCode == Keys.Up) || (e.KeyCode == Keys.Down)) && !((e.KeyCode == Keys.Home) || (e.KeyCode == Keys.End) || (e.KeyCode == Keys.PageUp) || (e.KeyCode == Keys.PageDown) || (e.KeyCode == Keys.Delete)) && !(((key >= 0x30) && (key <= 0x39)) || (((key >= 0x41) && (key <= 0x46)) || ((key >= 0x61) && (key <= 0x66)))))
                 {
                     e.Handled = true;
                 }
@@ -35,13 +35,13 @@ namespace NORRENO.Modbus
             };
             this.Validating += (o, e) =>
             {
-                char[] array = new char[] { 
+                char[] hexDigits = new char[] { 
                     '0', '1', '2', '3', '4', '5', '6', '7', '8', '9', 
                     'A', 'B', 'C', 'D', 'E', 'F'
                  };
-                foreach (char c in this.Text.ToUpper().ToArray<char>())
+                foreach (char c in this.Text.ToUpper())
                 {
-                    if (!array.Contains<char>(c))
+                    if (!hexDigits.Contains(c))
                     {
                         // Empty text passes, because there is no character to reject.
                         e.Cancel = true;
