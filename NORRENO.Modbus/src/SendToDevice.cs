@@ -80,8 +80,8 @@ namespace NORRENO.Modbus
         {
             OnSendingState(2, "Check ready to update");
 
-            FtuModbusReadyUpdate ReadyToUpdate = new FtuModbusReadyUpdate();
-            if (!con.ReadFromDevice(ReadyToUpdate))
+            FtuModbusReadyUpdate readyUpdate = new FtuModbusReadyUpdate();
+            if (!con.ReadFromDevice(readyUpdate))
             {
                 ErrorMessage = "The device is being processed. Please try again in a few seconds.";
                 return false;
@@ -116,9 +116,9 @@ namespace NORRENO.Modbus
         private bool SendConnection(ConnectionManager con)
         {
             OnSendingState(4, "Update: Connection configuration");
-            FtuModbusConnection ConnectionConfiguration = new FtuModbusConnection();
-            ConnectionConfiguration.Connection.CopyFrom(ModbusConnection);
-            if (!con.WriteToDevice(ConnectionConfiguration))
+            FtuModbusConnection connectionField = new FtuModbusConnection();
+            connectionField.Connection.CopyFrom(ModbusConnection);
+            if (!con.WriteToDevice(connectionField))
             {
                 ErrorMessage = "Write connection configuration failed.";
                 return false;
@@ -128,7 +128,7 @@ namespace NORRENO.Modbus
         private bool SendFeeders(ConnectionManager con)
         {
             // One instance is reused for every cell; each cell is copied into it before its write.
-            FtuModbusConfig ModbudConfig = new FtuModbusConfig();
+            FtuModbusConfig configField = new FtuModbusConfig();
 
             // An empty feeder list writes nothing and counts as success.
             for (int i=0;i<ModbusFeeders.Count ;i++) 
@@ -136,8 +136,8 @@ namespace NORRENO.Modbus
                 // Feeder i reports step 5+i, so up to eight feeders use steps 5 to 12, between
                 // connection (4) and finish (13).
                 OnSendingState(5+i, "Update: Configuration");
-                ModbudConfig.Cell.CopyFrom(ModbusFeeders[i]);
-                if (!con.WriteToDevice(ModbudConfig))
+                configField.Cell.CopyFrom(ModbusFeeders[i]);
+                if (!con.WriteToDevice(configField))
                 {
                     ErrorMessage = "Write Configuration Failed.";
                     return false;
