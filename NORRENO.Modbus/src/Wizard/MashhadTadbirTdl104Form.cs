@@ -162,9 +162,9 @@ namespace NORRENO.Modbus.Wizard
                 crc ^= val;               // XOR byte into least sig. byte of crc
                 for (int i = 8; i != 0; i--)
                 {             // Loop over each bit
-                    bool flag = ((crc & 0x01) == 0x01);
+                    bool lowBitSet = ((crc & 0x01) == 0x01);
                     crc >>= 1;                        // Shift right one bit
-                    if (flag)            // Check if the shifted-out bit was set
+                    if (lowBitSet)       // Check if the shifted-out bit was set
                         crc ^= 0xa001;      // if so, xor with (CRC-16) polynomial word
                 }
             }
