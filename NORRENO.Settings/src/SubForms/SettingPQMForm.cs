@@ -65,25 +65,25 @@ namespace NORRENO.Settings.SubForms
             // contiguous and each group header is drawn once, just before its first row.
             fields = fields.OrderBy(a => a.GroupIndex).ThenBy(a => (int)a.Field).ToList();
 
-            // fi counts rows across all groups. Row y positions and control names are derived from
-            // it, so it must rise by exactly one per field.
-            int fi = -1;
+            // index counts rows across all groups. Row y positions and control names are derived
+            // from it, so it must rise by exactly one per field.
+            int index = -1;
             // Starts one below the smallest GroupIndex so the first field always counts as a new
             // group and gets a title.
-            int gi = fields.OrderBy(a => a.GroupIndex).Select(a => a.GroupIndex).First() - 1;
+            int groupIndex = fields.OrderBy(a => a.GroupIndex).Select(a => a.GroupIndex).First() - 1;
             foreach (FtuFieldSettingPQM.FieldInfo f in fields)
             {
-                fi++;
+                index++;
 
-                if (gi != f.GroupIndex)
+                if (groupIndex != f.GroupIndex)
                 {
                     // No separator line goes above the first group, only between groups.
-                    if (fi != 0)
-                        CreateLine(fi, f, dx, dy);
-                    gi = f.GroupIndex;
-                    CreateTitle(fi, f, dx, dy);
+                    if (index != 0)
+                        CreateLine(index, f, dx, dy);
+                    groupIndex = f.GroupIndex;
+                    CreateTitle(index, f, dx, dy);
                 }
-                CreateField(fi, f, dx, dy);
+                CreateField(index, f, dx, dy);
             }
         }
         private void CreateLine(int index, FtuFieldSettingPQM.FieldInfo fi, int dx, int dy)

@@ -51,13 +51,13 @@ namespace NORRENO.Settings.SubForms
 
             // System fields have no groups, so rows follow enum order with no titles or separator
             // lines.
-            int fi = -1;
+            int index = -1;
             foreach (FtuFieldSettingSystem.Field f in EnumInfoBase<FtuFieldSettingSystem.Field>.GetFields())
             {
-                fi++;
+                index++;
 
-                FtuFieldSettingSystem.FieldInfo ffi = FtuFieldSettingSystem.FieldInfoOf(f);
-                CreateField(fi, ffi, dx, dy);
+                FtuFieldSettingSystem.FieldInfo fi = FtuFieldSettingSystem.FieldInfoOf(f);
+                CreateField(index, fi, dx, dy);
             }
         }
         private void CreateField(int index, FtuFieldSettingSystem.FieldInfo fi, int dx, int dy)
