@@ -323,15 +323,15 @@ namespace NORRENO.Settings.SubForms
         {
             // Scale factor between the raw integer and the displayed value. For example, 2 decimal
             // places gives 100.
-            var devide = (int)Math.Pow(10, fi.DecimalPlace);
+            var scale = (int)Math.Pow(10, fi.DecimalPlace);
             RangeForm dlg = new RangeForm()
             {
                 Text = "Setting Analog Output",
                 Text2 = fi.FullTitle,
-                DecimalPlaces = (int)fi.DecimalPlace,
-                Minimum = fi.Min / (decimal)(devide),
-                Maximum = fi.Max / (decimal)(devide),
-                Increment = fi.Step / (decimal)(devide),
+                DecimalPlaces = fi.DecimalPlace,
+                Minimum = fi.Min / (decimal)(scale),
+                Maximum = fi.Max / (decimal)(scale),
+                Increment = fi.Step / (decimal)(scale),
                 Dimention = fi.Dim,
                 HasDisable = fi.HasDisable
             };
@@ -365,11 +365,11 @@ namespace NORRENO.Settings.SubForms
                     if (dlg.IsDisable)
                         ffc[fi.Field] = 0;
                     else
-                        ffc[fi.Field] = (ushort)(dlg.Value * (decimal)devide);
+                        ffc[fi.Field] = (ushort)(dlg.Value * scale);
                 }
                 else
                 {
-                    ffc[fi.Field] = (ushort)(dlg.Value * (decimal)devide);
+                    ffc[fi.Field] = (ushort)(dlg.Value * scale);
                 }
             }
             dlg.Dispose();

@@ -293,18 +293,18 @@ namespace NORRENO.Settings.SubForms
         }
         private void UpdateFieldRange(State stt, FtuFieldSettingPQM.FieldInfo fi)
         {
-            // tmp is the fixed-point scale. With DecimalPlace 2 it is 100, so raw Min, Max and
+            // scale is the fixed-point factor. With DecimalPlace 2 it is 100, so raw Min, Max and
             // Step values are divided by it for the dialog.
-            int tmp = (int)Math.Pow(10.0, fi.DecimalPlace);
+            int scale = (int)Math.Pow(10.0, fi.DecimalPlace);
 
             RangeForm f = new RangeForm()
             {
                 Text = "Setting PQM",
                 Text2 = fi.FullTitle,
-                DecimalPlaces = (int)fi.DecimalPlace,
-                Minimum = (decimal)(fi.Min) / tmp,
-                Maximum = (decimal)(fi.Max) / tmp,
-                Increment = (decimal)(fi.Step) / tmp,
+                DecimalPlaces = fi.DecimalPlace,
+                Minimum = (decimal)(fi.Min) / scale,
+                Maximum = (decimal)(fi.Max) / scale,
+                Increment = (decimal)(fi.Step) / scale,
                 Dimention = fi.Dim,
                 HasDisable = fi.HasDisable
             };
@@ -339,17 +339,17 @@ namespace NORRENO.Settings.SubForms
                     {
                         // Disabled is stored as raw 0, which matches the check in
                         // ShowValueinControls.
-                        ffc[fi.Field] = (ushort)0;
+                        ffc[fi.Field] = 0;
                     }
                     else
                     {
                         // Converts back to the raw value. For example, 12.34 * 100 = 1234.
-                        ffc[fi.Field] = (ushort)(f.Value * tmp);
+                        ffc[fi.Field] = (ushort)(f.Value * scale);
                     }
                 }
                 else
                 {
-                    ffc[fi.Field] = (ushort)(f.Value * tmp);
+                    ffc[fi.Field] = (ushort)(f.Value * scale);
                 }
             }
             f.Dispose();

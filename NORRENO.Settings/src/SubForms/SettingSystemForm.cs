@@ -185,7 +185,6 @@ namespace NORRENO.Settings.SubForms
 
                 FtuFieldSettingSystem.Field ff;
                 ff = (FtuFieldSettingSystem.Field)s.Tag;
-                FtuFieldSettingSystem.FieldInfo fi = FtuFieldSettingSystem.FieldInfoOf(ff);
 
                 // The password value is never shown. Its single item always shows a fixed mask.
                 if (ff == FtuFieldSettingSystem.Field.Password)
