@@ -21,7 +21,7 @@ namespace NORRENO.Settings.SubForms
         {
             this.InitializeComponent();
 
-            this.ffc = new NORRENO.Base.FtuFieldSettingCommunicationExtend();
+            this.ffc = new FtuFieldSettingCommunicationExtend();
             this.ffc.CanChangeMultiParameter = true;
             this.CreateForm();
             this.ShowValueinControls();
@@ -344,7 +344,7 @@ namespace NORRENO.Settings.SubForms
                 {
                     // The raw value is used as an index into the choices, so it must lie within
                     // the item count.
-                    st.StateIndex = (int)this.ffc[field];
+                    st.StateIndex = this.ffc[field];
                 }
             }
         }

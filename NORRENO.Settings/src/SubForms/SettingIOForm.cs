@@ -7,6 +7,8 @@ using System.Drawing;
 using NORRENO.UI.Controls;
 using NORRENO.UI.Share;
 using NORRENO.Base;
+using NORRENO.Base.File;
+using NORRENO.UI.Share.SettingSubForms;
 using SMAH1;
 
 namespace NORRENO.Settings.SubForms
@@ -53,7 +55,7 @@ namespace NORRENO.Settings.SubForms
 
             // Row order is by group, then by enum value, and the layout relies on this. Each
             // group's fields must be contiguous for the title and line logic to work.
-            lstFieldInfo = lstFieldInfo.Where(a => a.Show).OrderBy(a => a.GroupIndex).ThenBy(a => (int)a.Field).ToList<FtuFieldSettingIO.FieldInfo>();
+            lstFieldInfo = lstFieldInfo.Where(a => a.Show).OrderBy(a => a.GroupIndex).ThenBy(a => (int)a.Field).ToList();
 
             int index = -1;
             // Starting one below the smallest GroupIndex makes the first field always open a
@@ -193,11 +195,11 @@ namespace NORRENO.Settings.SubForms
             get { return this; }
         }
 
-        public void SaveToOption(NORRENO.Base.File.LoadSaveSettingsVersion2.Options option)
+        public void SaveToOption(LoadSaveSettingsVersion2.Options option)
         {
             option.IO.CopyFrom(this.ffc);
         }
-        public void LoadFromOption(NORRENO.Base.File.LoadSaveSettingsVersion2.Options option)
+        public void LoadFromOption(LoadSaveSettingsVersion2.Options option)
         {
             this.ffc.CopyFrom(option.IO);
             // This is set again after CopyFrom, which may have copied over the flag.
@@ -206,11 +208,11 @@ namespace NORRENO.Settings.SubForms
         }
 
 
-        public void SaveToOption(NORRENO.Base.File.LoadSaveSettingsVersion3.Options option)
+        public void SaveToOption(LoadSaveSettingsVersion3.Options option)
         {
             option.IO.CopyFrom(this.ffc);
         }
-        public void LoadFromOption(NORRENO.Base.File.LoadSaveSettingsVersion3.Options option)
+        public void LoadFromOption(LoadSaveSettingsVersion3.Options option)
         {
             this.ffc.CopyFrom(option.IO);
             this.ffc.CanChangeMultiParameter = true;
@@ -223,7 +225,7 @@ namespace NORRENO.Settings.SubForms
         /// <param name="con">Connection</param>
         /// <param name="deviceVersion">Device version </param>
         /// <returns></returns>
-        public bool ReadFromDevice(NORRENO.UI.Share.ConnectionManager con, FtuFieldInfo deviceVersion)
+        public bool ReadFromDevice(ConnectionManager con, FtuFieldInfo deviceVersion)
         {
             if (con == null) throw new ArgumentNullException("con");
             bool ret = con.ReadFromDevice(ffc);
@@ -254,7 +256,7 @@ namespace NORRENO.Settings.SubForms
         /// <param name="con">Connection</param>
         /// <param name="deviceVersion">Device version </param>
         /// <returns></returns>
-        public bool WriteToDevice(NORRENO.UI.Share.ConnectionManager con, FtuFieldInfo deviceVersion)
+        public bool WriteToDevice(ConnectionManager con, FtuFieldInfo deviceVersion)
         {
             return con.WriteToDevice(ffc);
         }
@@ -282,7 +284,7 @@ namespace NORRENO.Settings.SubForms
                         {
                             // For option fields the stored value is used directly as the index
                             // into Items.
-                            stt.StateIndex = (int)this.ffc[field];
+                            stt.StateIndex = this.ffc[field];
                         }
                     }
                 }
@@ -329,7 +331,7 @@ namespace NORRENO.Settings.SubForms
 
         private void UpdateFieldRange(State stt, FtuFieldSettingIO.FieldInfo fi)
         {
-            NORRENO.UI.Share.SettingSubForms.RangeForm frm = new NORRENO.UI.Share.SettingSubForms.RangeForm();
+            RangeForm frm = new RangeForm();
             frm.Text = "Setting I/O";
             frm.Text2 = fi.FullTitle;
             frm.Minimum = fi.Min;
@@ -349,7 +351,7 @@ namespace NORRENO.Settings.SubForms
 
         private void UpdateFieldOption(State stt, FtuFieldSettingIO.FieldInfo fi)
         {
-            NORRENO.UI.Share.SettingSubForms.OptionForm frm = new NORRENO.UI.Share.SettingSubForms.OptionForm();
+            OptionForm frm = new OptionForm();
             frm.Text = "Setting I/O";
             frm.Text2 = fi.FullTitle;
             frm.Dim = fi.Dim;
