@@ -42,22 +42,22 @@ namespace NORRENO.Settings.SubForms
             this.stateFirst.Visible = false;
             this.lblLine.Visible = false;
 
-            List<FtuFieldSettingCommunicationExtend.FieldInfo> li = new List<FtuFieldSettingCommunicationExtend.FieldInfo>();
-            foreach (FtuFieldSettingCommunicationExtend.Field fi in EnumInfoBase<FtuFieldSettingCommunicationExtend.Field>.GetFields())
+            List<FtuFieldSettingCommunicationExtend.FieldInfo> fields = new List<FtuFieldSettingCommunicationExtend.FieldInfo>();
+            foreach (FtuFieldSettingCommunicationExtend.Field field in EnumInfoBase<FtuFieldSettingCommunicationExtend.Field>.GetFields())
             {
-                li.Add(FtuFieldSettingCommunicationExtend.FieldInfoOf(fi));
+                fields.Add(FtuFieldSettingCommunicationExtend.FieldInfoOf(field));
             }
             // Reserved fields are never shown. Sorting by group and then by field value fixes row
             // order, and the IP first byte must come before its other bytes for the skip below to
             // work.
-            li = li.Where(a => !a.IsReserve).OrderBy(a => a.GroupIndex).ThenBy(a => (int)a.Field).ToList();
+            fields = fields.Where(a => !a.IsReserve).OrderBy(a => a.GroupIndex).ThenBy(a => (int)a.Field).ToList();
 
             int index = -1;
             // Starting one below the smallest group index makes the first field always open a
             // group, so the first group gets a title; the earlier line check then skips the
             // separator before it.
-            int oldGroupIndex = li.OrderBy(a => a.GroupIndex).Select(a => a.GroupIndex).First() - 1;
-            foreach (FtuFieldSettingCommunicationExtend.FieldInfo fi in li)
+            int oldGroupIndex = fields.OrderBy(a => a.GroupIndex).Select(a => a.GroupIndex).First() - 1;
+            foreach (FtuFieldSettingCommunicationExtend.FieldInfo fi in fields)
             {
                 index++;
 
@@ -95,15 +95,15 @@ namespace NORRENO.Settings.SubForms
             // that row.
             y += (Math.Abs(this.lblTitleGroupFirst.Size.Height - this.lblLine.Size.Height) / 2);
 
-            Label li = new Label();
-            li.Location = new System.Drawing.Point(x, y);
-            li.Name = "lblLine" + index.ToString();
-            li.Size = this.lblLine.Size;
-            li.TabIndex = 5000 + (fi.GroupIndex + 1);
-            li.Text = "";
-            li.BackColor = this.lblLine.BackColor;
-            li.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
-            panel1.Controls.Add(li);
+            Label lbl = new Label();
+            lbl.Location = new System.Drawing.Point(x, y);
+            lbl.Name = "lblLine" + index.ToString();
+            lbl.Size = this.lblLine.Size;
+            lbl.TabIndex = 5000 + (fi.GroupIndex + 1);
+            lbl.Text = "";
+            lbl.BackColor = this.lblLine.BackColor;
+            lbl.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+            panel1.Controls.Add(lbl);
         }
 
         private void CreateTitle(int index, FtuFieldSettingCommunicationExtend.FieldInfo fi, int dx, int dy)
@@ -122,15 +122,15 @@ namespace NORRENO.Settings.SubForms
             // lands on row 4.
             int y = ((index  + fi.GroupIndex) * (this.lblTitleItemFirst.Size.Height + dy)) + this.lblTitleItemFirst.Location.Y;
 
-            Label li = new Label();
-            li.Location = new System.Drawing.Point(x, y);
-            li.Name = "lblT" + index.ToString();
-            li.Size = this.lblTitleGroupFirst.Size;
-            li.TabIndex = 4000 + (fi.GroupIndex + 1);
-            li.Text = fi.GroupTitle;
-            li.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            li.BackColor = System.Drawing.SystemColors.ControlLight;
-            panel1.Controls.Add(li);
+            Label lbl = new Label();
+            lbl.Location = new System.Drawing.Point(x, y);
+            lbl.Name = "lblT" + index.ToString();
+            lbl.Size = this.lblTitleGroupFirst.Size;
+            lbl.TabIndex = 4000 + (fi.GroupIndex + 1);
+            lbl.Text = fi.GroupTitle;
+            lbl.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            lbl.BackColor = System.Drawing.SystemColors.ControlLight;
+            panel1.Controls.Add(lbl);
         }
 
         private void CreateField(int index, FtuFieldSettingCommunicationExtend.FieldInfo fi, int dx, int dy)
@@ -140,58 +140,58 @@ namespace NORRENO.Settings.SubForms
 
             {
                 x = this.lblTitleItemFirst.Location.X;
-                Label li = new Label();
-                li.Location = new System.Drawing.Point(x, y);
-                li.Name = "lbl" + index.ToString();
-                li.Size = this.lblTitleItemFirst.Size;
-                li.TabIndex = index * 3;
+                Label lbl = new Label();
+                lbl.Location = new System.Drawing.Point(x, y);
+                lbl.Name = "lbl" + index.ToString();
+                lbl.Size = this.lblTitleItemFirst.Size;
+                lbl.TabIndex = index * 3;
                 // The suffix is removed so an IP address spread over several bytes shows one plain
                 // caption.
-                li.Text = fi.ItemTitle.Replace(" (Byte 1)", "");
-                li.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-                panel1.Controls.Add(li);
+                lbl.Text = fi.ItemTitle.Replace(" (Byte 1)", "");
+                lbl.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+                panel1.Controls.Add(lbl);
             }
 
             {
                 x = this.stateFirst.Location.X;
-                State li = new State();
-                li.Location = new System.Drawing.Point(x, y);
-                li.Name = "stt" + index.ToString();
-                li.Size = this.stateFirst.Size;
-                li.TabIndex = (index * 3) + 1;
+                State stt = new State();
+                stt.Location = new System.Drawing.Point(x, y);
+                stt.Name = "stt" + index.ToString();
+                stt.Size = this.stateFirst.Size;
+                stt.TabIndex = (index * 3) + 1;
                 // The field value is stored in Tag; ShowValueinControls and State_Click cast it
                 // back, and skip any State without a Tag, such as the hidden template.
-                li.Tag = (int)fi.Field;
-                li.Text = "";
-                li.Click += this.State_Click;
+                stt.Tag = (int)fi.Field;
+                stt.Text = "";
+                stt.Click += this.State_Click;
 
                 // Numeric fields get one state whose text holds the value; choice fields get one
                 // state per option, so StateIndex equals the stored value.
                 if (fi.Items.Count == 0)
                 {
-                    li.Items.Add(new StateConfig() { BackColor = SystemColors.Info, ForeColor = SystemColors.InfoText, Text = "" });
+                    stt.Items.Add(new StateConfig() { BackColor = SystemColors.Info, ForeColor = SystemColors.InfoText, Text = "" });
                 }
                 else
                 {
                     for (int i = 0; i < fi.Items.Count; i++)
                     {
-                        li.Items.Add(new StateConfig() { BackColor = SystemColors.Info, ForeColor = SystemColors.InfoText, Text = fi.Items[i] });
+                        stt.Items.Add(new StateConfig() { BackColor = SystemColors.Info, ForeColor = SystemColors.InfoText, Text = fi.Items[i] });
                     }
                 }
-                li.StateIndex = 0;
-                panel1.Controls.Add(li);
+                stt.StateIndex = 0;
+                panel1.Controls.Add(stt);
             }
 
             {
                 x = this.lblDimFirst.Location.X;
-                Label li = new Label();
-                li.Location = new System.Drawing.Point(x, y);
-                li.Name = "dim" + index.ToString();
-                li.Size = this.lblDimFirst.Size;
-                li.TabIndex = (index * 3) + 2;
-                li.Text = fi.Dim;
-                li.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-                panel1.Controls.Add(li);
+                Label lbl = new Label();
+                lbl.Location = new System.Drawing.Point(x, y);
+                lbl.Name = "dim" + index.ToString();
+                lbl.Size = this.lblDimFirst.Size;
+                lbl.TabIndex = (index * 3) + 2;
+                lbl.Text = fi.Dim;
+                lbl.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+                panel1.Controls.Add(lbl);
             }
         }
 
@@ -438,43 +438,43 @@ namespace NORRENO.Settings.SubForms
 
         private void UpdateFieldIp(State stt, FtuFieldSettingCommunicationExtend.FieldInfo fi)
         {
-            IPForm fi2 = new IPForm();
-            fi2.Text = "Setting Communication";
-            fi2.Text2 = fi.ItemTitle.Replace(" (Byte 1)", "");
+            IPForm ipForm = new IPForm();
+            ipForm.Text = "Setting Communication";
+            ipForm.Text2 = fi.ItemTitle.Replace(" (Byte 1)", "");
 
             switch (fi.Field)
             {
                 case FtuFieldSettingCommunicationExtend.Field.TcpIpIpAddressByte1:
-                    fi2.Value = this.ffc.IpAddress;
+                    ipForm.Value = this.ffc.IpAddress;
                     break;
                 case FtuFieldSettingCommunicationExtend.Field.TcpIpSubnetMaskByte1:
-                    fi2.Value = this.ffc.SubnetMask;
+                    ipForm.Value = this.ffc.SubnetMask;
                     break;
                 case FtuFieldSettingCommunicationExtend.Field.TcpIpGatewayByte1:
-                    fi2.Value = this.ffc.Gateway;
+                    ipForm.Value = this.ffc.Gateway;
                     break;
                 default:
                     break;
             }
 
-            if (fi2.ShowDialog() == DialogResult.OK)
+            if (ipForm.ShowDialog() == DialogResult.OK)
             {
                 switch (fi.Field)
                 {
                     case FtuFieldSettingCommunicationExtend.Field.TcpIpIpAddressByte1:
-                        this.ffc.IpAddress = fi2.Value;
+                        this.ffc.IpAddress = ipForm.Value;
                         break;
                     case FtuFieldSettingCommunicationExtend.Field.TcpIpSubnetMaskByte1:
-                        this.ffc.SubnetMask = fi2.Value;
+                        this.ffc.SubnetMask = ipForm.Value;
                         break;
                     case FtuFieldSettingCommunicationExtend.Field.TcpIpGatewayByte1:
-                        this.ffc.Gateway = fi2.Value;
+                        this.ffc.Gateway = ipForm.Value;
                         break;
                     default:
                         break;
                 }
             }
-            fi2.Dispose();
+            ipForm.Dispose();
         }
 
         /// <summary>
