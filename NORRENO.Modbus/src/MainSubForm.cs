@@ -52,15 +52,15 @@ namespace NORRENO.Modbus
         {
             // Combo items follow the enum field order, so index i maps to GetFields()[i]. Saving,
             // loading and sending all rely on this mapping.
-            foreach (string des in SMAH1.EnumInfoBase<BaudRate>.GetFieldsDescription())
+            foreach (string des in EnumInfoBase<BaudRate>.GetFieldsDescription())
             {
                 cbxBaudrate.Items.Add(des);
             }
-            foreach (string des in SMAH1.EnumInfoBase<Parity>.GetFieldsDescription())
+            foreach (string des in EnumInfoBase<Parity>.GetFieldsDescription())
             {
                 cbxParity.Items.Add(des);
             }
-            foreach (string des in SMAH1.EnumInfoBase<StopBits>.GetFieldsDescription())
+            foreach (string des in EnumInfoBase<StopBits>.GetFieldsDescription())
             {
                 cbxStopBit.Items.Add(des);
             }
@@ -109,25 +109,25 @@ namespace NORRENO.Modbus
                 {
                     // If the loaded value is not among the enum fields, the current selection
                     // stays as it is.
-                    for (int i = 0; i < SMAH1.EnumInfoBase<BaudRate>.GetFields().Count; i++)
+                    for (int i = 0; i < EnumInfoBase<BaudRate>.GetFields().Count; i++)
                     {
-                        if (SMAH1.EnumInfoBase<BaudRate>.GetFields()[i] == cc.BaudRate)
+                        if (EnumInfoBase<BaudRate>.GetFields()[i] == cc.BaudRate)
                         {
                             cbxBaudrate.SelectedIndex = i;
                             break;
                         }
                     }
-                    for (int i = 0; i < SMAH1.EnumInfoBase<Parity>.GetFields().Count; i++)
+                    for (int i = 0; i < EnumInfoBase<Parity>.GetFields().Count; i++)
                     {
-                        if (SMAH1.EnumInfoBase<Parity>.GetFields()[i] == cc.Parity)
+                        if (EnumInfoBase<Parity>.GetFields()[i] == cc.Parity)
                         {
                             cbxParity.SelectedIndex = i;
                             break;
                         }
                     }
-                    for (int i = 0; i < SMAH1.EnumInfoBase<StopBits>.GetFields().Count; i++)
+                    for (int i = 0; i < EnumInfoBase<StopBits>.GetFields().Count; i++)
                     {
-                        if (SMAH1.EnumInfoBase<StopBits>.GetFields()[i] == cc.StopBits)
+                        if (EnumInfoBase<StopBits>.GetFields()[i] == cc.StopBits)
                         {
                             cbxStopBit.SelectedIndex = i;
                             break;
@@ -164,9 +164,9 @@ namespace NORRENO.Modbus
 
             this.UIThreadInvoke(() =>
                 {
-                    cc.BaudRate = SMAH1.EnumInfoBase<BaudRate>.GetFields()[cbxBaudrate.SelectedIndex];
-                    cc.Parity = SMAH1.EnumInfoBase<Parity>.GetFields()[cbxParity.SelectedIndex];
-                    cc.StopBits = SMAH1.EnumInfoBase<StopBits>.GetFields()[cbxStopBit.SelectedIndex];
+                    cc.BaudRate = EnumInfoBase<BaudRate>.GetFields()[cbxBaudrate.SelectedIndex];
+                    cc.Parity = EnumInfoBase<Parity>.GetFields()[cbxParity.SelectedIndex];
+                    cc.StopBits = EnumInfoBase<StopBits>.GetFields()[cbxStopBit.SelectedIndex];
                     // The combo text must parse as a byte. Its only item is "8".
                     cc.DataBits = byte.Parse(cbxDataBit.Text);
                 });
@@ -192,7 +192,7 @@ namespace NORRENO.Modbus
             return string.Empty;
         }
 
-        public string SendToDevice(ConnectionManager Connection, WaitProgressForm waitDlg)
+        public string SendToDevice(ConnectionManager connection, WaitProgressForm waitDlg)
         {
             ConnectionConfiguration cc = new ConnectionConfiguration();
             // The sender takes a list of feeders. This screen always supplies exactly one
@@ -201,9 +201,9 @@ namespace NORRENO.Modbus
             
             this.UIThreadInvoke(() =>
                 {
-                    cc.BaudRate = SMAH1.EnumInfoBase<BaudRate>.GetFields()[cbxBaudrate.SelectedIndex];
-                    cc.Parity = SMAH1.EnumInfoBase<Parity>.GetFields()[cbxParity.SelectedIndex];
-                    cc.StopBits = SMAH1.EnumInfoBase<StopBits>.GetFields()[cbxStopBit.SelectedIndex];
+                    cc.BaudRate = EnumInfoBase<BaudRate>.GetFields()[cbxBaudrate.SelectedIndex];
+                    cc.Parity = EnumInfoBase<Parity>.GetFields()[cbxParity.SelectedIndex];
+                    cc.StopBits = EnumInfoBase<StopBits>.GetFields()[cbxStopBit.SelectedIndex];
                     cc.DataBits = byte.Parse(cbxDataBit.Text);
 
                     ReadingCell rc = new ReadingCell();
@@ -214,7 +214,7 @@ namespace NORRENO.Modbus
             
             SendToDevice stdv = new SendToDevice()
             {
-                Connection = Connection,
+                Connection = connection,
                 ModbusConnection = cc,
                 ModbusFeeders = rcs,
                 ErrorMessage = string.Empty,
