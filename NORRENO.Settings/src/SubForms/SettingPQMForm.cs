@@ -65,25 +65,25 @@ namespace NORRENO.Settings.SubForms
             // contiguous and each group header is drawn once, just before its first row.
             fields = fields.OrderBy(a => a.GroupIndex).ThenBy(a => (int)a.Field).ToList();
 
-            // fi counts rows across all groups. Row y positions and control names are derived from
-            // it, so it must rise by exactly one per field.
-            int fi = -1;
+            // index counts rows across all groups. Row y positions and control names are derived
+            // from it, so it must rise by exactly one per field.
+            int index = -1;
             // Starts one below the smallest GroupIndex so the first field always counts as a new
             // group and gets a title.
-            int gi = fields.OrderBy(a => a.GroupIndex).Select(a => a.GroupIndex).First() - 1;
+            int groupIndex = fields.OrderBy(a => a.GroupIndex).Select(a => a.GroupIndex).First() - 1;
             foreach (FtuFieldSettingPQM.FieldInfo f in fields)
             {
-                fi++;
+                index++;
 
-                if (gi != f.GroupIndex)
+                if (groupIndex != f.GroupIndex)
                 {
                     // No separator line goes above the first group, only between groups.
-                    if (fi != 0)
-                        CreateLine(fi, f, dx, dy);
-                    gi = f.GroupIndex;
-                    CreateTitle(fi, f, dx, dy);
+                    if (index != 0)
+                        CreateLine(index, f, dx, dy);
+                    groupIndex = f.GroupIndex;
+                    CreateTitle(index, f, dx, dy);
                 }
-                CreateField(fi, f, dx, dy);
+                CreateField(index, f, dx, dy);
             }
         }
         private void CreateLine(int index, FtuFieldSettingPQM.FieldInfo fi, int dx, int dy)
@@ -293,18 +293,18 @@ namespace NORRENO.Settings.SubForms
         }
         private void UpdateFieldRange(State stt, FtuFieldSettingPQM.FieldInfo fi)
         {
-            // tmp is the fixed-point scale. With DecimalPlace 2 it is 100, so raw Min, Max and
+            // scale is the fixed-point factor. With DecimalPlace 2 it is 100, so raw Min, Max and
             // Step values are divided by it for the dialog.
-            int tmp = (int)Math.Pow(10.0, fi.DecimalPlace);
+            int scale = (int)Math.Pow(10.0, fi.DecimalPlace);
 
             RangeForm f = new RangeForm()
             {
                 Text = "Setting PQM",
                 Text2 = fi.FullTitle,
-                DecimalPlaces = (int)fi.DecimalPlace,
-                Minimum = (decimal)(fi.Min) / tmp,
-                Maximum = (decimal)(fi.Max) / tmp,
-                Increment = (decimal)(fi.Step) / tmp,
+                DecimalPlaces = fi.DecimalPlace,
+                Minimum = (decimal)(fi.Min) / scale,
+                Maximum = (decimal)(fi.Max) / scale,
+                Increment = (decimal)(fi.Step) / scale,
                 Dimention = fi.Dim,
                 HasDisable = fi.HasDisable
             };
@@ -339,17 +339,17 @@ namespace NORRENO.Settings.SubForms
                     {
                         // Disabled is stored as raw 0, which matches the check in
                         // ShowValueinControls.
-                        ffc[fi.Field] = (ushort)0;
+                        ffc[fi.Field] = 0;
                     }
                     else
                     {
                         // Converts back to the raw value. For example, 12.34 * 100 = 1234.
-                        ffc[fi.Field] = (ushort)(f.Value * tmp);
+                        ffc[fi.Field] = (ushort)(f.Value * scale);
                     }
                 }
                 else
                 {
-                    ffc[fi.Field] = (ushort)(f.Value * tmp);
+                    ffc[fi.Field] = (ushort)(f.Value * scale);
                 }
             }
             f.Dispose();
