@@ -17,6 +17,6 @@ namespace NORRENO.Base
         /// <summary>
         /// Returns the outcome together with the received bytes; the timeout is in milliseconds.
         /// </summary>
-        internal abstract Tuple<Result, byte[]> SendAndRecieve(byte[] data, IDataReceiveChecker rceiveChecker, int wiatForAnswerTimeout);
+        internal abstract Tuple<Result, byte[]> SendAndRecieve(byte[] data, IDataReceiveChecker receiveChecker, int waitForAnswerTimeout);
     }
 }

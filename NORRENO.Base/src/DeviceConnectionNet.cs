@@ -62,20 +62,20 @@ namespace NORRENO.Base
             Client.Close();
         }
 
-        internal override Tuple<Result, byte[]> SendAndRecieve(Byte[] data, IDataReceiveChecker rceiveChecker, int wiatForAnswerTimeout)
+        internal override Tuple<Result, byte[]> SendAndRecieve(Byte[] data, IDataReceiveChecker receiveChecker, int waitForAnswerTimeout)
         {
             // Waits one second longer than the caller asked, e.g. 3000 ms becomes 4000 ms.
-            byte[] baB = Client.SendCommand(data, rceiveChecker, wiatForAnswerTimeout + 1000);
-            if (baB == null || baB.Length == 0)
+            byte[] answer = Client.SendCommand(data, receiveChecker, waitForAnswerTimeout + 1000);
+            if (answer == null || answer.Length == 0)
             {
                 return Tuple.Create(new Result(ResultType.ConnectionError), (Byte[])null);
             }
             // Fewer than 4 bytes is treated as a connection error, the same as no reply at all.
-            if (baB.Length < 0x4)
+            if (answer.Length < 0x4)
             {
                 return Tuple.Create(new Result(ResultType.ConnectionError), (Byte[])null);
             }
-            return Tuple.Create(new Result(ResultType.Ok), baB);
+            return Tuple.Create(new Result(ResultType.Ok), answer);
         }
 
 

@@ -62,11 +62,11 @@ namespace NORRENO.Base
             PortDialoge.Close();
         }
 
-        internal override Tuple<Result, byte[]> SendAndRecieve(byte[] data, IDataReceiveChecker rceiveChecker, int wiatForAnswerTimeout)
+        internal override Tuple<Result, byte[]> SendAndRecieve(byte[] data, IDataReceiveChecker receiveChecker, int waitForAnswerTimeout)
         {
             // PortDialoge2 reads the port itself: Mono never raises SerialPort.DataReceived, which
             // PortDialoge waits on.
-            var res = PortDialoge.Send(data, rceiveChecker, wiatForAnswerTimeout);
+            var res = PortDialoge.Send(data, receiveChecker, waitForAnswerTimeout);
             byte[] answer = res.Item1;
             //проверим ошибки, таймаут и полный пакет
             if (res.Item2 || res.Item3 || answer == null || answer.Length < 0x4)

@@ -598,7 +598,7 @@ namespace NORRENO.Base
         /// <summary>
         /// Наибольшее время ожидания ответа, по умолчанию 3000 мс
         /// </summary>
-        protected virtual int WiatForAnswerTimeout
+        protected virtual int WaitForAnswerTimeout
         {
             get { return WAIT_FOR_ANSWER; }
         }
@@ -723,10 +723,10 @@ namespace NORRENO.Base
         public Result WriteToDevice(DeviceConnection dc)
         {
             Tuple<Result, byte[]> res =
-                dc.SendAndRecieve(SetCommand(), new DataReceiveChecker(5, dc.GetExtraHeader()), WiatForAnswerTimeout);
-            Result answerCheckre = res.Item1;
+                dc.SendAndRecieve(SetCommand(), new DataReceiveChecker(5, dc.GetExtraHeader()), WaitForAnswerTimeout);
+            Result answerResult = res.Item1;
             byte[] recData = res.Item2;
-            if (answerCheckre.Type == ResultType.Ok)
+            if (answerResult.Type == ResultType.Ok)
             {
                 if (!DataReceiveChecker.CheckFormat(recData, 0))
                     return new Result(ResultType.FormatError);
@@ -751,7 +751,7 @@ namespace NORRENO.Base
                 return new Result(ResultType.UnknownError);
             }
             else
-                return answerCheckre;
+                return answerResult;
         }
 
         /// <summary>
@@ -762,10 +762,10 @@ namespace NORRENO.Base
         public Result ReadFromDevice(DeviceConnection dc)
         {
             Tuple<Result, byte[]> res = dc.SendAndRecieve(GetCommand(),
-                new DataReceiveChecker(answerLength, dc.GetExtraHeader()), WiatForAnswerTimeout);
-            Result answerCheckre = res.Item1;
+                new DataReceiveChecker(answerLength, dc.GetExtraHeader()), WaitForAnswerTimeout);
+            Result answerResult = res.Item1;
             byte[] recData = res.Item2;
-            if (answerCheckre.Type == ResultType.Ok)
+            if (answerResult.Type == ResultType.Ok)
             {
                 if (!DataReceiveChecker.CheckFormat(recData, 0))
                     return new Result(ResultType.FormatError);
@@ -787,7 +787,7 @@ namespace NORRENO.Base
                 return new Result(ResultType.UnknownError);
             }
             else
-                return answerCheckre;
+                return answerResult;
         }
 
         public bool Load(byte[] data, int start)

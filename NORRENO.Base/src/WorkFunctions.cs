@@ -13,21 +13,19 @@ namespace NORRENO.Base
         public static ushort CalcluteCrcModbus(byte[] buf, int start, int length)
         {
             ushort uSum = 0xFFFF; //Начальное значение
-            byte b;
             // length becomes the end index, so start + length must not exceed buf.Length. A length
             // of zero returns the initial value.
             length += start;
             for (int i = start; i < length; i++)
             {
-                b = buf[i];
-                uSum ^= b;
+                uSum ^= buf[i];
                 for (int j = 0; j < 8; j++)
                 {
                     // The low bit is tested before the shift, because the shift discards it. A set
                     // bit means the polynomial is XORed in.
-                    bool bbb = ((uSum & 0x0001) == 0x0001);
+                    bool lowBitSet = ((uSum & 0x0001) == 0x0001);
                     uSum >>= 1;
-                    if (bbb)
+                    if (lowBitSet)
                     {
                         uSum ^= 0xA001;
                     }
@@ -148,7 +146,7 @@ namespace NORRENO.Base
             //  Дополнение до единицы  SInit = 2<<n - Y - 1
             //Выполнить ИСКЛЮЧАЮЩЕЕ ИЛИ с (2 << n)-1
             ulong x = y ^ ulong.MaxValue;
-            return (ulong)x;
+            return x;
         }
         /// <summary>
         /// Дополнение до двух.
@@ -324,10 +322,10 @@ namespace NORRENO.Base
         }
         public static void ToArrayLE_S(Int64 num, byte[] ba, int start)
         {
-            bool bl = false;
+            bool negative = false;
             if(num < 0)
             {
-                bl = true;
+                negative = true;
                 // A negative value is stored as the inverse of (|num| - 1), which is its two's
                 // complement. For example, -1 gives 0, which is inverted to FF FF FF FF.
                 num += 1;
@@ -340,7 +338,7 @@ namespace NORRENO.Base
             ba[start + 2] = (byte)(num % (1 << 8));
             num /= (1 << 8);
             ba[start + 3] = (byte)(num);
-            if (bl)
+            if (negative)
             {
                 ba[start] ^= 0xff;
                 ba[start + 1] ^= 0xff;
