@@ -2502,13 +2502,13 @@ namespace NORRENO.Base
                 Field = fld;
                 // Splits on commas and drops empty parts, so a trailing comma adds no label. Each
                 // label is trimmed, which makes "Open, Close" give "Close" rather than " Close".
-                string[] cnts = EnumInfoBase<DigitalInputField>.GetFieldDescription(fld, 1).Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-                Items = cnts.Select(s => s.Trim()).ToList().AsReadOnly();
+                string[] labels = EnumInfoBase<DigitalInputField>.GetFieldDescription(fld, 1).Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                Items = labels.Select(s => s.Trim()).ToList().AsReadOnly();
 
-                string n = EnumInfoBase<DigitalInputField>.GetFieldDescription(fld, 2);
+                string firstGreen = EnumInfoBase<DigitalInputField>.GetFieldDescription(fld, 2);
                 // Null means the attribute gives no colour order. Any text other than empty or a
                 // bool literal throws FormatException here.
-                IsFirstGreen = string.IsNullOrEmpty(n) ? (bool?)null : bool.Parse(n);
+                IsFirstGreen = string.IsNullOrEmpty(firstGreen) ? (bool?)null : bool.Parse(firstGreen);
 
                 // The attribute must hold "True" or "False" (case-insensitive); anything else
                 // throws during table creation.
@@ -2549,10 +2549,10 @@ namespace NORRENO.Base
                 this.Field = fld;
                 this.Dim = EnumInfoBase<AnalogInputField>.GetFieldDescription(fld, 1);
                 this.IsVisible = bool.Parse(EnumInfoBase<AnalogInputField>.GetFieldDescription(fld, 3));
-                String he = EnumInfoBase<AnalogInputField>.GetFieldDescription(fld, 2);
+                String decimals = EnumInfoBase<AnalogInputField>.GetFieldDescription(fld, 2);
                 // Hidden harmonic entries carry an empty decimal string. These entries map to 0
                 // decimals instead of failing in int.Parse.
-                if (string.IsNullOrEmpty(he))
+                if (string.IsNullOrEmpty(decimals))
                 {
                     this.DecimalNumber = 0;
                 }
@@ -2560,7 +2560,7 @@ namespace NORRENO.Base
                 {
                     // Number of implied decimals in the raw integer. For example, Frequency has 2,
                     // so raw 5012 decodes to 50.12.
-                    this.DecimalNumber = int.Parse(he);
+                    this.DecimalNumber = int.Parse(decimals);
                 }
 
                 this.Title = texts[1];
@@ -2671,8 +2671,7 @@ namespace NORRENO.Base
                         // Casting the loop counter assumes enum values 0..count-1 with no gaps,
                         // matching the array index.
                         var fld = (DigitalInputField)i;
-                        var i2 = new DigitalInputFieldInfo(fld);
-                        tableDI[i] = i2;
+                        tableDI[i] = new DigitalInputFieldInfo(fld);
                     }
 
                     count = EnumInfoBase<AnalogInputField>.GetFields().Count;
@@ -2682,8 +2681,7 @@ namespace NORRENO.Base
                     for (int i = 0; i < count; i++)
                     {
                         var fld = (AnalogInputField)i;
-                        var di = new AnalogInputFieldInfo(fld);
-                        FtuFieldReadOnly.infosAI[i] = di;
+                        FtuFieldReadOnly.infosAI[i] = new AnalogInputFieldInfo(fld);
                     }
 
                     // Set last, since the constructor's unlocked check reads only this one.
@@ -2709,10 +2707,10 @@ namespace NORRENO.Base
                 // 2–3 of byte 1, and a byte of 0x0C gives it state 3.
                 for (var i = 0; i < this.dataDigitalInput.Length; i++)
                 {
-                    var adr = i % 4;
+                    var pairIndex = i % 4;
                     // Masks the two bits in place; the next line shifts them down to a value 0..3.
-                    var value = (data[start + (i * 2) / 8] & (0x03 << (2 * adr)));
-                    this.dataDigitalInput[i] = (byte)(value >> (2 * adr));
+                    var value = (data[start + (i * 2) / 8] & (0x03 << (2 * pairIndex)));
+                    this.dataDigitalInput[i] = (byte)(value >> (2 * pairIndex));
                 }
 
                 // Skips the digital block rounded up to whole 32-bit words. With 89 fields: (178 +
@@ -2725,11 +2723,11 @@ namespace NORRENO.Base
                 {
                     // Each analog value is a 4-byte integer read at start. The loop advances by 4
                     // after each one.
-                    var r = WorkFunctions.ToLongLE_S(data, start);
+                    var raw = WorkFunctions.ToLongLE_S(data, start);
                     // Slot i counts only visible fields, so it is mapped back to the full enum
                     // index to find its decimal count. For example, slot 82 uses the entry for
                     // enum 292.
-                    this.dataAnalogInput[i] = r / Math.Pow(10, infosAI[MapForApplyInvisible(i)].DecimalNumber);
+                    this.dataAnalogInput[i] = raw / Math.Pow(10, infosAI[MapForApplyInvisible(i)].DecimalNumber);
                     start += 4;
                 }
                 #endregion

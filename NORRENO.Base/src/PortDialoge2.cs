@@ -85,16 +85,16 @@ namespace NORRENO.Base
         {
             lock (_objLock)
             {
-                var founded = false;
+                var found = false;
                 foreach (var s in SerialPort.GetPortNames())
                 {
                     if (String.Compare(s, port, true) == 0)
                     {
-                        founded = true;
+                        found = true;
                         break;
                     }
                 }
-                if (founded == false)
+                if (found == false)
                     return;
 
                 // A second Open while a port exists is ignored, with the settings of the first

@@ -294,7 +294,7 @@ namespace NORRENO.Base.Net
             {
                 state = (StateObject)ar.AsyncState;
                 Socket client = state.client;
-                int bytesSent = client.EndSend(ar);
+                client.EndSend(ar);
                 state.sendDone.Set();
             }
             catch
@@ -349,7 +349,7 @@ namespace NORRENO.Base.Net
         [Conditional("DEBUG")]
         private void TraceWriteLine(String title, Byte[] ys, Boolean showAll = false, int len = 0)
         {
-            int len2;
+            int shownCount;
             var notAll = false;
             // A non-positive len means the whole array.
             if (len <= 0)
@@ -358,16 +358,16 @@ namespace NORRENO.Base.Net
                 len = Math.Min(len, ys.Length);
             if (showAll || len <= 15)
             {
-                len2 = len;
+                shownCount = len;
                 notAll = false;
             }
             else
             {
-                len2 = 15;
+                shownCount = 15;
                 notAll = true;
             }
             Trace.Write(title + " : [");
-            for (int i = 0; i < len2; i++)
+            for (int i = 0; i < shownCount; i++)
                 Trace.Write(String.Format("{0:X2} ", ys[i]));
             if (notAll)
                 Trace.WriteLine("...] (Count = " + len + ")");
