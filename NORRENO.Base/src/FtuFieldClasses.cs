@@ -60,8 +60,8 @@ namespace NORRENO.Base
                     infos = new CdcFieldInfo[cnt];
                     for (int i = 0; i < cnt; i++)
                     {
-                        CdcFieldInfo o = new CdcFieldInfo((CdcField)i);
-                        infos[i] = o;
+                        CdcFieldInfo info = new CdcFieldInfo((CdcField)i);
+                        infos[i] = info;
                     }
                 }
             }
@@ -907,8 +907,8 @@ namespace NORRENO.Base
                     infos = new FieldInfo[cnt];
                     for (int i = 0; i < cnt; i++)
                     {
-                        FieldInfo o = new FieldInfo((Field)i);
-                        infos[i] = o;
+                        FieldInfo info = new FieldInfo((Field)i);
+                        infos[i] = info;
                     }
                 }
             }
@@ -991,7 +991,7 @@ namespace NORRENO.Base
         {
             // Copies as many counters as the enum has, which matches the array length since both
             // come from the same enum.
-            int cnt = (int)EnumInfoBase<Field>.GetFields().Count;
+            int cnt = EnumInfoBase<Field>.GetFields().Count;
             for (int i = 0; i < cnt; i++)
             {
                 data[i] = src.data[i];
@@ -1005,13 +1005,13 @@ namespace NORRENO.Base
         /// </summary>
         public void CopyFrom(FtuFieldEventCounterInput src)
         {
-            int cnt = (int)EnumInfoBase<FtuFieldEventCounterInput.Field>.GetFields().Count;
+            int cnt = EnumInfoBase<FtuFieldEventCounterInput.Field>.GetFields().Count;
             int i = 0;
             for (; i < cnt; i++)
             {
                 data[i] = src[(FtuFieldEventCounterInput.Field)i];
             }
-            cnt = (int)EnumInfoBase<Field>.GetFields().Count;
+            cnt = EnumInfoBase<Field>.GetFields().Count;
             for (; i < cnt; i++)
             {
                 data[i] = 0;
