@@ -165,19 +165,19 @@ namespace NORRENO.Base.Fields.DownloadEvents
                 lst.Add(null);
             }
 
-            var i2 = dnpEvent.Index;
+            var index = dnpEvent.Index;
 
             // Indices 0 to 20 and index 83 are plain I/O. The order of these checks matters,
             // because each later range is only tested when the earlier ones have failed.
-            if ((i2 <= Const.BI_IoCos_Status) || (i2 == Const.BI_Hi_Temperature))
+            if ((index <= Const.BI_IoCos_Status) || (index == Const.BI_Hi_Temperature))
             {
                 return EventType.BinaryIO;
             }
-            else if (((i2 >= Const.BI_Source_Voltage_Unbalance) && (i2 <= Const.BI_Current_Unbalance)) || ((i2 >= Const.BI_Sag_Detection_A) && (i2 <= Const.BI_Current_THD_C)))
+            else if (((index >= Const.BI_Source_Voltage_Unbalance) && (index <= Const.BI_Current_Unbalance)) || ((index >= Const.BI_Sag_Detection_A) && (index <= Const.BI_Current_THD_C)))
             {
                 return EventType.PQM;
             }
-            else if (((i2 >= Const.BI_Fault_Indicator_A) && (i2 <= Const.BI_System_Power_Low_Alarm)) || (((i2 >= Const.BI_Inrush_Detected) && (i2 <= Const.BI_Frequency_Diff)) || (((i2 >= Const.BI_Pickup_A) && (i2 <= Const.BI_Pickup_N)) || (i2 == Const.BI_Sectionalizer_Trip))))
+            else if (((index >= Const.BI_Fault_Indicator_A) && (index <= Const.BI_System_Power_Low_Alarm)) || (((index >= Const.BI_Inrush_Detected) && (index <= Const.BI_Frequency_Diff)) || (((index >= Const.BI_Pickup_A) && (index <= Const.BI_Pickup_N)) || (index == Const.BI_Sectionalizer_Trip))))
             {
                 return EventType.Function;
             }
@@ -288,7 +288,7 @@ namespace NORRENO.Base.Fields.DownloadEvents
         {
             int phaseIndex = 0;
             int[] phaseDecode = new int[4];
-            long[] vsA = new long[4];
+            long[] phaseValues = new long[4];
 
             var typ = InternalEventType.AnalogInput;
 
@@ -319,10 +319,10 @@ namespace NORRENO.Base.Fields.DownloadEvents
                 phaseDecode[((phaseIndex + 2) % 4)] = 2; //C
                 phaseDecode[((phaseIndex + 3) % 4)] = 3; //N
             }
-            vsA[0] = dnpEvent.Va;
-            vsA[1] = dnpEvent.Vb;
-            vsA[2] = dnpEvent.Vc;
-            vsA[3] = dnpEvent.Vn;
+            phaseValues[0] = dnpEvent.Va;
+            phaseValues[1] = dnpEvent.Vb;
+            phaseValues[2] = dnpEvent.Vc;
+            phaseValues[3] = dnpEvent.Vn;
 
             // Point Type
             lst.Add("Analog Input");
@@ -339,7 +339,7 @@ namespace NORRENO.Base.Fields.DownloadEvents
             {
                 for (int i = 0; i < 4; i++)
                 {
-                    lst.Add(vsA[phaseDecode[i]].ToString());
+                    lst.Add(phaseValues[phaseDecode[i]].ToString());
                 }
             }
             else
@@ -352,7 +352,7 @@ namespace NORRENO.Base.Fields.DownloadEvents
                 {
                     if (i == phaseIndex)
                     {
-                        lst.Add(vsA[0].ToString());
+                        lst.Add(phaseValues[0].ToString());
                     }
                     else
                     {
@@ -407,11 +407,11 @@ namespace NORRENO.Base.Fields.DownloadEvents
 
 
 
-            var i2 = dnpEvent.Index;
+            var index = dnpEvent.Index;
 
             // This uses AI_Last_Fault_In (34), which gives the same range as the isFaultValue
             // check.
-            if (((i2 >= Const.AI_Last_Fault_Ia) && (i2 <= Const.AI_Last_Fault_In)))
+            if (((index >= Const.AI_Last_Fault_Ia) && (index <= Const.AI_Last_Fault_In)))
             {
                 return EventType.Function;
             }

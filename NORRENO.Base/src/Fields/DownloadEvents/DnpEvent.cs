@@ -112,7 +112,7 @@ namespace NORRENO.Base.Fields.DownloadEvents {
             {
                 // Milliseconds arrive as a 16-bit value. Taking it modulo 1000 keeps a bad value
                 // within the valid range.
-                ushort d6 = WorkFunctions.ToIntLE(data, start);
+                ushort milliseconds = WorkFunctions.ToIntLE(data, start);
                 start += 2;
 
                 StringBuilder st = new StringBuilder();
@@ -133,12 +133,12 @@ namespace NORRENO.Base.Fields.DownloadEvents {
                 st.Append(data[start + 0].ToString("X2"));
                 start += 6;
 
-                st.Append(" " + (d6 % 1000).ToString("D3"));
+                st.Append(" " + (milliseconds % 1000).ToString("D3"));
 
 
-                string req = st.ToString();
+                string text = st.ToString();
                 // Substring offsets follow the text "yyyy/MM/dd HH:mm:ss fff" built above.
-                DateTime = new DateTime(int.Parse(req.Substring(0, 4)), int.Parse(req.Substring(5, 2)), int.Parse(req.Substring(8, 2)), int.Parse(req.Substring(11, 2)), int.Parse(req.Substring(14, 2)), int.Parse(req.Substring(17, 2)), int.Parse(req.Substring(20, 3)));
+                DateTime = new DateTime(int.Parse(text.Substring(0, 4)), int.Parse(text.Substring(5, 2)), int.Parse(text.Substring(8, 2)), int.Parse(text.Substring(11, 2)), int.Parse(text.Substring(14, 2)), int.Parse(text.Substring(17, 2)), int.Parse(text.Substring(20, 3)));
             }
             catch
             {
