@@ -39,9 +39,9 @@ namespace NORRENO.Base.Fields.ModbusReading
 
             // Bit 0 is Act, bits 1-2 VnV, bit 3 Endian; bits 4-7 are ignored. For 0x0D: Act 1, VnV
             // 2, Endian 1.
-            this.Act = (ActState)(byte)(value & 0x01);
-            this.VnV = (VnV)(byte)((value & 0x06) >> 1);
-            this.Endian = (ByteOrder)(byte)((value & 0x08) >> 3);
+            this.Act = (ActState)(value & 0x01);
+            this.VnV = (VnV)((value & 0x06) >> 1);
+            this.Endian = (ByteOrder)((value & 0x08) >> 3);
 
             // Returns the index after the byte read, not a count.
             start += 1;

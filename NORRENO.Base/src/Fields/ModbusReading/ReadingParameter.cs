@@ -95,9 +95,9 @@ namespace NORRENO.Base.Fields.ModbusReading
             start++; //1
             // Flags byte: bit 0 is Act, bits 4 to 6 the decimal place count (0 to 7), bit 7 the
             // sign flag; bits 1 to 3 are ignored.
-            Act = (ActState)(byte)(tmp & 0x01);
+            Act = (ActState)(tmp & 0x01);
             ResponseAnswerDecimalPlace = (byte)((tmp & 0x70) >> 4);
-            ResponseAnswerSigned = (Signed)(byte)((tmp & 0x80) >> 7);
+            ResponseAnswerSigned = (Signed)((tmp & 0x80) >> 7);
 
             ResponseLength = lstSource[start];
             start++; //2
@@ -134,7 +134,7 @@ namespace NORRENO.Base.Fields.ModbusReading
             tmp |= (byte)Act;
             // The decimal place is masked to three bits, so a value above 7 loses its high bits,
             // e.g. 9 is written as 1.
-            tmp |= (byte)(((byte)ResponseAnswerDecimalPlace & (byte)0x07) << 4);
+            tmp |= (byte)((ResponseAnswerDecimalPlace & 0x07) << 4);
             tmp |= (byte)(((byte)ResponseAnswerSigned) << 7);
             lstAppend.Add(tmp);
 
@@ -156,8 +156,8 @@ namespace NORRENO.Base.Fields.ModbusReading
             }
 
             // Two zero bytes pad the parameter to its fixed 16 bytes.
-            lstAppend.Add((byte)0);
-            lstAppend.Add((byte)0);
+            lstAppend.Add(0);
+            lstAppend.Add(0);
         }
 
         /// <summary>
