@@ -599,7 +599,7 @@ namespace NORRENO.Base
             // The first word tells the device what to apply: SET_ALL_INDEX (255) when several
             // parameters changed, otherwise the single Index set by the last change. INVALID_INDEX
             // (100) is past the last field (72), so it names no field.
-            WorkFunctions.ToArrayLE(CanChangeMultiParameter ? (UInt16)SET_ALL_INDEX : Index, array, 0);
+            WorkFunctions.ToArrayLE(CanChangeMultiParameter ? SET_ALL_INDEX : Index, array, 0);
             lst.AddRange(array);
             // The count word equals the field count, 73.
             WorkFunctions.ToArrayLE((UInt16)data.Length, array, 0);

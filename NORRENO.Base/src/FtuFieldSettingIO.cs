@@ -313,8 +313,8 @@ namespace NORRENO.Base {
                     int maxField = SMAH1.EnumInfoBase<FtuFieldSettingIO.Field>.GetFields().Count;
                     infos = new FieldInfo[maxField];
                     for (int i = 0; i < maxField; i++) {
-                        FieldInfo fld = new FieldInfo((Field)i);
-                        infos[i] = fld;
+                        FieldInfo info = new FieldInfo((Field)i);
+                        infos[i] = info;
                     }
                 }
             }
@@ -411,15 +411,14 @@ namespace NORRENO.Base {
 
             // Layout is index word, count word, then each value, all little-endian. With 30 fields
             // that is 2 + 2 + 60 = 64 bytes.
-            WorkFunctions.ToArrayLE((ushort)(CanChangeMultiParameter ? SET_ALL_INDEX : this.Index), tempBuffer, 0);
+            WorkFunctions.ToArrayLE(CanChangeMultiParameter ? SET_ALL_INDEX : this.Index, tempBuffer, 0);
             lst.AddRange( tempBuffer );
 
             WorkFunctions.ToArrayLE((ushort)this.data.Length, tempBuffer, 0);
             lst.AddRange( tempBuffer );
 
             for (int i = 0; i < this.data.Length; i++) {
-                var x = (this.data[i]);
-                WorkFunctions.ToArrayLE(x, tempBuffer, 0);
+                WorkFunctions.ToArrayLE(this.data[i], tempBuffer, 0);
                 lst.AddRange( tempBuffer );
             }
         }
