@@ -193,8 +193,8 @@ namespace NORRENO.Base
                 }
                 if (IsIP)
                 {
-                    var octe = slots[4].Split('.');
-                    DefaultIP = new byte[] { byte.Parse(octe[0]), byte.Parse(octe[1]), byte.Parse(octe[2]), byte.Parse(octe[3]) };
+                    var octets = slots[4].Split('.');
+                    DefaultIP = new byte[] { byte.Parse(octets[0]), byte.Parse(octets[1]), byte.Parse(octets[2]), byte.Parse(octets[3]) };
                 }
                 var title = EnumInfoBase<Field>.GetFieldDescription(fld,0).Split('\t');
                 GroupIndex = int.Parse(title[0]);
@@ -278,9 +278,9 @@ namespace NORRENO.Base
             {
                 if (infos == null)
                 {
-                    int c = EnumInfoBase<Field>.GetFields().Count;
-                    infos = new FieldInfo[c];
-                    for (int i = 0; i < c; i++)
+                    int count = EnumInfoBase<Field>.GetFields().Count;
+                    infos = new FieldInfo[count];
+                    for (int i = 0; i < count; i++)
                     {
                         FieldInfo info = new FieldInfo((Field)i);
                         infos[i] = info;
@@ -457,8 +457,8 @@ namespace NORRENO.Base
             }
             set
             {
-                var ifno = FieldInfoOf(fld); 
-                if(ifno.IsIP) throw new Exception("Use property");
+                var info = FieldInfoOf(fld); 
+                if(info.IsIP) throw new Exception("Use property");
                
                 UpdateIndex((ushort)fld);
                 data[(ushort)fld] = value;
@@ -478,8 +478,7 @@ namespace NORRENO.Base
             }
             set
             {
-                // 56 is the value of Field.TcpIpIpAddress.
-                UpdateIndex(56);                
+                UpdateIndex((ushort)Field.TcpIpIpAddress);
                 if (value != null && value.Length == 4)
                     Array.Copy(value, _IpAddress, 4);
             }
@@ -492,8 +491,7 @@ namespace NORRENO.Base
             }
             set
             {
-                // 57 is the value of Field.TcpIpSubnetMask.
-                UpdateIndex(57);
+                UpdateIndex((ushort)Field.TcpIpSubnetMask);
                 if (value != null && value.Length == 4)
                     Array.Copy(value, _SubnetMask, 4);
             }
@@ -506,8 +504,7 @@ namespace NORRENO.Base
             }
             set
             {
-                // 58 is the value of Field.TcpIpGateway.
-                UpdateIndex(58);
+                UpdateIndex((ushort)Field.TcpIpGateway);
                 if (value!=null && value.Length==4)
                     Array.Copy(value, _Gateway, 4);
             }
@@ -535,11 +532,11 @@ namespace NORRENO.Base
             {
                 // Fields are matched between the two enums by number, so the order of their
                 // members must agree.
-                var fld1 = (FtuFieldSettingCommunicationExtend.Field)fld;
+                var extendField = (FtuFieldSettingCommunicationExtend.Field)fld;
                 if (!FieldInfoOf(fld).IsIP &&
-                    (!FtuFieldSettingCommunicationExtend.FieldInfoOf(fld1).IsIP))
+                    (!FtuFieldSettingCommunicationExtend.FieldInfoOf(extendField).IsIP))
                 {
-                    data[(int)fld] = src[(FtuFieldSettingCommunicationExtend.Field)fld];
+                    data[(int)fld] = src[extendField];
                 }
             }
             

@@ -692,7 +692,7 @@ namespace NORRENO.Base
             set
             {
                 // The whole address is reported as a change of its first byte field.
-                UpdateIndex(53);
+                UpdateIndex((UInt16)Field.TcpIpIpAddressByte1);
                 if (value != null && value.Length == 4)
                     System.Array.Copy(value, _IpAddress, 4);
                 // The same fixed entries 53..64 used when reading. A value array that is null or
@@ -710,7 +710,7 @@ namespace NORRENO.Base
             get { return _SubnetMask; }
             set
             {
-                UpdateIndex(57);
+                UpdateIndex((UInt16)Field.TcpIpSubnetMaskByte1);
                 if (value != null && value.Length == 4)
                     System.Array.Copy(value, _SubnetMask, 4);
                 data[57] = _SubnetMask[0];
@@ -726,7 +726,7 @@ namespace NORRENO.Base
             get { return _Gateway; }
             set
             {
-                UpdateIndex(61);
+                UpdateIndex((UInt16)Field.TcpIpGatewayByte1);
                 if (value != null && value.Length == 4)
                     System.Array.Copy(value, _Gateway, 4);
                 data[61] = _Gateway[0];

@@ -251,12 +251,12 @@ namespace NORRENO.Base
             public FieldInfo(Field fld) {
                 Field = fld;
                 Dim = SMAH1.EnumInfoBase<Field>.GetFieldDescription(fld, 2);
-                string[] fn = SMAH1.EnumInfoBase<Field>.GetFieldDescription(fld, 1).Split(' ');
-                Min = ushort.Parse(fn[0]);
-                Max = ushort.Parse(fn[1]);
-                Step = ushort.Parse(fn[2]);
-                Default = ushort.Parse(fn[3]);
-                DecimalPlace = byte.Parse(fn[4]);
+                string[] limits = SMAH1.EnumInfoBase<Field>.GetFieldDescription(fld, 1).Split(' ');
+                Min = ushort.Parse(limits[0]);
+                Max = ushort.Parse(limits[1]);
+                Step = ushort.Parse(limits[2]);
+                Default = ushort.Parse(limits[3]);
+                DecimalPlace = byte.Parse(limits[4]);
                 string[] items = SMAH1.EnumInfoBase<Field>.GetFieldDescription(fld, 3).Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 Items = Enumerable.Select(items, s => s.Trim()).ToList().AsReadOnly();
 
