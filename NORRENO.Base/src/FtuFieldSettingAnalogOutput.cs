@@ -795,20 +795,20 @@ namespace NORRENO.Base
                 // part, or a single choice that is not a boolean throws during parsing.
                 Field = fld;
                 Dim = SMAH1.EnumInfoBase<Field>.GetFieldDescription(fld, 2);
-                string[] fn = SMAH1.EnumInfoBase<Field>.GetFieldDescription(fld, 1).Split(' ');
-                Min = uint.Parse(fn[0]);
-                Max = uint.Parse(fn[1]);
-                Step = uint.Parse(fn[2]);
-                Default = uint.Parse(fn[3]);
-                DecimalPlace = byte.Parse(fn[4]);
+                string[] limits = SMAH1.EnumInfoBase<Field>.GetFieldDescription(fld, 1).Split(' ');
+                Min = uint.Parse(limits[0]);
+                Max = uint.Parse(limits[1]);
+                Step = uint.Parse(limits[2]);
+                Default = uint.Parse(limits[3]);
+                DecimalPlace = byte.Parse(limits[4]);
                 // Empty choice strings give an empty list, because empty entries are removed.
                 string[] items = SMAH1.EnumInfoBase<Field>.GetFieldDescription(fld, 3).Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 Items = Enumerable.Select(items, s => s.Trim()).ToList().AsReadOnly();
 
-                string[] ss = SMAH1.EnumInfoBase<Field>.GetFieldDescription(fld, 0).Split('\t');
-                GroupIndex = int.Parse(ss[0]);
-                GroupTitle = ss[1];
-                ItemTitle = ss[2];                
+                string[] titles = SMAH1.EnumInfoBase<Field>.GetFieldDescription(fld, 0).Split('\t');
+                GroupIndex = int.Parse(titles[0]);
+                GroupTitle = titles[1];
+                ItemTitle = titles[2];                
                 // One entry can only be the HasDisable flag and not a real choice. It is parsed
                 // with bool.Parse and then dropped from Items.
                 if (Items.Count == 1)
