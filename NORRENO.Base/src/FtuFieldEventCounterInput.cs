@@ -38,8 +38,8 @@ public class FtuFieldEventCounterInput : FtuFieldBase
 
                 for (int i = 0; i < count; i++)
                 {
-                    FieldInfo item = new FieldInfo((Field)i);
-                    infos[i] = item;
+                    FieldInfo info = new FieldInfo((Field)i);
+                    infos[i] = info;
                 }
             }
         }

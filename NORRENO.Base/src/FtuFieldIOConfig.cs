@@ -21,7 +21,7 @@ namespace NORRENO.Base
         private static OptionInfo[] options = null;
         private bool[] data;
 
-        public FtuFieldIOConfig() : base(Commands.GetIOConfig, Commands.SetIOConfig, 0x30)
+        public FtuFieldIOConfig() : base(Commands.GetIOConfig, Commands.SetIOConfig, LENGTH)
         {
             CreateFieldInfo();
             // One flag for each input and option pair. All flags start false.
@@ -38,17 +38,17 @@ namespace NORRENO.Base
         /// </summary>
         protected override bool ConvertFromCommandFormat(byte[] data, int start)
         {
-            if ((data.Length - start) < 0x30)
+            if ((data.Length - start) < LENGTH)
             {
                 return false;
             }
             try
             {
-                int num = 0;
-                while (num < this.data.Length)
+                int index = 0;
+                while (index < this.data.Length)
                 {
-                    this.data[num] = data[start] > 0;
-                    num++;
+                    this.data[index] = data[start] > 0;
+                    index++;
                     start++;
                 }
             }
@@ -122,15 +122,15 @@ namespace NORRENO.Base
         /// Flags are grouped by option, so the index is option × 8 + input. For example, BlockOpen
         /// (1) on Door (4) uses slot 12. The 8 matches the number of Field members.
         /// </summary>
-        public bool this[Field fld1, Options fld2]
+        public bool this[Field fld, Options option]
         {
             get
             {
-                return this.data[(int)fld2 * 8 + (int)fld1];
+                return this.data[(int)option * 8 + (int)fld];
             }
             set
             {
-                this.data[(int)fld2 * 8 + (int)fld1] = value;
+                this.data[(int)option * 8 + (int)fld] = value;
             }
         }
 
@@ -147,14 +147,14 @@ namespace NORRENO.Base
                 this.Field = fld;
                 this.Title = EnumInfoBase<Field>.GetFieldDescription(fld, 0);
                 this.Enable = bool.Parse(EnumInfoBase<Field>.GetFieldDescription(fld, 1));
-                string[] strArray = EnumInfoBase<Field>.GetFieldDescription(fld, 2).Split(new char[] { ' ' });
+                string[] flags = EnumInfoBase<Field>.GetFieldDescription(fld, 2).Split(new char[] { ' ' });
                 int count = EnumInfoBase<FtuFieldIOConfig.Options>.GetFields().Count;
                 this.enable = new bool[count];
                 for (int i = 0; i < count; i++)
                 {
                     // Only an exact "T" enables the option for this input; anything else disables
                     // it.
-                    this.enable[i] = strArray[i] == "T";
+                    this.enable[i] = flags[i] == "T";
                 }
             }
 
