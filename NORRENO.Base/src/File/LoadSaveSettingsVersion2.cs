@@ -154,7 +154,7 @@ namespace NORRENO.Base.File
                 };
 
                 int indexStart = 0;
-                ushort lengthParamater = 0;
+                ushort totalLength = 0;
 
                 // Check signature
                 for (int i = 0; i < sig.Length; i++)
@@ -182,15 +182,15 @@ namespace NORRENO.Base.File
                 {
                     lstLength.Add(WorkFunctions.ToIntLE(filedata, indexStart));
 
-                    // lengthParamater is ushort, so a sum over 65535 wraps and the size check
+                    // totalLength is ushort, so a sum over 65535 wraps and the size check
                     // below can pass; the final length check still rejects such a file.
-                    lengthParamater += lstLength[lstLength.Count - 1];
+                    totalLength += lstLength[lstLength.Count - 1];
 
                     indexStart += 2;
                 }
 
                 // Check number parameter to break more parameter.
-                if (fi.Length < 16 + Signature.Length + Version.Length + lengthParamater)
+                if (fi.Length < 16 + Signature.Length + Version.Length + totalLength)
                 {
                     return null;
                 }
@@ -243,8 +243,8 @@ namespace NORRENO.Base.File
 
                 byte[] sig = Encoding.ASCII.GetBytes(Signature);
                 byte[] ver = Encoding.ASCII.GetBytes(Version);
-                int indexLength;
-                int indexData;
+                int sectionStart;
+                int lengthSlot;
 
                 byte[] tmp = new byte[2];
 
@@ -264,7 +264,7 @@ namespace NORRENO.Base.File
                 data.AddRange(sig);
                 data.AddRange(ver);
 
-                indexData = data.Count;
+                lengthSlot = data.Count;
 
                 // Eight zero placeholders hold the section lengths until each section has been
                 // written.
@@ -273,24 +273,24 @@ namespace NORRENO.Base.File
                     data.AddRange(tmp);
                 }
 
-                indexLength = data.Count;
+                sectionStart = data.Count;
 
                 foreach (var item in lstFunction)
                 {
                     item.Save(data);
 
-                    // Bytes this section added since indexLength, stored little endian; sizes over
+                    // Bytes this section added since sectionStart, stored little endian; sizes over
                     // 65535 wrap in the cast.
-                    WorkFunctions.ToArrayLE((ushort)(data.Count - indexLength), tmp, 0);
+                    WorkFunctions.ToArrayLE((ushort)(data.Count - sectionStart), tmp, 0);
 
                     // Index of length field
-                    data[indexData] = tmp[0];
+                    data[lengthSlot] = tmp[0];
                     // Fills the next length slot, so slot order equals section order.
-                    data[indexData + 1] = tmp[1];
+                    data[lengthSlot + 1] = tmp[1];
 
-                    indexData += 2;
+                    lengthSlot += 2;
 
-                    indexLength = data.Count;
+                    sectionStart = data.Count;
                 }
 
                 File.WriteAllBytes(filename, data.ToArray());
