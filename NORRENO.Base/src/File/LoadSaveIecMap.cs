@@ -200,9 +200,9 @@ namespace NORRENO.Base.File
                     dataSave.AddRange(tmp);
                 }
 
-                foreach (Cell tx in lstData)
+                foreach (Cell cell in lstData)
                 {
-                    tx.Save(dataSave);
+                    cell.Save(dataSave);
                 }
 
                 // Cell.Save must append exactly 12 bytes per cell; any other size makes the save
@@ -230,7 +230,7 @@ namespace NORRENO.Base.File
         public static LoadSaveIecMap Load(string filename)
         {
             int indexStart = 0;
-            LoadSaveIecMap lstSave = new LoadSaveIecMap();
+            LoadSaveIecMap result = new LoadSaveIecMap();
 
             try
             {
@@ -239,15 +239,14 @@ namespace NORRENO.Base.File
                     return null;
                 }
 
-                byte[] lstData = File.ReadAllBytes(filename);
+                byte[] fileData = File.ReadAllBytes(filename);
 
                 byte[] sig = System.Text.Encoding.ASCII.GetBytes(Signature);
                 byte[] ver = System.Text.Encoding.ASCII.GetBytes(Version);
                 List<ushort> lstLength = new List<ushort>();
-                List<Cell> lstTx = new List<Cell>();
 
                 // One parameter length	
-                int lastNumberParameter;
+                int cellCount;
 
                 #region Verity and load header, data start position
 
@@ -256,7 +255,7 @@ namespace NORRENO.Base.File
                 {
                     // A file shorter than the header throws on indexing and is caught, giving
                     // null.
-                    if (sig[i] != lstData[indexStart])
+                    if (sig[i] != fileData[indexStart])
                     {
                         return null;
                     }
@@ -267,7 +266,7 @@ namespace NORRENO.Base.File
                 // Check version
                 for (int i = 0; i < ver.Length; i++)
                 {
-                    if (ver[i] != lstData[indexStart])
+                    if (ver[i] != fileData[indexStart])
                     {
                         return null;
                     }
@@ -275,35 +274,35 @@ namespace NORRENO.Base.File
                     indexStart++;
                 }
 
-                lastNumberParameter = 0;
+                cellCount = 0;
                 // Exactly six counts follow the header, in the order MSP, CSC, MME, MIT, MDP, CDC.
                 for (int i = 0; i < 6; i++)
                 {
-                    lstLength.Add(WorkFunctions.ToIntLE(lstData, indexStart));
+                    lstLength.Add(WorkFunctions.ToIntLE(fileData, indexStart));
 
                     indexStart += 2;
 
-                    lastNumberParameter += lstLength[lstLength.Count - 1];
+                    cellCount += lstLength[lstLength.Count - 1];
                 }
                 #endregion
 
                 // Check number parameter to break more parameter.
-                if (lstData.Length != (lstLength.Count * 2) + (lastNumberParameter * 12) + sig.Length + ver.Length)
+                if (fileData.Length != (lstLength.Count * 2) + (cellCount * 12) + sig.Length + ver.Length)
                 {
                     throw new Exception("Something error (in load)!");
                 }
 
                 for (int j = 0; j < 6; j++)
                 {
-                    List<Cell> lstR = new List<Cell>();
+                    List<Cell> lstCells = new List<Cell>();
 
                     for (int i = 0; i < lstLength[j]; i++)
                     {
-                        Cell tx = new Cell();
+                        Cell cell = new Cell();
 
-                        tx.Load(lstData, indexStart);
+                        cell.Load(fileData, indexStart);
 
-                        lstR.Add(tx);
+                        lstCells.Add(cell);
 
                         // Each cell is taken as a fixed 12-byte record, the same size Save checks.
                         indexStart += 12;
@@ -311,12 +310,12 @@ namespace NORRENO.Base.File
 
                     switch (j)
                     {
-                        case 0: lstSave.MSP = lstR.AsReadOnly(); break;
-                        case 1: lstSave.CSC = lstR.AsReadOnly(); break;
-                        case 2: lstSave.MME = lstR.AsReadOnly(); break;
-                        case 3: lstSave.MIT = lstR.AsReadOnly(); break;
-                        case 4: lstSave.MDP = lstR.AsReadOnly(); break;
-                        case 5: lstSave.CDC = lstR.AsReadOnly(); break;
+                        case 0: result.MSP = lstCells.AsReadOnly(); break;
+                        case 1: result.CSC = lstCells.AsReadOnly(); break;
+                        case 2: result.MME = lstCells.AsReadOnly(); break;
+                        case 3: result.MIT = lstCells.AsReadOnly(); break;
+                        case 4: result.MDP = lstCells.AsReadOnly(); break;
+                        case 5: result.CDC = lstCells.AsReadOnly(); break;
                         default:
                             break;
                     }
@@ -329,7 +328,7 @@ namespace NORRENO.Base.File
                 return null;
             }
 
-            return lstSave;
+            return result;
         }
 
         #endregion
