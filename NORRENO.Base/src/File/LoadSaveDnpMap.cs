@@ -21,12 +21,12 @@ namespace NORRENO.Base.File
         {
             // All five sections start out as the same empty read-only list, so an unloaded map
             // saves as zero counts.
-            ReadOnlyCollection<DnpMap.Cell> ro = (new List<DnpMap.Cell>()).AsReadOnly();
-            DigitalInput = ro;
-            DigitalOutput = ro;
-            AnalogInput = ro;
-            CounterInput = ro;
-            AnalogOutput = ro;
+            ReadOnlyCollection<DnpMap.Cell> empty = (new List<DnpMap.Cell>()).AsReadOnly();
+            DigitalInput = empty;
+            DigitalOutput = empty;
+            AnalogInput = empty;
+            CounterInput = empty;
+            AnalogOutput = empty;
         }
         public ReadOnlyCollection<DnpMap.Cell> this[DnpMap.CellType type]
         {
@@ -89,14 +89,14 @@ namespace NORRENO.Base.File
                 // 10 + 48 = 71 bytes.
                 var sign = Encoding.ASCII.GetBytes(Signature);
                 var v2 = Encoding.ASCII.GetBytes(Version2);
-                var uintB = new Byte[2];
+                var countBytes = new Byte[2];
                 var data = new List<Byte>(counts.Count * 2 + cells.Count * 16 + sign.Length + v2.Length);
                 data.AddRange(sign);
                 data.AddRange(v2);
                 foreach (var count in counts)
                 {
-                    WorkFunctions.ToArrayLE(count, uintB, 0);
-                    data.AddRange(uintB);
+                    WorkFunctions.ToArrayLE(count, countBytes, 0);
+                    data.AddRange(countBytes);
                 }
                 foreach (var cell in cells)
                     cell.Save(data);
@@ -116,7 +116,7 @@ namespace NORRENO.Base.File
             // Returns null for a missing file, a wrong signature or version, a wrong total length,
             // or a file too short to index. The index errors are caught below.
             int offset = 0;
-            var lsmap = new LoadSaveDnpMap();
+            var map = new LoadSaveDnpMap();
             try
             {
                 if (!System.IO.File.Exists(filename)) return null;
@@ -133,11 +133,11 @@ namespace NORRENO.Base.File
                     offset++;
                 }
                 // If the tag is not "V1", it must be "V2", otherwise the file is rejected.
-                var b1 = true;
+                var isV1 = true;
                 for (int i = 0; i < v1.Length; i++)
                     if (v1[i] != data[offset + i])
-                        b1 = false;
-                if (b1)
+                        isV1 = false;
+                if (isV1)
                 {
                     offset += v1.Length;
                 }
@@ -149,41 +149,41 @@ namespace NORRENO.Base.File
                         offset++;
                     }
                 }
-                int cnt = 0;
+                int cellCount = 0;
                 // A V1 file stores only four counts and has no AnalogOutput section, so
                 // AnalogOutput stays the shared empty collection.
-                for (int i = 0; i < (b1 ? 4 : 5); i++) // прочитать кол-во каждой ячейки.
+                for (int i = 0; i < (isV1 ? 4 : 5); i++) // прочитать кол-во каждой ячейки.
                 {
                     counts.Add(WorkFunctions.ToIntLE(data, offset));
                     offset += sizeof(UInt16);
-                    cnt += counts[counts.Count - 1];
+                    cellCount += counts[counts.Count - 1];
                 }
                 // The exact total length is required, so trailing bytes are rejected as well as
                 // missing ones. For example, a V1 file with 2 cells must be 11 + 2 + 8 + 32 = 53
                 // bytes.
-                if (data.Length != counts.Count * 2 + cnt * 16 + sign.Length + (b1 ? v1 : v2).Length) throw new Exception("Something error (in load)!");
-                for (int i = 0; i < (b1 ? 4 : 5); i++) // прочитать карту.
+                if (data.Length != counts.Count * 2 + cellCount * 16 + sign.Length + (isV1 ? v1 : v2).Length) throw new Exception("Something error (in load)!");
+                for (int i = 0; i < (isV1 ? 4 : 5); i++) // прочитать карту.
                 {
-                    var cs = new List<DnpMap.Cell>();
+                    var sectionCells = new List<DnpMap.Cell>();
                     for (int j = 0; j < counts[i]; j++)
                     {
                         var cell = new DnpMap.Cell();
                         cell.Load(data, offset);
-                        cs.Add(cell);
+                        sectionCells.Add(cell);
                         offset += 16;
                     }
                     switch (i)
                     {
-                        case 0: lsmap.DigitalInput = cs.AsReadOnly(); break;
-                        case 1: lsmap.DigitalOutput = cs.AsReadOnly(); break;
-                        case 2: lsmap.AnalogInput = cs.AsReadOnly(); break;
-                        case 3: lsmap.CounterInput = cs.AsReadOnly(); break;
-                        case 4: lsmap.AnalogOutput = cs.AsReadOnly(); break;
+                        case 0: map.DigitalInput = sectionCells.AsReadOnly(); break;
+                        case 1: map.DigitalOutput = sectionCells.AsReadOnly(); break;
+                        case 2: map.AnalogInput = sectionCells.AsReadOnly(); break;
+                        case 3: map.CounterInput = sectionCells.AsReadOnly(); break;
+                        case 4: map.AnalogOutput = sectionCells.AsReadOnly(); break;
                     }
                 }
             }
             catch{ return null; }
-            return lsmap;
+            return map;
         }
     }
 }
