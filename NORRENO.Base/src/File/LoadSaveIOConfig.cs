@@ -121,7 +121,7 @@ namespace NORRENO.Base.File
                     foreach (FtuFieldIOConfig.Field f in EnumInfoBase<FtuFieldIOConfig.Field>.GetFields())
                     {
                         // Any nonzero byte reads as true.
-                        option.Data[f, o] = data[GetIndex(f, o) + indexStart] > 0 ? true : false;
+                        option.Data[f, o] = data[GetIndex(f, o) + indexStart] > 0;
                     }
                 }
             }

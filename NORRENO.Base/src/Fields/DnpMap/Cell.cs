@@ -202,24 +202,24 @@ namespace NORRENO.Base.Fields.DnpMap
 
         public void Save(List<byte> lst)
         {
-            byte[] vs = new byte[2];
-            NORRENO.Base.WorkFunctions.ToArrayLE(IndexOutput, vs, 0);
-            lst.AddRange(vs);
-            NORRENO.Base.WorkFunctions.ToArrayLE(IndexInput, vs, 0);
-            lst.AddRange(vs);
-            NORRENO.Base.WorkFunctions.ToArrayLE((ushort)Scale, vs, 0);
-            lst.AddRange(vs);
-            NORRENO.Base.WorkFunctions.ToArrayLE(Deadband, vs, 0);
-            lst.AddRange(vs);
+            byte[] word = new byte[2];
+            NORRENO.Base.WorkFunctions.ToArrayLE(IndexOutput, word, 0);
+            lst.AddRange(word);
+            NORRENO.Base.WorkFunctions.ToArrayLE(IndexInput, word, 0);
+            lst.AddRange(word);
+            NORRENO.Base.WorkFunctions.ToArrayLE((ushort)Scale, word, 0);
+            lst.AddRange(word);
+            NORRENO.Base.WorkFunctions.ToArrayLE(Deadband, word, 0);
+            lst.AddRange(word);
             // This writes both flag bytes. Together with the four words before it and the three
             // after, an entry totals CELL_LENGTH, 16 bytes.
             lst.AddRange(data);
-            NORRENO.Base.WorkFunctions.ToArrayLE(res2, vs, 0);
-            lst.AddRange(vs);
-            NORRENO.Base.WorkFunctions.ToArrayLE(res3, vs, 0);
-            lst.AddRange(vs);
-            NORRENO.Base.WorkFunctions.ToArrayLE(res4, vs, 0);
-            lst.AddRange(vs);
+            NORRENO.Base.WorkFunctions.ToArrayLE(res2, word, 0);
+            lst.AddRange(word);
+            NORRENO.Base.WorkFunctions.ToArrayLE(res3, word, 0);
+            lst.AddRange(word);
+            NORRENO.Base.WorkFunctions.ToArrayLE(res4, word, 0);
+            lst.AddRange(word);
         }
 
         private ushort res2;
