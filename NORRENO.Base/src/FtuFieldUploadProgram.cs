@@ -13,7 +13,7 @@ namespace NORRENO.Base
         /// The base call takes Commands.Ok first and the upload command second, with an answer
         /// length of 0, so no answer payload is parsed.
         /// </summary>
-        public FtuFieldUploadProgramStart() : base(Commands.Ok, Commands.UploadFirmwareStart, 0)
+        public FtuFieldUploadProgramStart() : base(Commands.Ok, Commands.UploadFirmwareStart, LENGTH_ANSWER)
         {
             Data = new byte[512];
         }
@@ -53,7 +53,7 @@ namespace NORRENO.Base
         /// The first base argument is Commands.Ok, so this command is only sent and never read back
         /// with a payload.
         /// </summary>
-        public FtuFieldUploadProgramWrite(ushort partIndex) : base(Commands.Ok, Commands.UploadFirmwareWrite, 0)
+        public FtuFieldUploadProgramWrite(ushort partIndex) : base(Commands.Ok, Commands.UploadFirmwareWrite, LENGTH_ANSWER)
         {
             Data = new byte[512];
             PartIndex = partIndex;

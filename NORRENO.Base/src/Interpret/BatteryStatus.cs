@@ -34,11 +34,11 @@ namespace NORRENO.Base.Interpret {
         public static Byte DetectIndex(FtuFieldReadOnly ffr) {
             // A failed battery takes precedence over a low battery. When neither flag reads
             // exactly 0 or 1, the state is "Not defined" (index 3).
-            var f1 = ffr[FtuFieldReadOnly.DigitalInputField.BatteryFail];
-            var f2 = ffr[FtuFieldReadOnly.DigitalInputField.BatteryLow];
-            if(f1 == 1) return 0;
-            if(f2 == 1) return 1;
-            if(f2 == 0) return 2;
+            var fail = ffr[FtuFieldReadOnly.DigitalInputField.BatteryFail];
+            var low = ffr[FtuFieldReadOnly.DigitalInputField.BatteryLow];
+            if(fail == 1) return 0;
+            if(low == 1) return 1;
+            if(low == 0) return 2;
             return 3;
         }
     }

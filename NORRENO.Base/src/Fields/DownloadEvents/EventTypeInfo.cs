@@ -40,7 +40,7 @@ namespace NORRENO.Base.Fields.DownloadEvents
             IsVisible = bool.Parse(EnumInfoBase<EventType>.GetFieldDescription(fld, 1));
 
             ReadOnlyCollection<string> all = Const.Instance.Header;
-            List<int> Idx = new List<int>();
+            List<int> indexes = new List<int>();
             // Each header maps to the first entry of Const.Instance.Header matching it
             // case-insensitively. Unmatched headers are skipped, so HeadersIndex can be shorter
             // than Headers and its positions then no longer line up.
@@ -50,12 +50,12 @@ namespace NORRENO.Base.Fields.DownloadEvents
                 {
                     if (string.Compare(all[j], Headers[i], true) == 0)
                     {
-                        Idx.Add(j);
+                        indexes.Add(j);
                         break;
                     }
                 }
             }
-            HeadersIndex = Idx.ToArray();
+            HeadersIndex = indexes.ToArray();
         }
         #endregion
 
