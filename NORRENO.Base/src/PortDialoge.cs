@@ -331,18 +331,18 @@ namespace NORRENO.Base
       if (_serialPort != null)
         return;
 
-      var founded = false;
+      var found = false;
       foreach(var s in SerialPort.GetPortNames())
       {
         if(String.Compare(s, port, true) == 0)
         {
-          founded = true;
+          found = true;
           break;
         }
       }
 
       // skip not exist
-      if (founded == false)
+      if (found == false)
         return;
 
       // Pause per chunk in ms; at 115200 baud this is 112 + 10 = 122 ms.
