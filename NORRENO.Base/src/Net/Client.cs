@@ -118,7 +118,7 @@ namespace NORRENO.Base.Net
         public Byte[] SendCommand(Byte[] cmd, IDataReceiveChecker checker, int timeout)
         {
             byte[] buff = new byte[64];
-            int i1, i2, i3;
+            int readCount, i, pass;
             List<Byte> readData = new List<byte>();
             if (networkStream == null)
                 networkStream = client.GetStream();
@@ -134,10 +134,10 @@ namespace NORRENO.Base.Net
             // либо по прочтению всей порции (буфер не заполнен полностью),
             // а проверка на окончание производится на каждой порции данных.
             // ##########################################################################
-            for (i3 = 0; i3 < COUNT_STAR && IsConnected && !checker.IsFinishedReceive(readData); i3++)
+            for (pass = 0; pass < COUNT_STAR && IsConnected && !checker.IsFinishedReceive(readData); pass++)
             {
                 // Every pass after the first pauses for 500 ms to let more of the reply arrive.
-                if (i3 != 0)
+                if (pass != 0)
                 {
                     //Если это первая итерации, то данный блок кода не актуален.
                     Thread.Sleep(500);
@@ -147,31 +147,31 @@ namespace NORRENO.Base.Net
                     try
                     {
                         if(networkStream != null)
-                            i1 = networkStream.Read(buff, 0, 64);
+                            readCount = networkStream.Read(buff, 0, 64);
                         else
                         {
-                            i1 = 0;
+                            readCount = 0;
                             readData.Clear();
                         }
                     }
-                    catch { i1 = 0; if(networkStream == null) {readData.Clear(); return null; }} //возможен вызов метода закрытия соединения при ожидании данных.
+                    catch { readCount = 0; if(networkStream == null) {readData.Clear(); return null; }} //возможен вызов метода закрытия соединения при ожидании данных.
                     // A full 64-byte read means more data may already be waiting, so reading
                     // continues in the same pass.
-                    if (i1 == 64)
+                    if (readCount == 64)
                         readData.AddRange(buff); //делает именно AddRange(byte[])
                     else
                     {
-                        for (i2 = 0; i2 < i1; i2++)
-                            readData.Add(buff[i2]);
+                        for (i = 0; i < readCount; i++)
+                            readData.Add(buff[i]);
                     }
-                } while (i1 == 64 && IsConnected && !checker.IsFinishedReceive(readData) );
+                } while (readCount == 64 && IsConnected && !checker.IsFinishedReceive(readData) );
             }
             // Leading '*' bytes are stripped. If the reply does not start with them, it is cleared
             // and an empty array is returned. Replies of 2 bytes or fewer are returned unchanged.
             if (readData.Count > stars.Length)
             {
-                for(i2 = 0; i2 < stars.Length; i2++)
-                    if (readData[0] == stars[i2])
+                for(i = 0; i < stars.Length; i++)
+                    if (readData[0] == stars[i])
                         readData.RemoveAt(0);
                     else
                     {
