@@ -96,22 +96,22 @@ namespace NORRENO.Base.Fields.IecMap
         {
             // Bit index n lives in byte n / 8 at bit n % 8; e.g. bit 9 is bit 1 of data[1].
             // Indexes above 15 are outside the two bytes and throw.
-            int i = index / 8;
-            int j = index % 8;
-            return (((data[i] & (1 << j)) >> j) == 1);
+            int byteIndex = index / 8;
+            int bitIndex = index % 8;
+            return (((data[byteIndex] & (1 << bitIndex)) >> bitIndex) == 1);
         }
 
         private void SetBit(int index, bool value)
         {
-            int i = index / 8;
-            int j = index % 8;
+            int byteIndex = index / 8;
+            int bitIndex = index % 8;
             if (value)
             {
-                data[i] = (byte)(data[i] | (1 << j));
+                data[byteIndex] = (byte)(data[byteIndex] | (1 << bitIndex));
             }
             else
             {
-                data[i] = (byte)(data[i] & ~(1 << j));
+                data[byteIndex] = (byte)(data[byteIndex] & ~(1 << bitIndex));
             }
         }
         #endregion
