@@ -196,13 +196,13 @@ namespace NORRENO.Base
                     var octets = slots[4].Split('.');
                     DefaultIP = new byte[] { byte.Parse(octets[0]), byte.Parse(octets[1]), byte.Parse(octets[2]), byte.Parse(octets[3]) };
                 }
-                var title = EnumInfoBase<Field>.GetFieldDescription(fld,0).Split('\t');
-                GroupIndex = int.Parse(title[0]);
-                GroupTitle = title[1];
-                ItemTitle = title[2];
+                var titles = EnumInfoBase<Field>.GetFieldDescription(fld,0).Split('\t');
+                GroupIndex = int.Parse(titles[0]);
+                GroupTitle = titles[1];
+                ItemTitle = titles[2];
                 // The fourth title part says whether the field is shown, so "False" makes it a
                 // reserve field.
-                IsReserve = !bool.Parse(title[3]);
+                IsReserve = !bool.Parse(titles[3]);
             }
 
             public Field Field { get; protected set; }

@@ -404,11 +404,11 @@ namespace NORRENO.Base
             {
                 this.Field = fld;
                 Dim = SMAH1.EnumInfoBase<Field>.GetFieldDescription(fld, 2);
-                string[] set = SMAH1.EnumInfoBase<Field>.GetFieldDescription(fld, 1).Split(' ');
-                Min = UInt16.Parse(set[0]);
-                Max = UInt16.Parse(set[1]);
-                Step = UInt16.Parse(set[2]);
-                Default = UInt16.Parse(set[3]);
+                string[] limits = SMAH1.EnumInfoBase<Field>.GetFieldDescription(fld, 1).Split(' ');
+                Min = UInt16.Parse(limits[0]);
+                Max = UInt16.Parse(limits[1]);
+                Step = UInt16.Parse(limits[2]);
+                Default = UInt16.Parse(limits[3]);
                 // Empty entries are dropped, so a field with no items text gets an empty Items
                 // list.
                 string[] items = SMAH1.EnumInfoBase<Field>.GetFieldDescription(fld, 3).
@@ -424,14 +424,14 @@ namespace NORRENO.Base
                     // address.
                     IsIPFirstByte = fld.ToString().EndsWith("Byte1");
                 }
-                string[] sets = SMAH1.EnumInfoBase<Field>
+                string[] titles = SMAH1.EnumInfoBase<Field>
                     .GetFieldDescription(fld, 0)
                     .Split(new char[] { '\t' });
-                GroupIndex = int.Parse(sets[0]);
-                GroupTitle = sets[1];
-                ItemTitle = sets[2];
+                GroupIndex = int.Parse(titles[0]);
+                GroupTitle = titles[1];
+                ItemTitle = titles[2];
                 // The flag in the description means "in use", so the reserve flag is its negation.
-                IsReserve = !bool.Parse(sets[3]);
+                IsReserve = !bool.Parse(titles[3]);
             }
 
             public Field Field { get; protected set; }
