@@ -234,7 +234,7 @@ namespace NORRENO.Base
                     {
                         // The enum is rebuilt from its index, which relies on the same gap-free
                         // numbering from 0.
-                        MdpFieldInfo info = new MdpFieldInfo((MdpField)(byte)i);
+                        MdpFieldInfo info = new MdpFieldInfo((MdpField)i);
                         infos[i] = info;
                     }
                 }
@@ -298,7 +298,7 @@ namespace NORRENO.Base
                     infos = new DigitalOutputFieldInfo[cnt];
                     for (int i = 0; i < cnt; i++)
                     {
-                        DigitalOutputFieldInfo info = new DigitalOutputFieldInfo((DigitalOutputField)(byte)i);
+                        DigitalOutputFieldInfo info = new DigitalOutputFieldInfo((DigitalOutputField)i);
                         infos[i] = info;
                     }
                 }
