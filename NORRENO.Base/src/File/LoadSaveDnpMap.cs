@@ -82,11 +82,11 @@ namespace NORRENO.Base.File
                 cells.AddRange(CounterInput);
                 counts.Add((UInt16)AnalogOutput.Count);
                 cells.AddRange(AnalogOutput);
-                // File layout: the ASCII signature "NORRENO-DnpMap" (11 bytes), the version tag "V2"
+                // File layout: the ASCII signature "NORRENO-DnpMap" (14 bytes), the version tag "V2"
                 // (2 bytes), five little-endian UInt16 counts in the order DigitalInput,
                 // DigitalOutput, AnalogInput, CounterInput, AnalogOutput, then 16 bytes per cell
-                // in the same order. For example, 3 digital inputs and nothing else give 11 + 2 +
-                // 10 + 48 = 71 bytes.
+                // in the same order. For example, 3 digital inputs and nothing else give 14 + 2 +
+                // 10 + 48 = 74 bytes.
                 var sign = Encoding.ASCII.GetBytes(Signature);
                 var v2 = Encoding.ASCII.GetBytes(Version2);
                 var countBytes = new Byte[2];
@@ -159,7 +159,7 @@ namespace NORRENO.Base.File
                     cellCount += counts[counts.Count - 1];
                 }
                 // The exact total length is required, so trailing bytes are rejected as well as
-                // missing ones. For example, a V1 file with 2 cells must be 11 + 2 + 8 + 32 = 53
+                // missing ones. For example, a V1 file with 2 cells must be 14 + 2 + 8 + 32 = 56
                 // bytes.
                 if (data.Length != counts.Count * 2 + cellCount * 16 + sign.Length + (isV1 ? v1 : v2).Length) throw new Exception("Something error (in load)!");
                 for (int i = 0; i < (isV1 ? 4 : 5); i++) // прочитать карту.

@@ -9,7 +9,7 @@ namespace NORRENO.Base.File
     /// <summary>
     /// Work with save/load IO config file.
     /// File format: 
-    /// Sinature = "NORRENO-IOConfig"(13 bytes)
+    /// Sinature = "NORRENO-IOConfig"(16 bytes)
     /// Version = "V1"(2 byte)
     /// Data = [function][option] 8x8 (64 bytes)
     /// </summary>
@@ -82,7 +82,7 @@ namespace NORRENO.Base.File
 
                 FileInfo fi = new FileInfo(filename);
 
-                // Minimum size is 64 data bytes plus 13 signature and 2 version bytes, 79 in all;
+                // Minimum size is 64 data bytes plus 16 signature and 2 version bytes, 82 in all;
                 // longer files are accepted and the extra bytes ignored.
                 if (fi.Length < 64 + Signature.Length + Version.Length)
                 {

@@ -184,7 +184,7 @@ namespace NORRENO.Base.File
                 byte[] tmp = new byte[2];
 
                 // Expected size: header, six 2-byte counts, then 12 bytes per cell. For
-                // "NORRENO-IEC"+"V1" and 3 cells: 8+2+12+36 = 58 bytes.
+                // "NORRENO-IEC"+"V1" and 3 cells: 11+2+12+36 = 61 bytes.
                 List<byte> dataSave = new List<byte>((lstLength.Count * 2) + (lstData.Count * 12) + sig.Length + ver.Length);
 
                 // Add signature and version

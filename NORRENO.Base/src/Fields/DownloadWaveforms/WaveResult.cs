@@ -245,7 +245,7 @@ namespace NORRENO.Base.Fields.DownloadWaveforms
                     data.AddRange(ar4);
                 }
 
-                // E.g. 1088 samples give 1088 * 8 + 17 + 13 + 2 = 8736 bytes.
+                // E.g. 1088 samples give 1088 * 8 + 17 + 16 + 2 = 8739 bytes.
                 if (data.Count != Voltage.Length * 2 * 4 + 4 + 2 + 11 + sig.Length + ver.Length)
                 {
                     throw new Exception("Something error (in save)!");
