@@ -278,9 +278,9 @@ namespace NORRENO.Base
                 start++;
                 // 256 signed 16-bit little-endian samples take 512 bytes, and 8 header bytes plus
                 // 512 gives 520, the full LENGTH_ANSWER.
-                for (int a = 0; a < Data.Length; a++)
+                for (int i = 0; i < Data.Length; i++)
                 {
-                    Data[a] = data.ToIntLE_S(start);
+                    Data[i] = data.ToIntLE_S(start);
                     start += 2;
                 }
             }

@@ -191,11 +191,11 @@ namespace NORRENO.Base.File
                 dataSave.AddRange(sig);
                 dataSave.AddRange(ver);
 
-                foreach (ushort s in lstLength)
+                foreach (ushort count in lstLength)
                 {
                     // Each count is stored little endian in two bytes, all six counts before any
                     // cell data.
-                    WorkFunctions.ToArrayLE(s, tmp, 0);
+                    WorkFunctions.ToArrayLE(count, tmp, 0);
 
                     dataSave.AddRange(tmp);
                 }

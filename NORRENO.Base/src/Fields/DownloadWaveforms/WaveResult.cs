@@ -234,14 +234,14 @@ namespace NORRENO.Base.Fields.DownloadWaveforms
                 // and the size check below fails.
                 WorkFunctions.ToArrayLE((ushort)Voltage.Length, ar2, 0);
                 data.AddRange(ar2);
-                foreach (int i in Voltage)
+                foreach (int sample in Voltage)
                 {
-                    WorkFunctions.ToArrayLE_S(i, ar4, 0);
+                    WorkFunctions.ToArrayLE_S(sample, ar4, 0);
                     data.AddRange(ar4);
                 }
-                foreach (int i in Current)
+                foreach (int sample in Current)
                 {
-                    WorkFunctions.ToArrayLE_S(i, ar4, 0);
+                    WorkFunctions.ToArrayLE_S(sample, ar4, 0);
                     data.AddRange(ar4);
                 }
 
