@@ -53,10 +53,10 @@ namespace NORRENO.Base
                 return false;
             }
             //Проверить размер
-            ushort w = (ushort)(data[3 + start] * 0x100 + data[2 + start]);
+            ushort size = (ushort)(data[3 + start] * 0x100 + data[2 + start]);
             // The buffer length must equal the size field plus 4 plus the offset, so a size of 16
             // at offset 0 needs exactly 20 bytes.
-            if (data.Length != (w + 4 + start))
+            if (data.Length != (size + 4 + start))
             {
                 return false;
             }
