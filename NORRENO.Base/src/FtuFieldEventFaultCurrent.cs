@@ -131,9 +131,9 @@ public class FtuFieldEventFaultCurrent : FtuFieldBase
 
     protected override void GetCommandAdditional(List<byte> lst)
     {
-        byte[] p = new byte[2];
-        WorkFunctions.ToArrayLE(Page, p, 0);
-        lst.AddRange(p);
+        byte[] pageBytes = new byte[2];
+        WorkFunctions.ToArrayLE(Page, pageBytes, 0);
+        lst.AddRange(pageBytes);
     }
 
     protected override bool ConvertFromCommandFormat(byte[] data, int start)

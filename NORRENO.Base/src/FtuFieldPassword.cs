@@ -21,10 +21,10 @@ public class FtuFieldPassword : FtuFieldBase
 
     protected override void ConvertToCommandFormat(List<byte> lst)
     {
-        byte[] p = new byte[2];
+        byte[] passwordBytes = new byte[2];
         // Only the low 16 bits of Password are sent, little-endian.
-        WorkFunctions.ToArrayLE((ushort)Password, p, 0);
-        lst.AddRange(p);
+        WorkFunctions.ToArrayLE((ushort)Password, passwordBytes, 0);
+        lst.AddRange(passwordBytes);
     }
 
     public int Password { get; set; }
