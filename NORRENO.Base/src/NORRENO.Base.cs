@@ -674,20 +674,20 @@ namespace NORRENO.Base
             // below counts it.
             lst.Add(0);
 
-            byte[] retObj = lst.ToArray();
+            byte[] frame = lst.ToArray();
             byte[] len = new byte[2];
             // The length is written only after the payload is built. It is total minus the 4
             // header bytes; for example, a 2-byte read suffix gives 7 bytes in all and a length of
             // 3.
-            WorkFunctions.ToArrayLE((ushort)(retObj.Length - 4), len, 0);
-            retObj[2] = len[0];
-            retObj[3] = len[1];
+            WorkFunctions.ToArrayLE((ushort)(frame.Length - 4), len, 0);
+            frame[2] = len[0];
+            frame[3] = len[1];
             // This stores the two's-complement negative of the sum of all preceding bytes, so a
             // checker summing the whole frame gets zero.
-            retObj[retObj.Length - 1] = WorkFunctions.NegativeRepresentationTwoComplement(
-                WorkFunctions.CalcluteCrcSum(retObj, 0, retObj.Length - 1));
+            frame[frame.Length - 1] = WorkFunctions.NegativeRepresentationTwoComplement(
+                WorkFunctions.CalcluteCrcSum(frame, 0, frame.Length - 1));
 
-            return retObj;
+            return frame;
         }
 
         /// <summary>
@@ -704,15 +704,15 @@ namespace NORRENO.Base
             ConvertToCommandFormat(lst);
             lst.Add(0);
 
-            byte[] retObj = lst.ToArray();
+            byte[] frame = lst.ToArray();
             byte[] len = new byte[2];
-            WorkFunctions.ToArrayLE((ushort)(retObj.Length - 4), len, 0);
-            retObj[2] = len[0];
-            retObj[3] = len[1];
-            retObj[retObj.Length - 1] = WorkFunctions.NegativeRepresentationTwoComplement(
-                WorkFunctions.CalcluteCrcSum(retObj, 0, retObj.Length - 1));
+            WorkFunctions.ToArrayLE((ushort)(frame.Length - 4), len, 0);
+            frame[2] = len[0];
+            frame[3] = len[1];
+            frame[frame.Length - 1] = WorkFunctions.NegativeRepresentationTwoComplement(
+                WorkFunctions.CalcluteCrcSum(frame, 0, frame.Length - 1));
 
-            return retObj;
+            return frame;
         }
 
         /// <summary>
@@ -733,19 +733,19 @@ namespace NORRENO.Base
 
                 // The order matters: Ok is tried first, then Error, then NoOperation.
                 // WriteToDeviceSuccessful runs only when the device confirmed with Ok.
-                FtuFieldBase obj = new FtuFieldAnswerOk();
-                if (obj.FillByAnswer(recData))
+                FtuFieldBase answer = new FtuFieldAnswerOk();
+                if (answer.FillByAnswer(recData))
                 {
                     WriteToDeviceSuccessful();
                     return new Result(ResultType.Ok);
                 }
 
-                obj = new FtuFieldAnswerError();
-                if (obj.FillByAnswer(recData))
-                    return new Result(((FtuFieldAnswerError)obj).ErrorCode);
+                answer = new FtuFieldAnswerError();
+                if (answer.FillByAnswer(recData))
+                    return new Result(((FtuFieldAnswerError)answer).ErrorCode);
 
-                obj = new FtuFieldAnswerNoOperation();
-                if (obj.FillByAnswer(recData))
+                answer = new FtuFieldAnswerNoOperation();
+                if (answer.FillByAnswer(recData))
                     return new Result(ResultType.NoOperation);
 
                 return new Result(ResultType.UnknownError);
@@ -773,12 +773,12 @@ namespace NORRENO.Base
                 // Error and NoOperation answers are checked before this object's own parser. A
                 // short error frame must not be taken as data, and ConvertFromCommandFormat of
                 // this object must not be run on it.
-                FtuFieldBase obj = new FtuFieldAnswerError();
-                if (obj.FillByAnswer(recData))
-                    return new Result(((FtuFieldAnswerError)obj).ErrorCode);
+                FtuFieldBase answer = new FtuFieldAnswerError();
+                if (answer.FillByAnswer(recData))
+                    return new Result(((FtuFieldAnswerError)answer).ErrorCode);
 
-                obj = new FtuFieldAnswerNoOperation();
-                if (obj.FillByAnswer(recData))
+                answer = new FtuFieldAnswerNoOperation();
+                if (answer.FillByAnswer(recData))
                     return new Result(ResultType.NoOperation);
 
                 if (FillByAnswer(recData))
@@ -827,11 +827,11 @@ namespace NORRENO.Base
 
         protected override void ConvertToCommandFormat(List<byte> lst)
         {
-            byte[] d = new byte[2];
+            byte[] code = new byte[2];
             // The command code goes out as a two-byte little-endian value. For example, ClearEvent
             // is sent as 06 00.
-            WorkFunctions.ToArrayLE((ushort)Type, d, 0);
-            lst.AddRange(d);
+            WorkFunctions.ToArrayLE((ushort)Type, code, 0);
+            lst.AddRange(code);
         }
 
         public CommandType Type { get; protected set; }
