@@ -477,13 +477,13 @@ namespace NORRENO.Base
     }
 
     [Conditional("DEBUG")]
-    private void TraceWriteLine(string title, byte[] ys, bool showAll = false)
+    private void TraceWriteLine(string title, byte[] bytes, bool showAll = false)
     {
       int cnt = 0;
       bool show = false;
-      if (showAll || ys.Length <= 15)
+      if (showAll || bytes.Length <= 15)
       {
-        cnt = ys.Length;
+        cnt = bytes.Length;
         show = false;
       }
       else
@@ -494,7 +494,7 @@ namespace NORRENO.Base
       Trace.Write(title + " : [");
       for (int i = 0; i < cnt; i++)
       {
-        Trace.Write(String.Format("{0:X2} ", ys[i]));
+        Trace.Write(String.Format("{0:X2} ", bytes[i]));
       }
       if (show) Trace.Write("...");
       Trace.WriteLine("]");

@@ -376,12 +376,12 @@ namespace NORRENO.Base
         }
 
         [Conditional("DEBUG")]
-        private void TraceWriteLine(string title, byte[] ys, bool showAll = false, int cnt = 0)
+        private void TraceWriteLine(string title, byte[] bytes, bool showAll = false, int cnt = 0)
         {
             // Prints at most 15 bytes unless showAll is set, with "..." marking truncation.
             var show = false;
             if (cnt <= 0)
-                cnt = ys.Length;
+                cnt = bytes.Length;
 
             if (showAll || cnt <= 15)
             {
@@ -395,7 +395,7 @@ namespace NORRENO.Base
             Trace.Write(title + " : [");
             for (var i = 0; i < cnt; i++)
             {
-                Trace.Write(String.Format("{0:X2} ", ys[i]));
+                Trace.Write(String.Format("{0:X2} ", bytes[i]));
             }
             if (show) Trace.Write("...");
             Trace.WriteLine("]");

@@ -192,7 +192,7 @@ namespace NORRENO.Base
         /// </summary>
         public static UInt64 ToLongLE(this byte[] ba, int start)
         {
-            return (UInt64)(((ba[start + 3] * (ulong)(1 << 8) + ba[start + 2]) * (ulong)(1 << 8) + ba[start + 1]) * (ulong)(1 << 8) + ba[start]);
+            return ((ba[start + 3] * (ulong)(1 << 8) + ba[start + 2]) * (ulong)(1 << 8) + ba[start + 1]) * (ulong)(1 << 8) + ba[start];
         }
         /// <summary>
         /// Преобразование 4-х байтового целого со знаком в Int64. Сдвигаем 8 бит со сдвигом в байте на 8 бит в влево и суммируем.
@@ -215,8 +215,8 @@ namespace NORRENO.Base
         public static UInt64 ToLongLE6(byte[] ba, int start)
         {
             // This reads 6 bytes, low byte first, so the result is below 2^48.
-            return (UInt64)(((((ba[start + 5] * (ulong)(1 << 8) + ba[start + 4]) * (ulong)(1 << 8) + ba[start + 3])
-                * (ulong)(1 << 8) + ba[start + 2]) * (ulong)(1 << 8) + ba[start + 1]) * (ulong)(1 << 8) + ba[start]);
+            return ((((ba[start + 5] * (ulong)(1 << 8) + ba[start + 4]) * (ulong)(1 << 8) + ba[start + 3])
+                * (ulong)(1 << 8) + ba[start + 2]) * (ulong)(1 << 8) + ba[start + 1]) * (ulong)(1 << 8) + ba[start];
         }
         /// <summary>
         /// Преобразование двухбайтового целого в UShort. Сдвигаем старший байт на 8 бит влево и суммируем.
@@ -244,7 +244,7 @@ namespace NORRENO.Base
         /// </summary>
         public static UInt64 ToLongBE(byte[] ba, int start)
         {
-            return (UInt64)(((ba[start] * (ulong)(1 << 8) + ba[start + 1]) * (ulong)(1 << 8) + ba[start + 2]) * (ulong)(1 << 8) + ba[start + 3]);
+            return ((ba[start] * (ulong)(1 << 8) + ba[start + 1]) * (ulong)(1 << 8) + ba[start + 2]) * (ulong)(1 << 8) + ba[start + 3];
         }
         /// <summary>
         /// Преобразование 4-х байтового целого со знаком в Int64. Сдвигаем 8 бит со сдвигом в байте на 8 бит в влево и суммируем.

@@ -201,14 +201,14 @@ namespace NORRENO.Base.Net
         /// Trace. Вывод в поток сообщеней. с переводом строки. Имеет смысл только в режиме дебага.
         /// </summary>
         [Conditional("DEBUG")]
-        private void TraceWriteLine(String title, Byte[] ys, Boolean showAll = false)
+        private void TraceWriteLine(String title, Byte[] bytes, Boolean showAll = false)
         {
             int len;
             var notAll = false;
             // Shows at most 15 bytes unless showAll is set.
-            if (showAll || ys.Length <= 15)
+            if (showAll || bytes.Length <= 15)
             {
-                len = ys.Length;
+                len = bytes.Length;
                 notAll = false;
             }
             else
@@ -218,7 +218,7 @@ namespace NORRENO.Base.Net
             }
             Trace.Write(title + " : [");
             for (int i = 0; i < len; i++)
-                Trace.Write(String.Format("{0:X2} ", ys[i]));
+                Trace.Write(String.Format("{0:X2} ", bytes[i]));
             if (notAll)
                 Trace.Write("...");
             Trace.WriteLine("]");

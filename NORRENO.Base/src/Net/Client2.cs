@@ -347,15 +347,15 @@ namespace NORRENO.Base.Net
         /// Trace. Вывод в поток сообщеней. с переводом строки. Имеет смысл только в режиме дебага.
         /// </summary>
         [Conditional("DEBUG")]
-        private void TraceWriteLine(String title, Byte[] ys, Boolean showAll = false, int len = 0)
+        private void TraceWriteLine(String title, Byte[] bytes, Boolean showAll = false, int len = 0)
         {
             int shownCount;
             var notAll = false;
             // A non-positive len means the whole array.
             if (len <= 0)
-                len = ys.Length;
+                len = bytes.Length;
             else
-                len = Math.Min(len, ys.Length);
+                len = Math.Min(len, bytes.Length);
             if (showAll || len <= 15)
             {
                 shownCount = len;
@@ -368,7 +368,7 @@ namespace NORRENO.Base.Net
             }
             Trace.Write(title + " : [");
             for (int i = 0; i < shownCount; i++)
-                Trace.Write(String.Format("{0:X2} ", ys[i]));
+                Trace.Write(String.Format("{0:X2} ", bytes[i]));
             if (notAll)
                 Trace.WriteLine("...] (Count = " + len + ")");
             else
