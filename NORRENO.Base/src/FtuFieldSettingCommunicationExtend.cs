@@ -404,11 +404,11 @@ namespace NORRENO.Base
             {
                 this.Field = fld;
                 Dim = SMAH1.EnumInfoBase<Field>.GetFieldDescription(fld, 2);
-                string[] set = SMAH1.EnumInfoBase<Field>.GetFieldDescription(fld, 1).Split(' ');
-                Min = UInt16.Parse(set[0]);
-                Max = UInt16.Parse(set[1]);
-                Step = UInt16.Parse(set[2]);
-                Default = UInt16.Parse(set[3]);
+                string[] limits = SMAH1.EnumInfoBase<Field>.GetFieldDescription(fld, 1).Split(' ');
+                Min = UInt16.Parse(limits[0]);
+                Max = UInt16.Parse(limits[1]);
+                Step = UInt16.Parse(limits[2]);
+                Default = UInt16.Parse(limits[3]);
                 // Empty entries are dropped, so a field with no items text gets an empty Items
                 // list.
                 string[] items = SMAH1.EnumInfoBase<Field>.GetFieldDescription(fld, 3).
@@ -424,14 +424,14 @@ namespace NORRENO.Base
                     // address.
                     IsIPFirstByte = fld.ToString().EndsWith("Byte1");
                 }
-                string[] sets = SMAH1.EnumInfoBase<Field>
+                string[] titles = SMAH1.EnumInfoBase<Field>
                     .GetFieldDescription(fld, 0)
                     .Split(new char[] { '\t' });
-                GroupIndex = int.Parse(sets[0]);
-                GroupTitle = sets[1];
-                ItemTitle = sets[2];
+                GroupIndex = int.Parse(titles[0]);
+                GroupTitle = titles[1];
+                ItemTitle = titles[2];
                 // The flag in the description means "in use", so the reserve flag is its negation.
-                IsReserve = !bool.Parse(sets[3]);
+                IsReserve = !bool.Parse(titles[3]);
             }
 
             public Field Field { get; protected set; }
@@ -599,7 +599,7 @@ namespace NORRENO.Base
             // The first word tells the device what to apply: SET_ALL_INDEX (255) when several
             // parameters changed, otherwise the single Index set by the last change. INVALID_INDEX
             // (100) is past the last field (72), so it names no field.
-            WorkFunctions.ToArrayLE(CanChangeMultiParameter ? (UInt16)SET_ALL_INDEX : Index, array, 0);
+            WorkFunctions.ToArrayLE(CanChangeMultiParameter ? SET_ALL_INDEX : Index, array, 0);
             lst.AddRange(array);
             // The count word equals the field count, 73.
             WorkFunctions.ToArrayLE((UInt16)data.Length, array, 0);
@@ -692,7 +692,7 @@ namespace NORRENO.Base
             set
             {
                 // The whole address is reported as a change of its first byte field.
-                UpdateIndex(53);
+                UpdateIndex((UInt16)Field.TcpIpIpAddressByte1);
                 if (value != null && value.Length == 4)
                     System.Array.Copy(value, _IpAddress, 4);
                 // The same fixed entries 53..64 used when reading. A value array that is null or
@@ -710,7 +710,7 @@ namespace NORRENO.Base
             get { return _SubnetMask; }
             set
             {
-                UpdateIndex(57);
+                UpdateIndex((UInt16)Field.TcpIpSubnetMaskByte1);
                 if (value != null && value.Length == 4)
                     System.Array.Copy(value, _SubnetMask, 4);
                 data[57] = _SubnetMask[0];
@@ -726,7 +726,7 @@ namespace NORRENO.Base
             get { return _Gateway; }
             set
             {
-                UpdateIndex(61);
+                UpdateIndex((UInt16)Field.TcpIpGatewayByte1);
                 if (value != null && value.Length == 4)
                     System.Array.Copy(value, _Gateway, 4);
                 data[61] = _Gateway[0];

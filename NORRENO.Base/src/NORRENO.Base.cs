@@ -234,7 +234,7 @@ namespace NORRENO.Base
                     {
                         // The enum is rebuilt from its index, which relies on the same gap-free
                         // numbering from 0.
-                        MdpFieldInfo info = new MdpFieldInfo((MdpField)(byte)i);
+                        MdpFieldInfo info = new MdpFieldInfo((MdpField)i);
                         infos[i] = info;
                     }
                 }
@@ -298,7 +298,7 @@ namespace NORRENO.Base
                     infos = new DigitalOutputFieldInfo[cnt];
                     for (int i = 0; i < cnt; i++)
                     {
-                        DigitalOutputFieldInfo info = new DigitalOutputFieldInfo((DigitalOutputField)(byte)i);
+                        DigitalOutputFieldInfo info = new DigitalOutputFieldInfo((DigitalOutputField)i);
                         infos[i] = info;
                     }
                 }
@@ -598,7 +598,7 @@ namespace NORRENO.Base
         /// <summary>
         /// Наибольшее время ожидания ответа, по умолчанию 3000 мс
         /// </summary>
-        protected virtual int WiatForAnswerTimeout
+        protected virtual int WaitForAnswerTimeout
         {
             get { return WAIT_FOR_ANSWER; }
         }
@@ -674,20 +674,20 @@ namespace NORRENO.Base
             // below counts it.
             lst.Add(0);
 
-            byte[] retObj = lst.ToArray();
+            byte[] frame = lst.ToArray();
             byte[] len = new byte[2];
             // The length is written only after the payload is built. It is total minus the 4
             // header bytes; for example, a 2-byte read suffix gives 7 bytes in all and a length of
             // 3.
-            WorkFunctions.ToArrayLE((ushort)(retObj.Length - 4), len, 0);
-            retObj[2] = len[0];
-            retObj[3] = len[1];
+            WorkFunctions.ToArrayLE((ushort)(frame.Length - 4), len, 0);
+            frame[2] = len[0];
+            frame[3] = len[1];
             // This stores the two's-complement negative of the sum of all preceding bytes, so a
             // checker summing the whole frame gets zero.
-            retObj[retObj.Length - 1] = WorkFunctions.NegativeRepresentationTwoComplement(
-                WorkFunctions.CalcluteCrcSum(retObj, 0, retObj.Length - 1));
+            frame[frame.Length - 1] = WorkFunctions.NegativeRepresentationTwoComplement(
+                WorkFunctions.CalcluteCrcSum(frame, 0, frame.Length - 1));
 
-            return retObj;
+            return frame;
         }
 
         /// <summary>
@@ -704,15 +704,15 @@ namespace NORRENO.Base
             ConvertToCommandFormat(lst);
             lst.Add(0);
 
-            byte[] retObj = lst.ToArray();
+            byte[] frame = lst.ToArray();
             byte[] len = new byte[2];
-            WorkFunctions.ToArrayLE((ushort)(retObj.Length - 4), len, 0);
-            retObj[2] = len[0];
-            retObj[3] = len[1];
-            retObj[retObj.Length - 1] = WorkFunctions.NegativeRepresentationTwoComplement(
-                WorkFunctions.CalcluteCrcSum(retObj, 0, retObj.Length - 1));
+            WorkFunctions.ToArrayLE((ushort)(frame.Length - 4), len, 0);
+            frame[2] = len[0];
+            frame[3] = len[1];
+            frame[frame.Length - 1] = WorkFunctions.NegativeRepresentationTwoComplement(
+                WorkFunctions.CalcluteCrcSum(frame, 0, frame.Length - 1));
 
-            return retObj;
+            return frame;
         }
 
         /// <summary>
@@ -723,35 +723,35 @@ namespace NORRENO.Base
         public Result WriteToDevice(DeviceConnection dc)
         {
             Tuple<Result, byte[]> res =
-                dc.SendAndRecieve(SetCommand(), new DataReceiveChecker(5, dc.GetExtraHeader()), WiatForAnswerTimeout);
-            Result answerCheckre = res.Item1;
+                dc.SendAndRecieve(SetCommand(), new DataReceiveChecker(5, dc.GetExtraHeader()), WaitForAnswerTimeout);
+            Result answerResult = res.Item1;
             byte[] recData = res.Item2;
-            if (answerCheckre.Type == ResultType.Ok)
+            if (answerResult.Type == ResultType.Ok)
             {
                 if (!DataReceiveChecker.CheckFormat(recData, 0))
                     return new Result(ResultType.FormatError);
 
                 // The order matters: Ok is tried first, then Error, then NoOperation.
                 // WriteToDeviceSuccessful runs only when the device confirmed with Ok.
-                FtuFieldBase obj = new FtuFieldAnswerOk();
-                if (obj.FillByAnswer(recData))
+                FtuFieldBase answer = new FtuFieldAnswerOk();
+                if (answer.FillByAnswer(recData))
                 {
                     WriteToDeviceSuccessful();
                     return new Result(ResultType.Ok);
                 }
 
-                obj = new FtuFieldAnswerError();
-                if (obj.FillByAnswer(recData))
-                    return new Result(((FtuFieldAnswerError)obj).ErrorCode);
+                answer = new FtuFieldAnswerError();
+                if (answer.FillByAnswer(recData))
+                    return new Result(((FtuFieldAnswerError)answer).ErrorCode);
 
-                obj = new FtuFieldAnswerNoOperation();
-                if (obj.FillByAnswer(recData))
+                answer = new FtuFieldAnswerNoOperation();
+                if (answer.FillByAnswer(recData))
                     return new Result(ResultType.NoOperation);
 
                 return new Result(ResultType.UnknownError);
             }
             else
-                return answerCheckre;
+                return answerResult;
         }
 
         /// <summary>
@@ -762,10 +762,10 @@ namespace NORRENO.Base
         public Result ReadFromDevice(DeviceConnection dc)
         {
             Tuple<Result, byte[]> res = dc.SendAndRecieve(GetCommand(),
-                new DataReceiveChecker(answerLength, dc.GetExtraHeader()), WiatForAnswerTimeout);
-            Result answerCheckre = res.Item1;
+                new DataReceiveChecker(answerLength, dc.GetExtraHeader()), WaitForAnswerTimeout);
+            Result answerResult = res.Item1;
             byte[] recData = res.Item2;
-            if (answerCheckre.Type == ResultType.Ok)
+            if (answerResult.Type == ResultType.Ok)
             {
                 if (!DataReceiveChecker.CheckFormat(recData, 0))
                     return new Result(ResultType.FormatError);
@@ -773,12 +773,12 @@ namespace NORRENO.Base
                 // Error and NoOperation answers are checked before this object's own parser. A
                 // short error frame must not be taken as data, and ConvertFromCommandFormat of
                 // this object must not be run on it.
-                FtuFieldBase obj = new FtuFieldAnswerError();
-                if (obj.FillByAnswer(recData))
-                    return new Result(((FtuFieldAnswerError)obj).ErrorCode);
+                FtuFieldBase answer = new FtuFieldAnswerError();
+                if (answer.FillByAnswer(recData))
+                    return new Result(((FtuFieldAnswerError)answer).ErrorCode);
 
-                obj = new FtuFieldAnswerNoOperation();
-                if (obj.FillByAnswer(recData))
+                answer = new FtuFieldAnswerNoOperation();
+                if (answer.FillByAnswer(recData))
                     return new Result(ResultType.NoOperation);
 
                 if (FillByAnswer(recData))
@@ -787,7 +787,7 @@ namespace NORRENO.Base
                 return new Result(ResultType.UnknownError);
             }
             else
-                return answerCheckre;
+                return answerResult;
         }
 
         public bool Load(byte[] data, int start)
@@ -827,11 +827,11 @@ namespace NORRENO.Base
 
         protected override void ConvertToCommandFormat(List<byte> lst)
         {
-            byte[] d = new byte[2];
+            byte[] code = new byte[2];
             // The command code goes out as a two-byte little-endian value. For example, ClearEvent
             // is sent as 06 00.
-            WorkFunctions.ToArrayLE((ushort)Type, d, 0);
-            lst.AddRange(d);
+            WorkFunctions.ToArrayLE((ushort)Type, code, 0);
+            lst.AddRange(code);
         }
 
         public CommandType Type { get; protected set; }

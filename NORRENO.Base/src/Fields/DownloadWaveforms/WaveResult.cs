@@ -234,18 +234,18 @@ namespace NORRENO.Base.Fields.DownloadWaveforms
                 // and the size check below fails.
                 WorkFunctions.ToArrayLE((ushort)Voltage.Length, ar2, 0);
                 data.AddRange(ar2);
-                foreach (int i in Voltage)
+                foreach (int sample in Voltage)
                 {
-                    WorkFunctions.ToArrayLE_S(i, ar4, 0);
+                    WorkFunctions.ToArrayLE_S(sample, ar4, 0);
                     data.AddRange(ar4);
                 }
-                foreach (int i in Current)
+                foreach (int sample in Current)
                 {
-                    WorkFunctions.ToArrayLE_S(i, ar4, 0);
+                    WorkFunctions.ToArrayLE_S(sample, ar4, 0);
                     data.AddRange(ar4);
                 }
 
-                // E.g. 1088 samples give 1088 * 8 + 17 + 13 + 2 = 8736 bytes.
+                // E.g. 1088 samples give 1088 * 8 + 17 + 16 + 2 = 8739 bytes.
                 if (data.Count != Voltage.Length * 2 * 4 + 4 + 2 + 11 + sig.Length + ver.Length)
                 {
                     throw new Exception("Something error (in save)!");
